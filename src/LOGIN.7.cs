@@ -861,7 +861,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             ALLOWEDFIRM ALLOWEDFIRM = new ALLOWEDFIRM();
             // A null result from IsFormAlreadyOpen is taken to mean no ALLOWEDFIRM window is open.
             // Only in that case is the new instance given an owner and shown.
-            if (this.IsFormAlreadyOpen(typeof(ALLOWEDFIRM)) == null)
+            if (IsFormAlreadyOpen(typeof(ALLOWEDFIRM)) == null)
             {
                 // An owned window stays above its owner and is minimized and closed along with it.
                 ALLOWEDFIRM.Owner = this;
@@ -954,7 +954,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
         private void bILLFORMATCONFIGURATIONToolStripMenuItem_Click(object sender, EventArgs e)
         {
             BILLFORMATCONFIG BILLFORMATCONFIG = new BILLFORMATCONFIG();
-            if (this.IsFormAlreadyOpen(typeof(BILLFORMATCONFIG)) == null)
+            if (IsFormAlreadyOpen(typeof(BILLFORMATCONFIG)) == null)
             {
                 BILLFORMATCONFIG.Owner = this;
                 BILLFORMATCONFIG.Show();
@@ -1007,7 +1007,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
         private void btnPRETRANTYPE_Click(object sender, EventArgs e)
         {
             PreTransactionType preTransactionType = new PreTransactionType();
-            if (this.IsFormAlreadyOpen(typeof(PreTransactionType)) == null)
+            if (IsFormAlreadyOpen(typeof(PreTransactionType)) == null)
             {
                 preTransactionType.Owner = this;
                 preTransactionType.Show();
@@ -1025,7 +1025,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
         private void btnREFSETUP_Click(object sender, EventArgs e)
         {
             TRANSACTIONTYPE TRANSACTIONTYPE = new TRANSACTIONTYPE();
-            if (this.IsFormAlreadyOpen(typeof(TRANSACTIONTYPE)) == null)
+            if (IsFormAlreadyOpen(typeof(TRANSACTIONTYPE)) == null)
             {
                 TRANSACTIONTYPE.Owner = this;
                 TRANSACTIONTYPE.Show();
@@ -1044,7 +1044,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
         private void btnCAQUERY_Click(object sender, EventArgs e)
         {
             CREATEALTERQUERY CREATEALTERQUERY = new CREATEALTERQUERY();
-            if (this.IsFormAlreadyOpen(typeof(CREATEALTERQUERY)) == null)
+            if (IsFormAlreadyOpen(typeof(CREATEALTERQUERY)) == null)
             {
                 CREATEALTERQUERY.Owner = this;
                 CREATEALTERQUERY.Show();
@@ -1063,7 +1063,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
         private void btnADDFORM_Click(object sender, EventArgs e)
         {
             ADDFORM addFORM = new ADDFORM();
-            if (this.IsFormAlreadyOpen(typeof(ADDFORM)) == null)
+            if (IsFormAlreadyOpen(typeof(ADDFORM)) == null)
             {
                 addFORM.Owner = this;
                 addFORM.Show();
