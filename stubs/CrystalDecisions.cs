@@ -80,8 +80,10 @@ namespace CrystalDecisions.CrystalReports.Engine
         private readonly Subreports subreports = new Subreports();
         private readonly List<KeyValuePair<string, object>> parameters = new List<KeyValuePair<string, object>>();
 
+        private string loadedPath = "";
+
         /// <summary>The .rpt path given to Load.</summary>
-        public string FilePath { get; private set; } = "";
+        public virtual string FilePath => loadedPath;
 
         /// <summary>The rows given to SetDataSource.</summary>
         public DataTable DataSourceTable { get; private set; }
@@ -93,9 +95,9 @@ namespace CrystalDecisions.CrystalReports.Engine
 
         public Subreports Subreports => subreports;
 
-        public virtual void Load(string filename)
+        public void Load(string filename)
         {
-            FilePath = filename;
+            loadedPath = filename ?? "";
         }
 
         public void SetDataSource(DataTable dataTable)
@@ -170,6 +172,11 @@ namespace CrystalDecisions.CrystalReports.Engine
     /// <summary>Base of the program's strongly typed report classes.</summary>
     public class ReportClass : ReportDocument
     {
+        /// <summary>The name of the report's own .rpt, given by each report class.</summary>
+        public virtual string ResourceName { get; set; }
+
+        /// <summary>A report class that was not loaded from a file names its own .rpt.</summary>
+        public override string FilePath => base.FilePath != "" ? base.FilePath : ResourceName ?? "";
     }
 }
 
