@@ -54,7 +54,7 @@ runfolder() {
   mkdir -p "$dir/C:"
   rm -rf "$dir/C:/TMSSOFTWAREREPORTS"
   cp -r TMSSOFTWAREREPORTS "$dir/C:/TMSSOFTWAREREPORTS"
-  for f in TMSSOFTWAREREPORTS/*; do cp "$f" "$dir/C:\\TMSSOFTWAREREPORTS\\$(basename "$f")"; done
+  for f in TMSSOFTWAREREPORTS/*; do [ -f "$f" ] && cp "$f" "$dir/C:\\TMSSOFTWAREREPORTS\\$(basename "$f")"; done
 }
 
 case "${1:-}" in

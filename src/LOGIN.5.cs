@@ -331,7 +331,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             if (vedocalertshow.Equals("Y"))
                             {
                                 vehicleexpiretimer.Stop();
-                                sw.Stop();
+                                sw?.Stop();
                             }
                             // Setting the logged-out title re-arms the guard checked at the top of
                             // F11 and Alt+L.
@@ -362,7 +362,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                         if (vedocalertshow.Equals("Y"))
                         {
                             vehicleexpiretimer.Stop();
-                            sw.Stop();
+                            sw?.Stop();
                         }
                         Text = "Sutra TMS-TELRONO TECH";
                         txtUID.Focus();

@@ -1265,7 +1265,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 if (vedocalertshow.Equals("Y"))
                 {
                     vehicleexpiretimer.Stop();
-                    sw.Stop();
+                    sw?.Stop();
                 }
                 // The window title goes back to its signed-out text, so it no longer carries
                 // anything from the previous session.
@@ -1323,7 +1323,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 if (vedocalertshow.Equals("Y"))
                 {
                     vehicleexpiretimer.Stop();
-                    sw.Stop();
+                    sw?.Stop();
                 }
                 this.Text = "Sutra TMS-TELRONO TECH";
                 txtUID.Focus();

@@ -48,7 +48,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             if (vedocalertshow.Equals("Y"))
                             {
                                 this.vehicleexpiretimer.Stop();
-                                this.sw.Stop();
+                                this.sw?.Stop();
                             }
 
                             applicationval = "deact";
@@ -74,7 +74,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                         if (vedocalertshow.Equals("Y"))
                         {
                             this.vehicleexpiretimer.Stop();
-                            this.sw.Stop();
+                            this.sw?.Stop();
                         }
 
                         applicationval = "deact";
@@ -94,7 +94,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                         if (vedocalertshow.Equals("Y"))
                         {
                             this.vehicleexpiretimer.Stop();
-                            this.sw.Stop();
+                            this.sw?.Stop();
                         }
 
                         applicationval = "deact";
