@@ -119,8 +119,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             }
                             else
                             {
-                                registration.BringToFront();
-                                registration.Focus();
+                                IsFormAlreadyOpen(typeof(REGISTRATION)).BringToFront();
+                                IsFormAlreadyOpen(typeof(REGISTRATION)).Focus();
                             }
                         }
                         else if (EDIActive.Decrypt(this.ds.Tables["AUTOENROLL"].Rows[0]["ActiveFlash"].ToString()).Equals(true.ToString()))
@@ -170,8 +170,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                         }
                         else
                         {
-                            configuredatabase.BringToFront();
-                            configuredatabase.Focus();
+                            IsFormAlreadyOpen(typeof(CONFIGUREDATABASE)).BringToFront();
+                            IsFormAlreadyOpen(typeof(CONFIGUREDATABASE)).Focus();
                         }
                     }
             }
@@ -185,8 +185,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 }
                 else
                 {
-                    configuredatabase.BringToFront();
-                    configuredatabase.Focus();
+                    IsFormAlreadyOpen(typeof(CONFIGUREDATABASE)).BringToFront();
+                    IsFormAlreadyOpen(typeof(CONFIGUREDATABASE)).Focus();
                 }
             }
             catch (CryptographicException ex)
@@ -199,8 +199,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 }
                 else
                 {
-                    registration.BringToFront();
-                    registration.Focus();
+                    IsFormAlreadyOpen(typeof(REGISTRATION)).BringToFront();
+                    IsFormAlreadyOpen(typeof(REGISTRATION)).Focus();
                 }
             }
             catch (FormatException ex)
@@ -213,8 +213,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 }
                 else
                 {
-                    registration.BringToFront();
-                    registration.Focus();
+                    IsFormAlreadyOpen(typeof(REGISTRATION)).BringToFront();
+                    IsFormAlreadyOpen(typeof(REGISTRATION)).Focus();
                 }
             }
             catch (Exception ex)

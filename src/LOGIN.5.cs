@@ -286,8 +286,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                         }
                         else
                         {
-                            cHOOSEFIRM.BringToFront();
-                            cHOOSEFIRM.Focus();
+                            fa.BringToFront();
+                            fa.Focus();
                         }
                     }
                 }
@@ -403,8 +403,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 }
                 else
                 {
-                    cONFIGUREDATABASE.BringToFront();
-                    cONFIGUREDATABASE.Focus();
+                    IsFormAlreadyOpen(typeof(CONFIGUREDATABASE)).BringToFront();
+                    IsFormAlreadyOpen(typeof(CONFIGUREDATABASE)).Focus();
                 }
             }
             else
@@ -764,8 +764,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             }
             else
             {
-                tRANSFEROPNBALANCE.BringToFront();
-                tRANSFEROPNBALANCE.Focus();
+                IsFormAlreadyOpen(typeof(TRANSFEROPNBALANCE)).BringToFront();
+                IsFormAlreadyOpen(typeof(TRANSFEROPNBALANCE)).Focus();
             }
         }
 

@@ -99,8 +99,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             }
             else
             {
-                cactnwse.BringToFront();
-                cactnwse.Focus();
+                IsFormAlreadyOpen(typeof(CREATEDELETESESSION)).BringToFront();
+                IsFormAlreadyOpen(typeof(CREATEDELETESESSION)).Focus();
             }
 
         }
@@ -142,8 +142,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             }
             else
             {
-                taxcodesetup.BringToFront();
-                taxcodesetup.Focus();
+                IsFormAlreadyOpen(typeof(TAXCODESETUP)).BringToFront();
+                IsFormAlreadyOpen(typeof(TAXCODESETUP)).Focus();
             }
         }
 
@@ -162,8 +162,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             }
             else
             {
-                tAXSTRUCTURE.BringToFront();
-                tAXSTRUCTURE.Focus();
+                IsFormAlreadyOpen(typeof(TAXSTRUCTURE)).BringToFront();
+                IsFormAlreadyOpen(typeof(TAXSTRUCTURE)).Focus();
             }
         }
 
@@ -303,8 +303,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             }
             else
             {
-                DISPLAYFORMMASTER.BringToFront();
-                DISPLAYFORMMASTER.Focus();
+                IsFormAlreadyOpen(typeof(DISPLAYFORMMASTER)).BringToFront();
+                IsFormAlreadyOpen(typeof(DISPLAYFORMMASTER)).Focus();
             }
         }
 

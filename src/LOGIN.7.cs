@@ -869,8 +869,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             }
             else
             {
-                ALLOWEDFIRM.BringToFront();
-                ALLOWEDFIRM.Focus();
+                IsFormAlreadyOpen(typeof(ALLOWEDFIRM)).BringToFront();
+                IsFormAlreadyOpen(typeof(ALLOWEDFIRM)).Focus();
             }
         }
 
@@ -961,8 +961,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             }
             else
             {
-                BILLFORMATCONFIG.BringToFront();
-                BILLFORMATCONFIG.Focus();
+                IsFormAlreadyOpen(typeof(BILLFORMATCONFIG)).BringToFront();
+                IsFormAlreadyOpen(typeof(BILLFORMATCONFIG)).Focus();
             }
         }
         private void pbACTBLINKER_Click(object sender, EventArgs e)
@@ -1014,8 +1014,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             }
             else
             {
-                preTransactionType.BringToFront();
-                preTransactionType.Focus();
+                IsFormAlreadyOpen(typeof(PreTransactionType)).BringToFront();
+                IsFormAlreadyOpen(typeof(PreTransactionType)).Focus();
             }
         }
         /// <summary>
@@ -1032,8 +1032,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             }
             else
             {
-                TRANSACTIONTYPE.BringToFront();
-                TRANSACTIONTYPE.Focus();
+                IsFormAlreadyOpen(typeof(TRANSACTIONTYPE)).BringToFront();
+                IsFormAlreadyOpen(typeof(TRANSACTIONTYPE)).Focus();
             }
         }
 
@@ -1051,8 +1051,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             }
             else
             {
-                CREATEALTERQUERY.BringToFront();
-                CREATEALTERQUERY.Focus();
+                IsFormAlreadyOpen(typeof(CREATEALTERQUERY)).BringToFront();
+                IsFormAlreadyOpen(typeof(CREATEALTERQUERY)).Focus();
             }
         }
 
@@ -1070,8 +1070,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             }
             else
             {
-                addFORM.BringToFront();
-                addFORM.Focus();
+                IsFormAlreadyOpen(typeof(ADDFORM)).BringToFront();
+                IsFormAlreadyOpen(typeof(ADDFORM)).Focus();
             }
         }
         /// <summary>

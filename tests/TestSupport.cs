@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using TRANSPORTMANAGEMENTSOFTWARE.CLASS;
 
 namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
 {
@@ -34,8 +35,16 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             AnswerMessageBoxes();
             Answer = DialogResult.Yes;
             Messages.Clear();
-            return new LOGIN();
+            var login = new LOGIN();
+            // The switches Form1_Load reads from SETTING.ini before its licence check.
+            var ini = new IniFile(@"C:\TMSSOFTWAREREPORTS\SETTING.ini");
+            Set(login, "askclosemain", ini.IniReadValue("SP", "ASKCLOSEMAIN"));
+            Set(login, "mfctrlexec", ini.IniReadValue("SP", "MFCTRLEXEC"));
+            return login;
         }
+
+        // A control's own Visible setting, whether or not its window is on screen.
+        public static bool Shown(Control c) => (bool)typeof(Control).GetField("is_visible", All).GetValue(c);
 
         // Each message box is read into Messages and answered with Answer (OK where that is its only button).
         static void AnswerMessageBoxes()
