@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using ExcelDataReader;
 using Guna.UI2.WinForms;
 using SmoDatabase = Microsoft.SqlServer.Management.Smo.Database;
+using delPassPGBSUBFM = TRANSPORTMANAGEMENTSOFTWARE.GENERATEBILLCASH.delPassPGBSUBFM;
 
 namespace TRANSPORTMANAGEMENTSOFTWARE
 {

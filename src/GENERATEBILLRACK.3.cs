@@ -10,6 +10,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
     using System.Speech.Synthesis;
     using System.Windows.Forms;
     using TRANSPORTMANAGEMENTSOFTWARE.REPORT;
+    using delPASSDATA = TRANSPORTMANAGEMENTSOFTWARE.GENERATEBILLCASH.delPASSDATA;
 
     public partial class GENERATEBILLRACK : Form
     {
