@@ -6,8 +6,6 @@ using System.Data.OleDb;
 using System.Speech;
 using System.Diagnostics.Eventing.Reader;
 using Guna.UI2.WinForms;
-using delPASSDATA = TRANSPORTMANAGEMENTSOFTWARE.GENERATEBILLCASH.delPASSDATA;
-using delPassPGBSUBFM = TRANSPORTMANAGEMENTSOFTWARE.GENERATEBILLCASH.delPassPGBSUBFM;
 
 namespace TRANSPORTMANAGEMENTSOFTWARE
 {

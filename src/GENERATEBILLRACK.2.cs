@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using ExcelDataReader;
 using Guna.UI2.WinForms;
 using SmoDatabase = Microsoft.SqlServer.Management.Smo.Database;
-using delPassPGBSUBFM = TRANSPORTMANAGEMENTSOFTWARE.GENERATEBILLCASH.delPassPGBSUBFM;
 
 namespace TRANSPORTMANAGEMENTSOFTWARE
 {

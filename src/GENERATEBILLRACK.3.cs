@@ -10,7 +10,6 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
     using System.Speech.Synthesis;
     using System.Windows.Forms;
     using TRANSPORTMANAGEMENTSOFTWARE.REPORT;
-    using delPASSDATA = TRANSPORTMANAGEMENTSOFTWARE.GENERATEBILLCASH.delPASSDATA;
 
     public partial class GENERATEBILLRACK : Form
     {
