@@ -3,8 +3,9 @@
 // MariaDB server that runs with sql_mode=MSSQL ([brackets]) and lower_case_table_names=1.
 // The given SQL text is passed on with only what MariaDB lacks rewritten: ISNULL(a,b),
 // CONVERT(type, x), CAST(x AS INT) (SQL Server truncates, MariaDB rounds), CAST(x AS VARCHAR)
-// without a length, and string + string. LEN, STR and PATINDEX are installed as stored functions
-// on the first Open of each database. A server or connection error arrives as SqlException.
+// without a length (30 characters), and + where one side is a string literal (CONCAT).
+// LEN, STR and PATINDEX are installed as stored functions on the first Open of each database.
+// Stored procedures go to MySqlConnector's own call. A server or connection error arrives as SqlException.
 using System.Collections.Generic;
 using System.Data.Common;
 using System.Text.RegularExpressions;
@@ -30,7 +31,7 @@ namespace System.Data.SqlClient
         {
             @"CREATE FUNCTION IF NOT EXISTS LEN(s LONGTEXT) RETURNS BIGINT DETERMINISTIC
 RETURN CHAR_LENGTH(RTRIM(s))",
-            @"CREATE FUNCTION IF NOT EXISTS STR(f DOUBLE, l INT, d INT) RETURNS VARCHAR(8000) DETERMINISTIC
+            @"CREATE FUNCTION IF NOT EXISTS STR(f DECIMAL(65,30), l INT, d INT) RETURNS VARCHAR(8000) DETERMINISTIC
 BEGIN
   DECLARE s VARCHAR(8000);
   IF f IS NULL OR l IS NULL OR d IS NULL THEN RETURN NULL; END IF;
@@ -120,7 +121,7 @@ END",
     {
         internal SqlParameter(string name, object value) { ParameterName = name; Value = value; }
 
-        public string ParameterName { get; }
+        internal string ParameterName { get; }
         public object Value { get; set; }
         public ParameterDirection Direction { get; set; } = ParameterDirection.Input;
         internal SqlDbType? Type { get; set; }
@@ -129,7 +130,7 @@ END",
         internal MySqlParameter ToMySql()
         {
             var p = new MySqlParameter(ParameterName, Value) { Direction = Direction, Size = Size };
-            if (Type == SqlDbType.VarChar || Type == SqlDbType.NVarChar || Type == SqlDbType.Char || Type == SqlDbType.NChar)
+            if (Type == SqlDbType.VarChar)
                 p.MySqlDbType = MySqlDbType.VarChar;
             return p;
         }
