@@ -683,10 +683,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     subtotalTHREE = gtotalTHREE;
                     getroundvalueTHREE = 0;
                 }
-                // The grand total box shows gtotalTHREE, the total before rounding. subtotalTHREE
-                // is only held in the field.
                 txtTHREEGROUNDOFF.Text = getroundvalueTHREE.ToString("0.00");
-                txtTHREEGTOTAL.Text = gtotalTHREE.ToString("0.00");
+                txtTHREEGTOTAL.Text = subtotalTHREE.ToString("0.00");
             }
             catch (Exception)
             {
@@ -710,16 +708,19 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             }
         }
         /// <summary>
-        /// Tax rounding always sets the round-off to zero. The field is shared with the bill
-        /// round-off, so this also resets that value. The net shown is the unrounded net.
+        /// Rounds the net after TDS by the same rule as the grand total.
         /// </summary>
         private void CALCULATETDSROUNDOFFTHREE()
         {
             try
             {
-                getroundvalueTHREE = 0;
+                valuesTHREE = Convert.ToDouble(tamountTHREE.ToString("0.00").Split('.')[1]);
+                bool down = valuesTHREE > 0 && valuesTHREE < roundvalue && (valuetype == "Low" || valuetype == "Both");
+                bool up = valuesTHREE > 0 && valuesTHREE >= roundvalue && (valuetype == "High" || valuetype == "Both");
+                subtotalTHREE = down ? Math.Floor(tamountTHREE) : up ? Math.Ceiling(tamountTHREE) : tamountTHREE;
+                getroundvalueTHREE = down ? -valuesTHREE / 100 : up ? (100 - valuesTHREE) / 100 : 0;
                 txtTHREETROUNDOFF.Text = getroundvalueTHREE.ToString("0.00");
-                txtTHREETAMOUNT.Text = tamountTHREE.ToString("0.00");
+                txtTHREETAMOUNT.Text = subtotalTHREE.ToString("0.00");
             }
             catch (Exception)
             {
@@ -732,7 +733,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
         /// </summary>
         private void dgvIFFCORACK_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
-            if (e.ColumnIndex == 0)
+            if (e.ColumnIndex == 0 && e.RowIndex >= 0)
             {
                 dgvIFFCORACK.Rows.RemoveAt(e.RowIndex);
                 GETTOTALTHREE();

@@ -595,7 +595,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                         }
                     }
 
-                    if (e.KeyCode == Keys.F1 && rbtnTWOMODIFY.Checked)
+                    if (e.KeyCode == Keys.F1 && rbtnTHREEMODIFY.Checked)
                     {
                         helptext = @"Billing History Profile IFFCO-RACK";
                         // The search form for this tab is built the same way as on the other two
@@ -609,7 +609,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                         jm.Show();
                     }
 
-                    if (e.KeyCode == Keys.F2 && rbtnTWOMODIFY.Checked)
+                    if (e.KeyCode == Keys.F2 && rbtnTHREEMODIFY.Checked)
                     {
                         // The preview receives the third tab's invoice, bill-to and type controls
                         // with the "IFFCO-RACK" label.
@@ -619,9 +619,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                         rp.Show();
                     }
 
-                    if (e.KeyCode == Keys.F3 && rbtnTWOMODIFY.Checked)
+                    if (e.KeyCode == Keys.F3 && rbtnTHREEMODIFY.Checked)
                     {
-                        GETTWOPRINT();
+                        GETTHREEPRINT();
                     }
 
                     if (e.KeyCode == Keys.F4)

@@ -20,6 +20,13 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             {
                 if (gunaTCRACK.SelectedTab == tbpPCFRACK)
                 {
+                    // A new bill takes the current series number (prefix and number) before the
+                    // checks, so the invoice checked is the invoice saved.
+                    if (rbtnONENEW.Checked)
+                    {
+                        seriesprefixone = string.Empty;
+                        GETCURRBILLSERIESBINDONE();
+                    }
                     if (string.IsNullOrEmpty(txtONEINVOICENO.Text.Trim()))
                     {
                         toolTip.ToolTipTitle = "EMPTY";
@@ -56,12 +63,6 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     {
                         if (rbtnONENEW.Checked)
                         {
-                            // The prefix is emptied before GETCURRBILLSERIESBINDONE, so the value
-                            // written to every row of this bill comes from that call and not from
-                            // a previous save. The modify path does not refresh it and writes
-                            // whatever seriesprefixone currently holds.
-                            seriesprefixone = string.Empty;
-                            GETCURRBILLSERIESBINDONE();
                             // Each grid row writes one BILL trip line and then marks its delivery
                             // note. Every line repeats the bill-level totals, TDS and round-off
                             // taken from the text boxes.
@@ -545,6 +546,13 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 // "SAMITI-RACK" or "IFFCO-RACK".
                 if (gunaTCRACK.SelectedTab == tbpSAMITIRACK)
                 {
+                    // A new bill takes the current series number (prefix and number) before the
+                    // checks, so the invoice checked is the invoice saved.
+                    if (rbtnTWONEW.Checked)
+                    {
+                        seriesprefixtwo = string.Empty;
+                        GETCURRBILLSERIESBINDTWO();
+                    }
                     if (string.IsNullOrEmpty(txtTWOINVOICENO.Text.Trim()))
                     {
                         toolTip.ToolTipTitle = "EMPTY";
@@ -581,10 +589,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     {
                         if (rbtnTWONEW.Checked)
                         {
-                            // This is the same sequence as the PCF new bill: reset the prefix,
-                            // write the trip lines and note flags, then write one receivable row.
-                            seriesprefixtwo = string.Empty;
-                            GETCURRBILLSERIESBINDTWO();
+                            // This is the same sequence as the PCF new bill: write the trip lines
+                            // and note flags, then write one receivable row.
                             for (int j = 0; j < dgvSAMITIRACK.Rows.Count; j++)
                             {
                                 string TRIP2SAVE = "insert into PCSNP_TRIPHISTORY(TH_Prefix,TH_No,TH_Date,TH_BillToId,TH_BillToName,TH_PType,TH_Month,TH_Year,TH_FromWP,TH_ToWP,TH_BiltyDate," +
@@ -736,6 +742,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             txtTWOTOTCHALLAN.Text = "";
                             txtTWOTOTBAG.Text = "";
                             txtTWOTOTWEIGHT.Text = "";
+                            txtTWOTOTRENT.Text = "";
                             txtTWOTOTLOADING.Text = "";
                             txtTWOTOTUNLOADING.Text = "";
                             txtTWOTOTAMOUNT.Text = "";
@@ -981,6 +988,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             txtTWOTOTCHALLAN.Text = "";
                             txtTWOTOTBAG.Text = "";
                             txtTWOTOTWEIGHT.Text = "";
+                            txtTWOTOTRENT.Text = "";
                             txtTWOTOTLOADING.Text = "";
                             txtTWOTOTUNLOADING.Text = "";
                             txtTWOTOTAMOUNT.Text = "";
@@ -992,6 +1000,13 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 }
                 if (gunaTCRACK.SelectedTab == tbpIFFCORACK)
                 {
+                    // A new bill takes the current series number (prefix and number) before the
+                    // checks, so the invoice checked is the invoice saved.
+                    if (rbtnTHREENEW.Checked)
+                    {
+                        seriesprefixthree = string.Empty;
+                        GETCURRBILLSERIESBINDTHREE();
+                    }
                     if (string.IsNullOrEmpty(txtTHREEINVOICENO.Text.Trim()))
                     {
                         toolTip.ToolTipTitle = "EMPTY";
@@ -1029,8 +1044,6 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                         {
                             // IFFCO new bills also store the week-period dates. An unparsable
                             // picker text throws and stops the save.
-                            seriesprefixthree = string.Empty;
-                            GETCURRBILLSERIESBINDTHREE();
                             for (int k = 0; k < dgvIFFCORACK.Rows.Count; k++)
                             {
                                 string TRIP2SAVE = "insert into PCSNP_TRIPHISTORY(TH_Prefix,TH_No,TH_Date,TH_BillToId,TH_BillToName,TH_PType,TH_Month,TH_Year,TH_FromWP,TH_ToWP,TH_BiltyDate," +
@@ -1182,6 +1195,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             txtTHREETOTCHALLAN.Text = "";
                             txtTHREETOTBAG.Text = "";
                             txtTHREETOTWEIGHT.Text = "";
+                            txtTHREETOTRENT.Text = "";
                             txtTHREETOTAMOUNT.Text = "";
                             getroundvalueTHREE = 0.0d;
 
@@ -1424,6 +1438,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             txtTHREETOTCHALLAN.Text = "";
                             txtTHREETOTBAG.Text = "";
                             txtTHREETOTWEIGHT.Text = "";
+                            txtTHREETOTRENT.Text = "";
                             txtTHREETOTAMOUNT.Text = "";
                             getroundvalueTHREE = 0.0d;
 

@@ -437,6 +437,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 txtTWOWEIGHT.Text = string.IsNullOrEmpty(txtTWOBAGS.Text.Trim()) ? "0" :
                                     string.IsNullOrEmpty(txtTWOBAGKG.Text.Trim()) ? "0" :
                                     ((Convert.ToDouble(txtTWOBAGS.Text.Trim()) * Convert.ToDouble(txtTWOBAGKG.Text.Trim())) / 1000).ToString("0.00");
+                // Loading and unloading amounts are per bag, so they follow the bag count too.
+                txtTWOLOADINGFAIR_TextChanged(sender, e);
+                txtTWOUNLOADINGFAIR_TextChanged(sender, e);
             }
             catch
             {

@@ -547,7 +547,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
         /// </summary>
         private void dgvSAMITIRACK_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
-            if (e.ColumnIndex == 0)
+            if (e.ColumnIndex == 0 && e.RowIndex >= 0)
             {
                 dgvSAMITIRACK.Rows.RemoveAt(e.RowIndex);
                 GETTOTALTWO();
@@ -559,7 +559,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             // Double-clicking a data column (2 to 9) loads that row back into the entry boxes for
             // editing. Setting the fare boxes fires their TextChanged handlers, which recompute
             // the amounts from the loaded bags and weight.
-            if (e.ColumnIndex == 2 || e.ColumnIndex == 3 || e.ColumnIndex == 4 || e.ColumnIndex == 5 || e.ColumnIndex == 6 || e.ColumnIndex == 7 || e.ColumnIndex == 8 || e.ColumnIndex == 9)
+            if (e.RowIndex >= 0 && (e.ColumnIndex == 2 || e.ColumnIndex == 3 || e.ColumnIndex == 4 || e.ColumnIndex == 5 || e.ColumnIndex == 6 || e.ColumnIndex == 7 || e.ColumnIndex == 8 || e.ColumnIndex == 9))
             {
                 dateTwoBilty.Text = dgvSAMITIRACK.Rows[e.RowIndex].Cells[2].FormattedValue.ToString();
                 txtTWOCHALLANNO.Text = dgvSAMITIRACK.Rows[e.RowIndex].Cells[3].FormattedValue.ToString();

@@ -164,10 +164,10 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
         {
             if (rbtnTHREEMODIFY.Checked == true)
             {
-                helptext = "Billing History Profile PELROTOR-RACK";
+                helptext = "Billing History Profile IFFCO-RACK";
                 SEARCHFORM f = new SEARCHFORM(this);
                 // The search form receives this firm combo and may write its pick back through it.
-                f.TXTPGBTYPESUBFMDATA(helptext, "PELROTOR-RACK", session, cmbTHREEFIRM, organization);
+                f.TXTPGBTYPESUBFMDATA(helptext, "IFFCO-RACK", session, cmbTHREEFIRM, organization);
                 f.Owner = this;
                 f.Show();
             }
@@ -179,7 +179,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 BILLPRINTFORM f = new BILLPRINTFORM();
                 // The preview gets the live controls rather than their text, so it reads whatever
                 // values they hold when it runs.
-                f.TRIPCFTDATA(txtTHREEINVOICENO, txtTHREEBILLTOID, txtTHREEBILLTONAME, cmbTHREEENTRYTYPE, cmbTHREETRIPTYPE, cmbTHREETYPE, "PELROTOR-RACK", billformat, session, cmbTHREEFIRM, organization);
+                f.TRIPCFTDATA(txtTHREEINVOICENO, txtTHREEBILLTOID, txtTHREEBILLTONAME, cmbTHREEENTRYTYPE, cmbTHREETRIPTYPE, cmbTHREETYPE, "IFFCO-RACK", billformat, session, cmbTHREEFIRM, organization);
                 f.Show();
             }
         }
@@ -252,7 +252,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 string Query = "SELECT TELRONO_TRIPHISTORY.TH_ID,TELRONO_TRIPHISTORY.TH_No,TELRONO_TRIPHISTORY.TH_ARReceiptNo, TELRONO_TRIPHISTORY.TH_Date,TELRONO_TRIPHISTORY.TH_BiltyDate,TELRONO_TRIPHISTORY.TH_BiltyNo, TELRONO_TRIPHISTORY.TH_VehicleNo, TELRONO_TRIPHISTORY.TH_VehicleType, TELRONO_TRIPHISTORY.TH_FPartyId as MFPartyId, TELRONO_TRIPHISTORY.TH_FPartyName as MFPartyName,TELRONO_TRIPHISTORY.TH_TPartyId as MTPartyId, TELRONO_TRIPHISTORY.TH_TPartyName as MTPartyName, TELRONO_TRIPHISTORY.TH_HSNSAC,TELRONO_TRIPHISTORY.TH_Month,TELRONO_TRIPHISTORY.TH_Year,TELRONO_TRIPHISTORY.TH_FromWP,TELRONO_TRIPHISTORY.TH_ToWP,TELRONO_TRIPHISTORY.TH_FLocation,TELRONO_TRIPHISTORY.TH_TLocation,TELRONO_TRIPHISTORY.TH_TMaterial,CAST(TELRONO_TRIPHISTORY.TH_BAGKG as Int) as TH_BAGKG, TELRONO_TRIPHISTORY.TH_BAG,TELRONO_TRIPHISTORY.TH_Weight,TELRONO_TRIPHISTORY.TH_KMDIST,TELRONO_TRIPHISTORY.TH_KattRate,TELRONO_TRIPHISTORY.TH_KattAmt,TELRONO_TRIPHISTORY.TH_LoadingRate,TELRONO_TRIPHISTORY.TH_LoadingAmount,TELRONO_TRIPHISTORY.TH_UnLoadingRate,TELRONO_TRIPHISTORY.TH_UnLoadingAmount,TELRONO_TRIPHISTORY.TH_GROSSAMOUNT,TELRONO_TRIPHISTORY.TH_EXTRAAL,TELRONO_TRIPHISTORY.TH_EXTRALABEL3,TELRONO_TRIPHISTORY.TH_EXTRA,TELRONO_TRIPHISTORY.TH_ROUNDOFF,TELRONO_TRIPHISTORY.TH_GROSSAMOUNTDISC,TELRONO_TRIPHISTORY.TH_TDSPER,TELRONO_TRIPHISTORY.TH_TDSAMT,TELRONO_TRIPHISTORY.TH_TDSROUNDOFF,TELRONO_TRIPHISTORY.TH_AMOUNT,TELRONO_TRIPHISTORY.TH_EntryType,TELRONO_TRIPHISTORY.TH_TripType,TELRONO_TRIPHISTORY.TH_GenType,TELRONO_TRIPHISTORY.TH_BillType,TELRONO_TRIPHISTORY.TH_Type,TELRONO_PARTYMASTER.PartyName,TELRONO_PARTYMASTER.Address,TELRONO_PARTYMASTER.Area,TELRONO_PARTYMASTER.City,TELRONO_PARTYMASTER.State,TELRONO_PARTYMASTER.StateCode,TELRONO_PARTYMASTER.Pincode,TELRONO_PARTYMASTER.PanNo,TELRONO_PARTYMASTER.GSTIN,TELRONO_PARTYMASTER.CustomerType,TELRONO_HEADERFOOTER.PRINTIMAGE,TELRONO_HEADERFOOTER.LOGOIMAGE FROM TELRONO_TRIPHISTORY INNER JOIN TELRONO_PARTYMASTER ON TELRONO_TRIPHISTORY.TH_BillToId=TELRONO_PARTYMASTER.PartyId INNER JOIN TELRONO_HEADERFOOTER ON TELRONO_TRIPHISTORY.SubFirm=TELRONO_HEADERFOOTER.SUBFIRM where TELRONO_TRIPHISTORY.TH_No=@TH_No and TELRONO_TRIPHISTORY.TH_BillType=@TH_BillType and TELRONO_TRIPHISTORY.TH_Type=@TH_Type and TELRONO_TRIPHISTORY.Session=@Session and TELRONO_TRIPHISTORY.SubFirm=@SubFirm and TELRONO_TRIPHISTORY.Firm=@Firm order by LEFT(TELRONO_TRIPHISTORY.TH_BiltyNo,PATINDEX('%[0-9]%',TELRONO_TRIPHISTORY.TH_BiltyNo)-1), CONVERT(INT,SUBSTRING(TELRONO_TRIPHISTORY.TH_BiltyNo, PATINDEX('%[0-9]%', TELRONO_TRIPHISTORY.TH_BiltyNo), PATINDEX('%[0-9][^0-9]%', TELRONO_TRIPHISTORY.TH_BiltyNo + 't') - PATINDEX('%[0-9]%', TELRONO_TRIPHISTORY.TH_BiltyNo) + 1))";
                 da = new SqlDataAdapter(Query, con);
                 da.SelectCommand.Parameters.AddWithValue("@TH_No", txtTHREEINVOICENO.Text.Trim());
-                da.SelectCommand.Parameters.AddWithValue("@TH_BillType", "PELROTOR-RACK");
+                da.SelectCommand.Parameters.AddWithValue("@TH_BillType", "IFFCO-RACK");
                 da.SelectCommand.Parameters.AddWithValue("@TH_Type", "BILL");
                 da.SelectCommand.Parameters.AddWithValue("@Session", session);
                 da.SelectCommand.Parameters.AddWithValue("@SubFirm", cmbTHREEFIRM.Text.Trim());
@@ -267,7 +267,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     ReportDocument cryRpt = new ReportDocument();
                     // The .rpt file is chosen by joining billformat with the bill type, so each
                     // format needs its own file in this folder.
-                    cryRpt.Load(@"C:\TMSSOFTWAREREPORTS\" + billformat + "PELROTOR-RACK.rpt");
+                    cryRpt.Load(@"C:\TMSSOFTWAREREPORTS\" + billformat + "IFFCO-RACK.rpt");
                     cryRpt.SetDataSource(dt);
                     cryRpt.SetParameterValue("FIRM", organization);
                     cryRpt.SetParameterValue("SUBFIRM", cmbTHREEFIRM.Text.Trim());
