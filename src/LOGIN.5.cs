@@ -286,8 +286,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                         }
                         else
                         {
-                            cHOOSEFIRM.BringToFront();
-                            cHOOSEFIRM.Focus();
+                            fa.BringToFront();
+                            fa.Focus();
                         }
                     }
                 }
@@ -331,7 +331,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             if (vedocalertshow.Equals("Y"))
                             {
                                 vehicleexpiretimer.Stop();
-                                sw.Stop();
+                                sw?.Stop();
                             }
                             // Setting the logged-out title re-arms the guard checked at the top of
                             // F11 and Alt+L.
@@ -362,7 +362,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                         if (vedocalertshow.Equals("Y"))
                         {
                             vehicleexpiretimer.Stop();
-                            sw.Stop();
+                            sw?.Stop();
                         }
                         Text = "Sutra TMS-TELRONO TECH";
                         txtUID.Focus();
@@ -403,8 +403,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 }
                 else
                 {
-                    cONFIGUREDATABASE.BringToFront();
-                    cONFIGUREDATABASE.Focus();
+                    IsFormAlreadyOpen(typeof(CONFIGUREDATABASE)).BringToFront();
+                    IsFormAlreadyOpen(typeof(CONFIGUREDATABASE)).Focus();
                 }
             }
             else
@@ -764,8 +764,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             }
             else
             {
-                tRANSFEROPNBALANCE.BringToFront();
-                tRANSFEROPNBALANCE.Focus();
+                IsFormAlreadyOpen(typeof(TRANSFEROPNBALANCE)).BringToFront();
+                IsFormAlreadyOpen(typeof(TRANSFEROPNBALANCE)).Focus();
             }
         }
 
