@@ -112,6 +112,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     toolTip.Show("BAG SHOULDN'T EMPTY", txtTWOBAGS);
                     txtTWOBAGS.Focus();
                 }
+                else if (CHALLANBILLED(txtTWOCHALLANNO, txtTWOINVOICENO, cmbTWOENTRYTYPE, cmbTWOTRIPTYPE, cmbTWOTYPE))
+                {
+                }
                 else
                 {
                     rowindexTWO = -1;
@@ -149,6 +152,34 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             {
                 MessageBox.Show(ex.Message.ToString());
             }
+        }
+
+        /// <summary>
+        /// Whether the challan already stands on another live bill or claim of the same entry, trip
+        /// and gen type in this session and firm; the message names that bill. The add commands
+        /// refuse such a challan.
+        /// </summary>
+        private bool CHALLANBILLED(TextBox challan, TextBox invoice, ComboBox entrytype, ComboBox triptype, ComboBox type)
+        {
+            string sqlcmdposi = "select TH_No,SubFirm from TELRONO_TRIPHISTORY where TH_BiltyNo=@TH_BiltyNo and TH_ENTRYTYPE=@TH_ENTRYTYPE and TH_TripType=@TH_TripType and TH_GenType=@TH_GenType and (TH_Type=@TH_Type or TH_Type=@TH_Type1) and TH_THStatus=@TH_THStatus and Session=@Session and Firm=@Firm and TH_No<>@TH_No";
+            da = new SqlDataAdapter(sqlcmdposi, con);
+            da.SelectCommand.Parameters.AddWithValue("@TH_BiltyNo", challan.Text.Trim());
+            da.SelectCommand.Parameters.AddWithValue("@TH_ENTRYTYPE", entrytype.Text.Trim());
+            da.SelectCommand.Parameters.AddWithValue("@TH_TripType", triptype.Text.Trim());
+            da.SelectCommand.Parameters.AddWithValue("@TH_GenType", type.Text.Trim());
+            da.SelectCommand.Parameters.AddWithValue("@TH_Type", "BILL");
+            da.SelectCommand.Parameters.AddWithValue("@TH_Type1", "CLAIM");
+            da.SelectCommand.Parameters.AddWithValue("@TH_THStatus", "C");
+            da.SelectCommand.Parameters.AddWithValue("@Session", session);
+            da.SelectCommand.Parameters.AddWithValue("@Firm", organization);
+            da.SelectCommand.Parameters.AddWithValue("@TH_No", invoice.Text.Trim());
+            ds = new DataSet();
+            da.Fill(ds, "TELRONO_TRIPHISTORY");
+            if (ds.Tables["TELRONO_TRIPHISTORY"].Rows.Count == 0) return false;
+            MessageBox.Show("CHALLAN NO. ALREADY EXIST IN AN INVOICE NO.  -- " + ds.Tables["TELRONO_TRIPHISTORY"].Rows[0]["TH_No"] + " ON FIRM " + ds.Tables["TELRONO_TRIPHISTORY"].Rows[0]["SubFirm"]);
+            challan.Focus();
+            challan.SelectAll();
+            return true;
         }
 
         /// <summary>

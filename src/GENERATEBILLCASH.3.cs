@@ -181,10 +181,10 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 gbagONE = 0; gweightONE = 0; grentONE = 0; gloadingONE = 0; gamountONE = 0;
                 for (int i = 0; i < dgvCASHRENT.Rows.Count; i++)
                 {
-                    // Bags are parsed as whole numbers. A blank or decimal cell throws, and the
-                    // catch then stops the loop part way, leaving the totals and the dependent
+                    // Bags may carry a fraction (a challan's 12.50 bags). A blank cell throws, and
+                    // the catch then stops the loop part way, leaving the totals and the dependent
                     // boxes from the earlier run.
-                    gbagONE = gbagONE + Convert.ToInt32(dgvCASHRENT.Rows[i].Cells[10].FormattedValue.ToString());
+                    gbagONE = gbagONE + Convert.ToDouble(dgvCASHRENT.Rows[i].Cells[10].FormattedValue.ToString());
                     gweightONE = gweightONE + Convert.ToDouble(dgvCASHRENT.Rows[i].Cells[11].FormattedValue.ToString());
                     grentONE = grentONE + Convert.ToDouble(dgvCASHRENT.Rows[i].Cells[14].FormattedValue.ToString());
                     gloadingONE = gloadingONE + Convert.ToDouble(dgvCASHRENT.Rows[i].Cells[16].FormattedValue.ToString());
@@ -387,6 +387,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 { subtotalONE = tamountONE; getroundvalueONE = 0; }
                 txtONETROUNDOFF.Text = getroundvalueONE.ToString("0.00");
                 txtONETAMOUNT.Text = subtotalONE.ToString("0.00");
+                // A cash bill is settled when it is made, so its credit is the net amount.
+                settamountONE = subtotalONE;
             }
             catch (Exception ex)
             { ex.ToString(); }

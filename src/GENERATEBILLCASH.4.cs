@@ -13,7 +13,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             {
                 // Checks run in this order and stop at the first empty field, so each click shows
                 // one tooltip and moves focus there. Vehicle type, bag kg, weight, distance, rates
-                // and amounts are optional.
+                // and amounts are optional. Last, a challan on another bill is refused.
                 if (String.IsNullOrEmpty(txtONECHALLANNO.Text.Trim()))
                 {
                     toolTip.ToolTipTitle = "EMPTY";
@@ -49,6 +49,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     toolTip.ToolTipTitle = "EMPTY";
                     toolTip.Show("BAG SHOULDN'T EMPTY", txtONEBAGS);
                     txtONEBAGS.Focus();
+                }
+                else if (CHALLANBILLED(txtONECHALLANNO, txtONEINVOICENO, cmbONEENTRYTYPE, cmbONETRIPTYPE, cmbONETYPE))
+                {
                 }
                 else
                 {

@@ -205,6 +205,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 }
                 txtTWOTROUNDOFF.Text = getroundvalueTWO.ToString("0.00");
                 txtTWOTAMOUNT.Text = subtotalTWO.ToString("0.00");
+                // A cash bill is settled when it is made, so its credit is the net amount.
+                settamountTWO = subtotalTWO;
             }
             catch (Exception ex)
             {
@@ -218,7 +220,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
         /// </summary>
         private void dgvCASH_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
-            if (e.ColumnIndex == 0)
+            if (e.ColumnIndex == 0 && e.RowIndex >= 0)
             {
                 dgvCASH.Rows.RemoveAt(e.RowIndex);
                 GETTOTALTWO();
@@ -230,6 +232,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
         {
             // Only a double-click on columns 2 to 9 loads the row. The load itself also reads
             // cells 10 to 14 and cell 19, so the grid must have at least 20 columns in this order.
+            if (e.RowIndex < 0) return;
             if (e.ColumnIndex == 2 || e.ColumnIndex == 3 || e.ColumnIndex == 4 || e.ColumnIndex == 5 || e.ColumnIndex == 6 || e.ColumnIndex == 7 || e.ColumnIndex == 8 || e.ColumnIndex == 9)
             {
                 dateTwoBilty.Text = dgvCASH.Rows[e.RowIndex].Cells[2].FormattedValue.ToString();

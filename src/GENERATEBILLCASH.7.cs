@@ -66,11 +66,10 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             return;
                         }
                     }
-                    // KeyCode ignores modifier keys, so Alt+F1 and Ctrl+F1 also satisfy this test
-                    // in modify mode. They open the search as well as reaching the main-menu
-                    // forwarding below. History search only makes sense for an existing bill, so
-                    // it is limited to modify mode.
-                    if (e.KeyCode == Keys.F1 && this.rbtnONEMODIFY.Checked)
+                    // KeyData keeps the modifier bits, so Alt+F1 and Ctrl+F1 only reach the
+                    // main-menu forwarding below. History search only makes sense for an existing
+                    // bill, so it is limited to modify mode.
+                    if (e.KeyData == Keys.F1 && this.rbtnONEMODIFY.Checked)
                     {
                         this.helptext = "Billing History Profile CASH RENT-BILL";
                         SEARCHFORM searchform = new SEARCHFORM(this);
@@ -86,7 +85,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     // This opens the print selector for the bill currently loaded. The control
                     // references are passed, not their text, so the print form reads whatever
                     // those controls hold when it uses them.
-                    if (e.KeyCode == Keys.F2 && this.rbtnONEMODIFY.Checked)
+                    if (e.KeyData == Keys.F2 && this.rbtnONEMODIFY.Checked)
                     {
                         BILLPRINTFORM billprintform = new BILLPRINTFORM();
                         GENERATEBILLCASH.delPASSDATA callBack2 = new GENERATEBILLCASH.delPASSDATA(billprintform.TRIPCFTDATA);
@@ -97,19 +96,19 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     }
                     // This prints the loaded rent bill directly, and only in modify mode, because
                     // a bill that has not been saved has nothing to print.
-                    if (e.KeyCode == Keys.F3 && this.rbtnONEMODIFY.Checked)
+                    if (e.KeyData == Keys.F3 && this.rbtnONEMODIFY.Checked)
                     {
                         this.GETONEPRINT();
                     }
                     // F4 works in both add and modify modes and returns the cursor to the start of
                     // the challan entry.
-                    if (e.KeyCode == Keys.F4)
+                    if (e.KeyData == Keys.F4)
                     {
                         this.txtONECHALLANNO.Focus();
                     }
                     // The tab test repeats the outer condition and is always true here. F6 moves
                     // to the cash bill tab.
-                    if (e.KeyCode == Keys.F6 && this.gunaTCCASH.SelectedTab == this.tbpCASHRENT)
+                    if (e.KeyData == Keys.F6 && this.gunaTCCASH.SelectedTab == this.tbpCASHRENT)
                     {
                         this.gunaTCCASH.SelectedTab = this.tbpCASHBILL;
                     }
@@ -441,7 +440,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                         return;
                     }
                 }
-                if (e.KeyCode == Keys.F1 && this.rbtnTWOMODIFY.Checked)
+                if (e.KeyData == Keys.F1 && this.rbtnTWOMODIFY.Checked)
                 {
                     // This help text and the "CASH-BILL" type must match what the search form
                     // expects for cash bills, or the history list will not match this tab.
@@ -452,7 +451,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     searchform2.Owner = this;
                     searchform2.Show();
                 }
-                if (e.KeyCode == Keys.F2 && this.rbtnTWOMODIFY.Checked)
+                if (e.KeyData == Keys.F2 && this.rbtnTWOMODIFY.Checked)
                 {
                     BILLPRINTFORM billprintform2 = new BILLPRINTFORM();
                     GENERATEBILLCASH.delPASSDATA callBack4 = new GENERATEBILLCASH.delPASSDATA(billprintform2.TRIPCFTDATA);
@@ -461,19 +460,19 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     callBack4(this.txtTWOINVOICENO, this.txtTWOBILLTOID, this.txtTWOBILLTONAME, this.cmbTWOENTRYTYPE, this.cmbTWOTRIPTYPE, this.cmbTWOTYPE, "CASH-BILL", this.billformat, this.session, this.cmbTWOFIRM, this.organization);
                     billprintform2.Show();
                 }
-                if (e.KeyCode == Keys.F3 && this.rbtnTWOMODIFY.Checked)
+                if (e.KeyData == Keys.F3 && this.rbtnTWOMODIFY.Checked)
                 {
                     // This direct print runs only in modify mode, for a bill that has already been
                     // saved.
                     this.GETTWOPRINT();
                 }
-                if (e.KeyCode == Keys.F4)
+                if (e.KeyData == Keys.F4)
                 {
                     this.txtTWOCHALLANNO.Focus();
                 }
                 // F6 moves back to the rent tab. Together with the rent-tab handler, this makes F6
                 // a toggle between the two tabs.
-                if (e.KeyCode == Keys.F6 && this.gunaTCCASH.SelectedTab == this.tbpCASHBILL)
+                if (e.KeyData == Keys.F6 && this.gunaTCCASH.SelectedTab == this.tbpCASHBILL)
                 {
                     this.gunaTCCASH.SelectedTab = this.tbpCASHRENT;
                 }
@@ -767,8 +766,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
         /// <summary>
         /// This checks whether the rent-tab invoice number is already used within the same session,
         /// sub-firm and firm. The check is scoped, so the same number may exist under another firm
-        /// or session. Any failure, database or otherwise, is reported as "Does Not Exist", so
-        /// callers cannot tell an error from a free number.
+        /// or session. A failure is shown and answered "ERROR", which the save takes as no free
+        /// number.
         /// </summary>
         private string INVOICEEXISTONE()
         {
@@ -798,13 +797,15 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 // value after Close is valid.
                 return this.cmd.Parameters["@result"].Value.ToString();
             }
-            catch (SqlException)
+            catch (SqlException ex)
             {
-                return "Does Not Exist";
+                MessageBox.Show(ex.ToString());
+                return "ERROR";
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                return "Does Not Exist";
+                MessageBox.Show(ex.ToString());
+                return "ERROR";
             }
             finally
             {
@@ -814,7 +815,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
 
         /// <summary>
         /// This checks the billed-to ledger id by id alone, with no session or firm filter, unlike
-        /// the invoice check. Errors also map to "Does Not Exist".
+        /// the invoice check. A failure is shown and answered "ERROR", which the save refuses.
         /// </summary>
         private string BILLTOEXISTONE()
         {
@@ -833,13 +834,15 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 this.con.Close();
                 return this.cmd.Parameters["@result"].Value.ToString();
             }
-            catch (SqlException)
+            catch (SqlException ex)
             {
-                return "Does Not Exist";
+                MessageBox.Show(ex.ToString());
+                return "ERROR";
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                return "Does Not Exist";
+                MessageBox.Show(ex.ToString());
+                return "ERROR";
             }
             finally
             {
@@ -870,13 +873,15 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 this.con.Close();
                 return this.cmd.Parameters["@result"].Value.ToString();
             }
-            catch (SqlException)
+            catch (SqlException ex)
             {
-                return "Does Not Exist";
+                MessageBox.Show(ex.ToString());
+                return "ERROR";
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                return "Does Not Exist";
+                MessageBox.Show(ex.ToString());
+                return "ERROR";
             }
             finally
             {
@@ -885,8 +890,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
         }
 
         /// <summary>
-        /// This is the ledger check for the cash bill tab. As on the rent tab, a failure reads the
-        /// same as a ledger that does not exist.
+        /// This is the ledger check for the cash bill tab. As on the rent tab, a failure is shown
+        /// and answered "ERROR".
         /// </summary>
         private string BILLTOEXISTTWO()
         {
@@ -903,13 +908,15 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 this.con.Close();
                 return this.cmd.Parameters["@result"].Value.ToString();
             }
-            catch (SqlException)
+            catch (SqlException ex)
             {
-                return "Does Not Exist";
+                MessageBox.Show(ex.ToString());
+                return "ERROR";
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                return "Does Not Exist";
+                MessageBox.Show(ex.ToString());
+                return "ERROR";
             }
             finally
             {

@@ -43,7 +43,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                         toolTip.Show("INVOICE NO. SHOULDN'T EMPTY", txtONEINVOICENO);
                         txtONEINVOICENO.Focus();
                     }
-                    else if (rbtnONENEW.Checked == true && INVOICEEXISTONE().Equals("Exist"))
+                    else if (rbtnONENEW.Checked == true && !INVOICEEXISTONE().Equals("Does Not Exist"))
                     {
                         toolTip.ToolTipTitle = "EMPTY";
                         toolTip.Show("INVOICE NO. ALREADY EXIST", txtONEINVOICENO);
@@ -55,7 +55,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                         toolTip.Show("BILL TO SHOULDN'T EMPTY", txtONEBILLTOID);
                         txtONEBILLTOID.Focus();
                     }
-                    else if (BILLTOEXISTONE().Equals("Does Not Exist"))
+                    else if (!BILLTOEXISTONE().Equals("Exist"))
                     {
                         toolTip.ToolTipTitle = "WRONG INPUT";
                         toolTip.Show("BILL TO DOESN'T EXIST", txtONEBILLTOID);
@@ -258,8 +258,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             // The debit holds the same net amount as TH_AMOUNT. The credit takes
                             // the settled amount held in the form field.
                             cmd.Parameters.AddWithValue("@TH_DR", (System.Convert.ToInt32(txtONETAMOUNT.Text.Trim().Length)) > 0 ? System.Convert.ToDecimal(txtONETAMOUNT.Text.Trim()) : 0);
-                            // settamountONE is written as it stands. This handler neither resets
-                            // nor recomputes it.
+                            // settamountONE is the net amount, set with it by CALCULATETDSROUNDOFFONE.
                             cmd.Parameters.AddWithValue("@TH_CR", settamountONE);
                             cmd.Parameters.AddWithValue("@TH_EntryType", cmbONEENTRYTYPE.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_TripType", cmbONETRIPTYPE.Text.Trim());
@@ -674,7 +673,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                         this.toolTip.Show("INVOICE NO. SHOULDN'T EMPTY", this.txtTWOINVOICENO);
                         this.txtTWOINVOICENO.Focus();
                     }
-                    else if (this.rbtnTWONEW.Checked == true && this.INVOICEEXISTTWO().Equals("Exist"))
+                    else if (this.rbtnTWONEW.Checked == true && !this.INVOICEEXISTTWO().Equals("Does Not Exist"))
                     {
                         this.toolTip.ToolTipTitle = "EMPTY";
                         this.toolTip.Show("INVOICE NO. ALREADY EXIST", this.txtTWOINVOICENO);
@@ -686,7 +685,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                         this.toolTip.Show("BILL TO SHOULDN'T EMPTY", this.txtTWOBILLTOID);
                         this.txtTWOBILLTOID.Focus();
                     }
-                    else if (this.BILLTOEXISTTWO().Equals("Does Not Exist"))
+                    else if (!this.BILLTOEXISTTWO().Equals("Exist"))
                     {
                         this.toolTip.ToolTipTitle = "WRONG INPUT";
                         this.toolTip.Show("BILL TO DOESN'T EXIST", this.txtTWOBILLTOID);
@@ -873,8 +872,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             this.txtTWOTOTCHALLAN.Text = "";
                             this.txtTWOTOTBAG.Text = "";
                             this.txtTWOTOTWEIGHT.Text = "";
-                            // There is no total-rent box to clear on this tab, unlike the first
-                            // tab.
+                            this.txtTWOTOTRENT.Text = "";
                             this.txtTWOTOTAMOUNT.Text = "";
                             this.getroundvalueTWO = 0.00;
                             this.txtTWOINVOICENO.Text = "";
@@ -1123,6 +1121,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             this.txtTWOTOTCHALLAN.Text = "";
                             this.txtTWOTOTBAG.Text = "";
                             this.txtTWOTOTWEIGHT.Text = "";
+                            this.txtTWOTOTRENT.Text = "";
                             this.txtTWOTOTAMOUNT.Text = "";
                             this.getroundvalueTWO = 0.00;
                             this.txtTWOINVOICENO.Text = "";

@@ -149,6 +149,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
 
                             //NON COMMON
                             txtONEINVOICENO.Text = "";
+                            GETTOTALONE();
+                            GETGTCOUNTONE();
 
                             // Focus moves back to the bill date, ready for the next entry.
                             dateOneBill.Focus();
@@ -302,6 +304,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             // Clearing the invoice number last leaves no bill selected, so a
                             // second click takes the empty-number path instead of writing again.
                             txtTWOINVOICENO.Text = "";
+                            GETTOTALTWO();
+                            GETGTCOUNTTWO();
 
                             dateTwoBill.Focus();
                         }

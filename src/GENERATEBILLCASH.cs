@@ -33,13 +33,14 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
               // value back from txtTWOINVOICENO.Text.Trim(). Changing this order would run the
               // queries with the old number.
               txtTWOINVOICENO.Text = p;
-              // The first query returns one row per trip line. The casts to Int drop the fractions
-              // from the bag weight, bag count and distance, so 12.0 bags shows as 12.
-              string selectinvoicetwo = "select TH_ID,TH_BiltyDate,TH_BiltyNo,TH_VehicleNo,TH_VehicleType,TH_FLocation,TH_TLocation,TH_TMaterial,CAST(TH_BAGKG as Int) as TH_BAGKG,CAST(TH_BAG as Int) as TH_BAG,TH_Weight,CAST(TH_KMDIST as Int) as TH_KMDIST,TH_KattRate,TH_KattAmt,TH_LoadingRate,TH_LoadingAmount,TH_UnLoadingRate,TH_UnLoadingAmount,TH_GROSSAMOUNT from PCSNP_TRIPHISTORY where TH_No=@TH_No and TH_BillType=@TH_BillType and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
+              // The first query returns one row per trip line, with the bag weight, bag count and
+              // distance as saved, fractions included. Deleted bills (status D) do not load.
+              string selectinvoicetwo = "select TH_ID,TH_BiltyDate,TH_BiltyNo,TH_VehicleNo,TH_VehicleType,TH_FLocation,TH_TLocation,TH_TMaterial,TH_BAGKG,TH_BAG,TH_Weight,TH_KMDIST,TH_KattRate,TH_KattAmt,TH_LoadingRate,TH_LoadingAmount,TH_UnLoadingRate,TH_UnLoadingAmount,TH_GROSSAMOUNT from PCSNP_TRIPHISTORY where TH_No=@TH_No and TH_BillType=@TH_BillType and TH_Type=@TH_Type and TH_THStatus=@TH_THStatus and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
               da = new SqlDataAdapter(selectinvoicetwo, con);
               da.SelectCommand.Parameters.AddWithValue("@TH_No", txtTWOINVOICENO.Text.ToString().Trim());
               da.SelectCommand.Parameters.AddWithValue("@TH_BillType", "CASH-BILL");
               da.SelectCommand.Parameters.AddWithValue("@TH_Type", "BILL");
+              da.SelectCommand.Parameters.AddWithValue("@TH_THStatus", "C");
               da.SelectCommand.Parameters.AddWithValue("@Session", session);
               da.SelectCommand.Parameters.AddWithValue("@SubFirm", cmbTWOFIRM.Text.ToString().Trim());
               da.SelectCommand.Parameters.AddWithValue("@Firm", organization);
@@ -96,11 +97,12 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
               // The second query uses distinct to fold the header fields, which repeat on every
               // trip line, into one row. If the lines of one bill disagree on a header field, more
               // than one row comes back and only the first is used.
-              string selectinvoiceinfotwo = "select distinct TH_Prefix,TH_Date,TH_Month,TH_Year,TH_FPartyName,TH_TPartyName,TH_BillToId,TH_BillToName,TH_Uid,TH_EntryType,TH_TripType,TH_GenType,TH_TDSPER,TH_TDSAMT,TH_EXTRALABEL1,TH_EXPENSESAL,TH_EXPENSES,TH_EXTRALABEL2,TH_HAULTINGAL,TH_HAULTING,TH_EXTRALABEL3,TH_EXTRAAL,TH_EXTRA,TH_AMOUNT,TH_TDSROUNDOFF from PCSNP_TRIPHISTORY where TH_No=@TH_No and TH_BillType=@TH_BillType and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
+              string selectinvoiceinfotwo = "select distinct TH_Prefix,TH_Date,TH_Month,TH_Year,TH_FPartyName,TH_TPartyName,TH_BillToId,TH_BillToName,TH_Uid,TH_EntryType,TH_TripType,TH_GenType,TH_TDSPER,TH_TDSAMT,TH_EXTRALABEL1,TH_EXPENSESAL,TH_EXPENSES,TH_EXTRALABEL2,TH_HAULTINGAL,TH_HAULTING,TH_EXTRALABEL3,TH_EXTRAAL,TH_EXTRA,TH_AMOUNT,TH_TDSROUNDOFF from PCSNP_TRIPHISTORY where TH_No=@TH_No and TH_BillType=@TH_BillType and TH_Type=@TH_Type and TH_THStatus=@TH_THStatus and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
               da = new SqlDataAdapter(selectinvoiceinfotwo, con);
               da.SelectCommand.Parameters.AddWithValue("@TH_No", txtTWOINVOICENO.Text.ToString().Trim());
               da.SelectCommand.Parameters.AddWithValue("@TH_BillType", "CASH-BILL");
               da.SelectCommand.Parameters.AddWithValue("@TH_Type", "BILL");
+              da.SelectCommand.Parameters.AddWithValue("@TH_THStatus", "C");
               da.SelectCommand.Parameters.AddWithValue("@Session", session);
               da.SelectCommand.Parameters.AddWithValue("@SubFirm", cmbTWOFIRM.Text.ToString().Trim());
               da.SelectCommand.Parameters.AddWithValue("@Firm", organization);
