@@ -61,6 +61,12 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             // earlier save is not stored unless the call sets it again.
                             seriesprefixone = "";
                             GETCURRCLAIMSERIESBINDONE();
+                            // The number about to be saved is checked too, not only the one shown.
+                            if (INVOICEEXISTONE().Equals("Exist"))
+                            {
+                                toolTip.ToolTipTitle = "EMPTY"; toolTip.Show("CLAIM NO. ALREADY EXIST", txtONECLAIMNO);
+                                return;
+                            }
 
                             // Each grid row becomes one claim row sharing the claim number,
                             // followed at once by the billing mark on its challan. If a later row
@@ -438,8 +444,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             // Flags the source claim memo rows as billed once a claim form is
                             // raised against them. It matches on claim number, the fixed claim
                             // bill and type values and the chosen sub-firm, so every row of that
-                            // memo is flagged, one per challan. The statement sets only TH_CTB.
-                            string update = "update PCSNP_TRIPHISTORY set TH_CTB=@TH_CTB where TH_No=@TH_No and TH_BillType=@TH_BillType and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
+                            // memo is flagged, one per challan. The statement sets TH_CTB and TH_CTBDate.
+                            string update = "update PCSNP_TRIPHISTORY set TH_CTB=@TH_CTB,TH_CTBDate=@TH_CTBDate where TH_No=@TH_No and TH_BillType=@TH_BillType and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
                             cmd = new SqlCommand(update, con);
                             cmd.Parameters.AddWithValue("@TH_CTB", "Y");
                             cmd.Parameters.AddWithValue("@TH_CTBDate", Convert.ToDateTime(DateTime.Now.ToString("dd/MM/yyyy")));
@@ -523,7 +529,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             // Repeats the claim flag in modify mode, so a claim stays marked even
                             // if the form is saved again under a different sub-firm that also
                             // holds this claim number.
-                            string update = "update PCSNP_TRIPHISTORY set TH_CTB=@TH_CTB where TH_No=@TH_No and TH_BillType=@TH_BillType and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
+                            string update = "update PCSNP_TRIPHISTORY set TH_CTB=@TH_CTB,TH_CTBDate=@TH_CTBDate where TH_No=@TH_No and TH_BillType=@TH_BillType and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
                             cmd = new SqlCommand(update, con);
                             cmd.Parameters.AddWithValue("@TH_CTB", "Y");
                             cmd.Parameters.AddWithValue("@TH_CTBDate", Convert.ToDateTime(DateTime.Now.ToString("dd/MM/yyyy")));
@@ -786,15 +792,13 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                         }
                         if (rbtnTHREEMODIFY.Checked)
                         {
-                            // Sale-entry rows are always written with TH_TripType "FCI BILL". This
-                            // delete matches on the trip-type combo text, so it removes the
-                            // earlier rows only when that combo reads "FCI BILL". If it reads
-                            // anything else, the old rows remain next to the reinserted ones.
+                            // Sale-entry rows are always written with TH_TripType "FCI BILL", so
+                            // the delete matches that value.
                             string delete = "delete from PCSNP_TRIPHISTORY where TH_No=@TH_No and TH_EntryType=@TH_EntryType and TH_TripType=@TH_TripType and TH_GenType=@TH_GenType and TH_BillType=@TH_BillType and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
                             cmd = new SqlCommand(delete, con);
                             cmd.Parameters.AddWithValue("@TH_No", txtTHREEBILLNO.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_EntryType", cmbTHREEENTRYTYPE.Text.Trim());
-                            cmd.Parameters.AddWithValue("@TH_TripType", cmbTHREETRIPTYPE.Text.Trim());
+                            cmd.Parameters.AddWithValue("@TH_TripType", "FCI BILL");
                             cmd.Parameters.AddWithValue("@TH_GenType", cmbTHREETYPE.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_BillType", "FCI SALE-ENTRY");
                             cmd.Parameters.AddWithValue("@TH_Type", "BILL");

@@ -43,6 +43,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     // with image printing switched off.
                     bheader = "";
                     bfooter = "";
+                    otherinfo = "";
                     imagepath = @"C:\TMSSOFTWAREREPORTS\LOGO.jpg";
                     printimage = false;
                 }

@@ -315,7 +315,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 txtONECHALLANNO.Text = dgvFCIMDMCLAIM.Rows[ex.RowIndex].Cells[3].FormattedValue.ToString();
                 txtONEVEHICLENO.Text = dgvFCIMDMCLAIM.Rows[ex.RowIndex].Cells[4].FormattedValue.ToString();
                 txtONEVEHICLETYPE.Text = dgvFCIMDMCLAIM.Rows[ex.RowIndex].Cells[5].FormattedValue.ToString();
-                txtONEVEHICLETYPE.Text = dgvFCIMDMCLAIM.Rows[ex.RowIndex].Cells[6].FormattedValue.ToString();
+                txtONECENTER.Text = dgvFCIMDMCLAIM.Rows[ex.RowIndex].Cells[6].FormattedValue.ToString();
                 txtONEFROMLOCATION.Text = dgvFCIMDMCLAIM.Rows[ex.RowIndex].Cells[7].FormattedValue.ToString();
                 txtONETOLOCATION.Text = dgvFCIMDMCLAIM.Rows[ex.RowIndex].Cells[8].FormattedValue.ToString();
                 txtONEMATERIAL.Text = dgvFCIMDMCLAIM.Rows[ex.RowIndex].Cells[9].FormattedValue.ToString();

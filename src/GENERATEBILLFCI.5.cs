@@ -37,6 +37,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 {
                     bheader = "";
                     bfooter = "";
+                    otherinfo = "";
                     imagepath = @"C:\TMSSOFTWAREREPORTS\LOGO.jpg";
                     printimage = false;
                 }
@@ -424,7 +425,11 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
 
         private void rbtnTHREENEW_CheckedChanged(object sender, EventArgs e)
         {
-
+            // A bill loaded for modify leaves the grid bound; New unbinds it so lines can be added.
+            if (rbtnTHREENEW.Checked == true)
+            {
+                dgvFCISALE.DataSource = null; dgvFCISALE.Rows.Clear(); GETTOTALTHREE(); GETGTCOUNTTHREE();
+            }
         }
 
         private void rbtnTHREEMODIFY_CheckedChanged(object sender, EventArgs e)

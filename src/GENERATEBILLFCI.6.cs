@@ -35,7 +35,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 da.Fill(ds, "TELRONO_HEADERFOOTER");
 
                 // If the sub-firm has no header row, blank header and footer and a fixed logo path
-                // are used. otherinfo keeps whatever value it had before.
+                // are used.
                 if (ds.Tables["TELRONO_HEADERFOOTER"].Rows.Count > 0)
                 {
 
@@ -57,6 +57,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     bheader = "";
 
                     bfooter = "";
+
+                    otherinfo = "";
 
                     imagepath = @"C:\TMSSOFTWAREREPORTS\LOGO.jpg";
 

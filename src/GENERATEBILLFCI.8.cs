@@ -17,7 +17,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 if (String.IsNullOrEmpty(txtTHREEDEPOTNAME.Text.Trim()))
                 {
                     toolTip.ToolTipTitle = "EMPTY";
-                    toolTip.Show("CHALLAN NO. SHOULDN'T EMPTY", txtTHREEDEPOTNAME);
+                    toolTip.Show("DEPOT NAME SHOULDN'T EMPTY", txtTHREEDEPOTNAME);
                     txtTHREEDEPOTNAME.Focus();
                     return;
                 }
@@ -58,9 +58,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 }
                 else
                 {
-                    rowindexONE = -1;
-                    // rowindexTHREE is assigned only when a row matches, so with no match it keeps
-                    // whatever value it held before this loop.
+                    rowindexTHREE = -1;
+                    // rowindexTHREE is assigned only when a row matches, so with no match it stays
+                    // -1 and the line is added.
                     foreach (DataGridViewRow rw in dgvFCISALE.Rows)
                     {
                         // The match is an exact, case-sensitive comparison of column 2's displayed
@@ -176,12 +176,12 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 // throws and the generic catch shows the message.
                                 dr["TH_DropLocation"] = txtTHREEDEPOTNAME.Text.Trim();
                                 // TH_CFT receives despatched bags, TH_QUANTITY despatched qty,
-                                // TH_TH_BAG received bags, TH_Weight received qty and
+                                // TH_BAG received bags, TH_Weight received qty and
                                 // TH_GROSSAMOUNT the gross amount. This matches grid columns 3 to
                                 // 7.
                                 dr["TH_CFT"] = String.IsNullOrEmpty(txtTHREEDESPATCHEDBAGS.Text.Trim()) ? "0" : txtTHREEDESPATCHEDBAGS.Text.Trim();
                                 dr["TH_QUANTITY"] = String.IsNullOrEmpty(txtTHREEDESPATCHEDQTY.Text.Trim()) ? "0" : txtTHREEDESPATCHEDQTY.Text.Trim();
-                                dr["TH_TH_BAG"] = String.IsNullOrEmpty(txtTHREERECEIVEDBAGS.Text.Trim()) ? "0" : txtTHREERECEIVEDBAGS.Text.Trim();
+                                dr["TH_BAG"] = String.IsNullOrEmpty(txtTHREERECEIVEDBAGS.Text.Trim()) ? "0" : txtTHREERECEIVEDBAGS.Text.Trim();
                                 dr["TH_Weight"] = String.IsNullOrEmpty(txtTHREERECEIVEDQTY.Text.Trim()) ? "0" : txtTHREERECEIVEDQTY.Text.Trim();
                                 dr["TH_GROSSAMOUNT"] = String.IsNullOrEmpty(txtTHREEGAMOUNT.Text.Trim()) ? "0" : txtTHREEGAMOUNT.Text.Trim();
                                 // NewRow only creates a detached row. It is not part of the table,

@@ -1543,7 +1543,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             con.Close();
 
                             //UPDATING DETAIL IN PCSNP_TRIPHISTORY
-                            String updateCLAIMTRIPqry = "update PCSNP_TRIPHISTORY set TH_CTB=@TH_CTB where TH_No=@TH_No and TH_BillType=@TH_BillType and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
+                            String updateCLAIMTRIPqry = "update PCSNP_TRIPHISTORY set TH_CTB=@TH_CTB,TH_CTBDate=@TH_CTBDate where TH_No=@TH_No and TH_BillType=@TH_BillType and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
                             cmd = new SqlCommand(updateCLAIMTRIPqry, con);
                             cmd.Parameters.AddWithValue("@TH_CTB", "N");
                             cmd.Parameters.AddWithValue("@TH_CTBDate", DBNull.Value);
@@ -1613,7 +1613,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             cmd.Parameters.AddWithValue("@TH_CUid", buid);
                             cmd.Parameters.AddWithValue("@TH_No", txtTHREEBILLNO.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_EntryType", cmbTHREEENTRYTYPE.Text.Trim());
-                            cmd.Parameters.AddWithValue("@TH_TripType", cmbTHREETRIPTYPE.Text.Trim());
+                            cmd.Parameters.AddWithValue("@TH_TripType", "FCI BILL");
                             cmd.Parameters.AddWithValue("@TH_GenType", cmbTHREETYPE.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_BillType", "FCI SALE-ENTRY");
                             cmd.Parameters.AddWithValue("@TH_Type", "BILL");
@@ -1631,7 +1631,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             cmd.Parameters.AddWithValue("@TH_CUid", buid);
                             cmd.Parameters.AddWithValue("@TH_No", txtTHREEBILLNO.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_EntryType", cmbTHREEENTRYTYPE.Text.Trim());
-                            cmd.Parameters.AddWithValue("@TH_TripType", cmbTHREETRIPTYPE.Text.Trim());
+                            cmd.Parameters.AddWithValue("@TH_TripType", "FCI BILL");
                             cmd.Parameters.AddWithValue("@TH_GenType", cmbTHREETYPE.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_BillType", "FCI SALE-ENTRY");
                             cmd.Parameters.AddWithValue("@TH_Type", "ARBILL");
