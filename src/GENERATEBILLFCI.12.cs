@@ -97,6 +97,15 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             }
         }
 
+        /// <summary>
+        /// Loads a claim and its saved Form-A bill into the second tab, as the claim-detail button does.
+        /// </summary>
+        public void PassTwoBillNo(string p)
+        {
+            txtTWOCLAIMNO.Text = p;
+            btnCLAIMDETAIL_Click(btnCLAIMDETAIL, EventArgs.Empty);
+        }
+
         private string INVOICEEXISTONE() { return INVOICEEXIST(txtONECLAIMNO.Text.Trim(), cmbONEFIRM); }
         private string INVOICEEXISTTHREE() { return INVOICEEXIST(txtTHREEBILLNO.Text.Trim(), cmbTHREEFIRM); }
         private string BILLTOEXISTONE() { return LEDGEREXIST(txtONEBILLTOID.Text.Trim()); }
