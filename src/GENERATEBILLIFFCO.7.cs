@@ -16,7 +16,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
     public partial class GENERATEBILLIFFCO : Form
     {
         /// <summary>
-        /// Saves the bill on whichever tab is selected: the society form (tbpPELROTOR) or the cash
+        /// Saves the bill on whichever tab is selected: the society form (tbpIFFCO) or the cash
         /// form (tbpIFFCOCASH). Each tab checks its fields in a fixed order and stops at the first
         /// failure, then writes in new or modify mode. Every statement opens and closes the shared
         /// connection on its own. The finally block closes it again when an exception leaves it
@@ -29,8 +29,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
 
                 // Society form. Its lines carry bilty and vehicle details from the grid and mark
                 // the matching challans as billed. They are saved under TH_BillType
-                // "PELROTOR-SOCIETY".
-                if (gunaTCIFFCO.SelectedTab == tbpPELROTOR)
+                // "IFFCO-SOCIETY".
+                if (gunaTCIFFCO.SelectedTab == tbpIFFCO)
                 {
                     if (string.IsNullOrEmpty(txtONEINVOICENO.Text.Trim()))
                     {
@@ -156,7 +156,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 // The bill type is a fixed literal. The modify-mode delete and the
                                 // challan lookup find these rows again by matching the same
                                 // literal.
-                                cmd.Parameters.AddWithValue("@TH_BillType", "PELROTOR-SOCIETY");
+                                cmd.Parameters.AddWithValue("@TH_BillType", "IFFCO-SOCIETY");
                                 cmd.Parameters.AddWithValue("@TH_Type", "BILL");
                                 cmd.Parameters.AddWithValue("@TH_THStatus", "C");
                                 // Formatting then parsing strips the time, so only today's date is
@@ -234,7 +234,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             cmd.Parameters.AddWithValue("@TH_EntryType", cmbONEENTRYTYPE.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_TripType", cmbONETRIPTYPE.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_GenType", cmbONETYPE.Text.Trim());
-                            cmd.Parameters.AddWithValue("@TH_BillType", "PELROTOR-SOCIETY");
+                            cmd.Parameters.AddWithValue("@TH_BillType", "IFFCO-SOCIETY");
                             cmd.Parameters.AddWithValue("@TH_Type", "ARBILL");
                             cmd.Parameters.AddWithValue("@TH_THStatus", "C");
                             cmd.Parameters.AddWithValue("@TH_AddDate", Convert.ToDateTime(DateTime.Now.ToString("dd/MM/yyyy")));
@@ -308,7 +308,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             cmd.Parameters.AddWithValue("@TH_EntryType", cmbONEENTRYTYPE.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_TripType", cmbONETRIPTYPE.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_GenType", cmbONETYPE.Text.Trim());
-                            cmd.Parameters.AddWithValue("@TH_BillType", "PELROTOR-SOCIETY");
+                            cmd.Parameters.AddWithValue("@TH_BillType", "IFFCO-SOCIETY");
                             cmd.Parameters.AddWithValue("@TH_Type", "BILL");
                             // The challan side is matched with TH_Type = cmbONETYPE and SubFirm =
                             // organization. The bill side is matched with TH_Type "BILL" and
@@ -332,7 +332,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             cmd.Parameters.AddWithValue("@TH_EntryType", cmbONEENTRYTYPE.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_TripType", cmbONETRIPTYPE.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_GenType", cmbONETYPE.Text.Trim());
-                            cmd.Parameters.AddWithValue("@TH_BillType", "PELROTOR-SOCIETY");
+                            cmd.Parameters.AddWithValue("@TH_BillType", "IFFCO-SOCIETY");
                             cmd.Parameters.AddWithValue("@TH_Type", "BILL");
                             cmd.Parameters.AddWithValue("@Session", session);
                             cmd.Parameters.AddWithValue("@SubFirm", cmbONEFIRM.Text.Trim());
@@ -406,7 +406,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@TH_EntryType", cmbONEENTRYTYPE.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_TripType", cmbONETRIPTYPE.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_GenType", cmbONETYPE.Text.Trim());
-                                cmd.Parameters.AddWithValue("@TH_BillType", "PELROTOR-SOCIETY");
+                                cmd.Parameters.AddWithValue("@TH_BillType", "IFFCO-SOCIETY");
                                 cmd.Parameters.AddWithValue("@TH_Type", "BILL");
                                 cmd.Parameters.AddWithValue("@TH_THStatus", "C");
                                 cmd.Parameters.AddWithValue("@TH_AddDate", Convert.ToDateTime(DateTime.Now.ToString("dd/MM/yyyy")));
@@ -480,7 +480,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@TH_EntryType", cmbONEENTRYTYPE.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_TripType", cmbONETRIPTYPE.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_GenType", cmbONETYPE.Text.Trim());
-                                cmd.Parameters.AddWithValue("@TH_BillType", "PELROTOR-SOCIETY");
+                                cmd.Parameters.AddWithValue("@TH_BillType", "IFFCO-SOCIETY");
                                 cmd.Parameters.AddWithValue("@TH_THStatus", "C");
                                 cmd.Parameters.AddWithValue("@TH_ModifyDate", Convert.ToDateTime(DateTime.Now.ToString("dd/MM/yyyy")));
                                 cmd.Parameters.AddWithValue("@TH_MUid", buid);
@@ -524,7 +524,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@TH_EntryType", cmbONEENTRYTYPE.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_TripType", cmbONETRIPTYPE.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_GenType", cmbONETYPE.Text.Trim());
-                                cmd.Parameters.AddWithValue("@TH_BillType", "PELROTOR-SOCIETY");
+                                cmd.Parameters.AddWithValue("@TH_BillType", "IFFCO-SOCIETY");
                                 cmd.Parameters.AddWithValue("@TH_Type", "ARBILL");
                                 cmd.Parameters.AddWithValue("@TH_THStatus", "C");
                                 cmd.Parameters.AddWithValue("@TH_AddDate", Convert.ToDateTime(DateTime.Now.ToString("dd/MM/yyyy")));
@@ -687,10 +687,10 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@TH_EntryType", cmbTWOENTRYTYPE.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_TripType", cmbTWOTRIPTYPE.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_GenType", cmbTWOTYPE.Text.Trim());
-                                // "PELROTOR-CASH" keeps these rows apart from society bills that
+                                // "IFFCO-CASH" keeps these rows apart from society bills that
                                 // share the same invoice number and scope in the modify-mode
                                 // delete and lookup.
-                                cmd.Parameters.AddWithValue("@TH_BillType", "PELROTOR-CASH");
+                                cmd.Parameters.AddWithValue("@TH_BillType", "IFFCO-CASH");
                                 cmd.Parameters.AddWithValue("@TH_Type", "BILL");
                                 cmd.Parameters.AddWithValue("@TH_THStatus", "C");
                                 cmd.Parameters.AddWithValue("@TH_AddDate", Convert.ToDateTime(DateTime.Now.ToString("dd/MM/yyyy")));
@@ -731,7 +731,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             cmd.Parameters.AddWithValue("@TH_EntryType", cmbTWOENTRYTYPE.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_TripType", cmbTWOTRIPTYPE.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_GenType", cmbTWOTYPE.Text.Trim());
-                            cmd.Parameters.AddWithValue("@TH_BillType", "PELROTOR-CASH");
+                            cmd.Parameters.AddWithValue("@TH_BillType", "IFFCO-CASH");
                             cmd.Parameters.AddWithValue("@TH_Type", "ARBILL");
                             cmd.Parameters.AddWithValue("@TH_THStatus", "C");
                             cmd.Parameters.AddWithValue("@TH_AddDate", Convert.ToDateTime(DateTime.Now.ToString("dd/MM/yyyy")));
@@ -791,7 +791,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             cmd.Parameters.AddWithValue("@TH_EntryType", cmbTWOENTRYTYPE.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_TripType", cmbTWOTRIPTYPE.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_GenType", cmbTWOTYPE.Text.Trim());
-                            cmd.Parameters.AddWithValue("@TH_BillType", "PELROTOR-CASH");
+                            cmd.Parameters.AddWithValue("@TH_BillType", "IFFCO-CASH");
                             cmd.Parameters.AddWithValue("@TH_Type", "BILL");
                             cmd.Parameters.AddWithValue("@Session", session);
                             cmd.Parameters.AddWithValue("@SubFirm", cmbTWOFIRM.Text.Trim());
@@ -862,7 +862,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@TH_EntryType", cmbTWOENTRYTYPE.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_TripType", cmbTWOTRIPTYPE.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_GenType", cmbTWOTYPE.Text.Trim());
-                                cmd.Parameters.AddWithValue("@TH_BillType", "PELROTOR-CASH");
+                                cmd.Parameters.AddWithValue("@TH_BillType", "IFFCO-CASH");
                                 cmd.Parameters.AddWithValue("@TH_Type", "BILL");
                                 cmd.Parameters.AddWithValue("@TH_THStatus", "C");
                                 cmd.Parameters.AddWithValue("@TH_AddDate", Convert.ToDateTime(DateTime.Now.ToString("dd/MM/yyyy")));
@@ -916,7 +916,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@TH_EntryType", cmbTWOENTRYTYPE.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_TripType", cmbTWOTRIPTYPE.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_GenType", cmbTWOTYPE.Text.Trim());
-                                cmd.Parameters.AddWithValue("@TH_BillType", "PELROTOR-CASH");
+                                cmd.Parameters.AddWithValue("@TH_BillType", "IFFCO-CASH");
                                 cmd.Parameters.AddWithValue("@TH_THStatus", "C");
                                 cmd.Parameters.AddWithValue("@TH_ModifyDate", Convert.ToDateTime(DateTime.Now.ToString("dd/MM/yyyy")));
                                 cmd.Parameters.AddWithValue("@TH_MUid", buid);
@@ -956,7 +956,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@TH_EntryType", cmbTWOENTRYTYPE.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_TripType", cmbTWOTRIPTYPE.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_GenType", cmbTWOTYPE.Text.Trim());
-                                cmd.Parameters.AddWithValue("@TH_BillType", "PELROTOR-CASH");
+                                cmd.Parameters.AddWithValue("@TH_BillType", "IFFCO-CASH");
                                 cmd.Parameters.AddWithValue("@TH_Type", "ARBILL");
                                 cmd.Parameters.AddWithValue("@TH_THStatus", "C");
                                 cmd.Parameters.AddWithValue("@TH_AddDate", Convert.ToDateTime(DateTime.Now.ToString("dd/MM/yyyy")));
