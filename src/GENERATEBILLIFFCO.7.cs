@@ -32,6 +32,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 // "IFFCO-SOCIETY".
                 if (gunaTCIFFCO.SelectedTab == tbpIFFCO)
                 {
+                    // New mode takes its number from the series before the checks, so the number
+                    // checked is the number saved.
+                    if (rbtnONENEW.Checked) { seriesprefixone = ""; GETCURRBILLSERIESBINDONE(); }
                     if (string.IsNullOrEmpty(txtONEINVOICENO.Text.Trim()))
                     {
                         toolTip.ToolTipTitle = "EMPTY";
@@ -69,10 +72,6 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                         // radio buttons never both being checked.
                         if (rbtnONENEW.Checked)
                         {
-                            // The prefix is emptied before GETCURRBILLSERIESBINDONE, so the value
-                            // written below comes from that call or stays empty. It never carries
-                            // over from an earlier save.
-                            seriesprefixone = ""; GETCURRBILLSERIESBINDONE();
 
 
                             // One BILL row per grid row, all sharing the invoice number. Each row
@@ -581,6 +580,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 // challan is marked as billed.
                 if (gunaTCIFFCO.SelectedTab == tbpIFFCOCASH)
                 {
+                    if (rbtnTWONEW.Checked) { seriesprefixtwo = ""; GETCURRBILLSERIESBINDTWO(); }
                     if (string.IsNullOrEmpty(txtTWOINVOICENO.Text.Trim()))
                     {
                         toolTip.ToolTipTitle = "EMPTY";
@@ -616,9 +616,6 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     {
                         if (rbtnTWONEW.Checked)
                         {
-                            // The prefix is emptied first, so the value written comes only from
-                            // GETCURRBILLSERIESBINDTWO or stays empty.
-                            seriesprefixtwo = ""; GETCURRBILLSERIESBINDTWO();
 
                             // The cash grid columns are fixed by position: 2 from, 3 to, 4
                             // material, 5 bag kg, 6 bags, 7 weight, 8 km, 9 katt rate, 10 katt

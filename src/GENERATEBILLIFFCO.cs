@@ -34,7 +34,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 // This first query returns one row per trip line on the bill. The same six filters
                 // are repeated in the header query below, so both queries must change together or
                 // the lines and header can come from different bills.
-                query = "select TH_ID,TH_BiltyDate,TH_BiltyNo,TH_VehicleNo,TH_VehicleType,TH_FLocation,TH_TLocation,TH_TMaterial,CAST(TH_BAGKG as Int) as TH_BAGKG,CAST(TH_BAG as Int) as TH_BAG,TH_Weight,CAST(TH_KMDIST as Int) as TH_KMDIST,TH_KattRate,TH_KattAmt,TH_LoadingRate,TH_LoadingAmount,TH_UnLoadingRate,TH_UnLoadingAmount,TH_GROSSAMOUNT from PCSNP_TRIPHISTORY where TH_No=@TH_No and TH_BillType=@TH_BillType and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
+                query = "select TH_ID,TH_BiltyDate,TH_BiltyNo,TH_VehicleNo,TH_VehicleType,TH_FLocation,TH_TLocation,TH_TMaterial,CAST(TH_BAGKG as Int) as TH_BAGKG,CAST(TH_BAG as Int) as TH_BAG,TH_Weight,CAST(TH_KMDIST as Int) as TH_KMDIST,TH_KattRate,TH_KattAmt,TH_LoadingRate,TH_LoadingAmount,TH_UnLoadingRate,TH_UnLoadingAmount,TH_GROSSAMOUNT from PCSNP_TRIPHISTORY where TH_No=@TH_No and TH_BillType=@TH_BillType and TH_Type=@TH_Type and TH_THStatus='C' and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
                 da = new SqlDataAdapter(query, con);
                 // The number is taken from the textbox after it is set from p, so it is trimmed
                 // before it goes into the filter.
@@ -97,7 +97,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 // DISTINCT collapses the header fields that every trip line repeats. Only the
                 // first resulting row is read, so if lines disagree on a header field, the row
                 // that SQL Server returns first wins.
-                query = "select distinct TH_Prefix,TH_Date,TH_Month,TH_Year,TH_FromWP,TH_ToWP,TH_FPartyName,TH_TPartyName,TH_BillToId,TH_BillToName,TH_Uid,TH_EntryType,TH_TripType,TH_GenType,TH_TDSPER,TH_TDSAMT,TH_EXTRALABEL1,TH_EXPENSESAL,TH_EXPENSES,TH_EXTRALABEL2,TH_HAULTINGAL,TH_HAULTING,TH_EXTRALABEL3,TH_EXTRAAL,TH_EXTRA,TH_AMOUNT,TH_TDSROUNDOFF from PCSNP_TRIPHISTORY where TH_No=@TH_No and TH_BillType=@TH_BillType and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
+                query = "select distinct TH_Prefix,TH_Date,TH_Month,TH_Year,TH_FromWP,TH_ToWP,TH_FPartyName,TH_TPartyName,TH_BillToId,TH_BillToName,TH_Uid,TH_EntryType,TH_TripType,TH_GenType,TH_TDSPER,TH_TDSAMT,TH_EXTRALABEL1,TH_EXPENSESAL,TH_EXPENSES,TH_EXTRALABEL2,TH_HAULTINGAL,TH_HAULTING,TH_EXTRALABEL3,TH_EXTRAAL,TH_EXTRA,TH_AMOUNT,TH_TDSROUNDOFF from PCSNP_TRIPHISTORY where TH_No=@TH_No and TH_BillType=@TH_BillType and TH_Type=@TH_Type and TH_THStatus='C' and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
                 da = new SqlDataAdapter(query, con);
                 da.SelectCommand.Parameters.AddWithValue("@TH_No", txtTWOINVOICENO.Text.Trim());
                 da.SelectCommand.Parameters.AddWithValue("@TH_BillType", "IFFCO-CASH");
