@@ -581,7 +581,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
 
         private void dgvIFFCOPCF_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
-            if (e.ColumnIndex != 0)
+            if (e.ColumnIndex != 0 || e.RowIndex < 0)
                 return;
             // Column 0 acts as the remove button for its row. Totals and challan count are
             // recomputed after removal.

@@ -13,7 +13,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
         /// </summary>
         private void dgvIFFCOCASH_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
-            if (e.ColumnIndex == 0)
+            if (e.ColumnIndex == 0 && e.RowIndex >= 0)
             {
                 dgvIFFCOCASH.Rows.RemoveAt(e.RowIndex);
 
@@ -27,9 +27,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             // Only columns 2 to 9 load the row. Column 0 is the remove column handled in
             // CellContentClick. Columns 1, 10 and 11 ignore double-clicks, even though 10 and 11
             // are copied below.
-            if (e.ColumnIndex == 2 || e.ColumnIndex == 3 || e.ColumnIndex == 4 ||
+            if ((e.ColumnIndex == 2 || e.ColumnIndex == 3 || e.ColumnIndex == 4 ||
                 e.ColumnIndex == 5 || e.ColumnIndex == 6 || e.ColumnIndex == 7 ||
-                e.ColumnIndex == 8 || e.ColumnIndex == 9)
+                e.ColumnIndex == 8 || e.ColumnIndex == 9) && e.RowIndex >= 0)
             {
                 // FormattedValue is the text as the grid displays it, so any cell format carries
                 // into the boxes. Columns 6 and 8 are not copied.
