@@ -16,7 +16,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
     public partial class GENERATEBILLIFFCO : Form
     {
         /// <summary>
-        /// Saves the bill on whichever tab is selected: the society form (tbpPELROTOR) or the cash
+        /// Saves the bill on whichever tab is selected: the society form (tbpIFFCO) or the cash
         /// form (tbpIFFCOCASH). Each tab checks its fields in a fixed order and stops at the first
         /// failure, then writes in new or modify mode. Every statement opens and closes the shared
         /// connection on its own. The finally block closes it again when an exception leaves it
@@ -29,9 +29,12 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
 
                 // Society form. Its lines carry bilty and vehicle details from the grid and mark
                 // the matching challans as billed. They are saved under TH_BillType
-                // "PELROTOR-SOCIETY".
-                if (gunaTCIFFCO.SelectedTab == tbpPELROTOR)
+                // "IFFCO-SOCIETY".
+                if (gunaTCIFFCO.SelectedTab == tbpIFFCO)
                 {
+                    // New mode takes its number from the series before the checks, so the number
+                    // checked is the number saved.
+                    if (rbtnONENEW.Checked) { seriesprefixone = ""; GETCURRBILLSERIESBINDONE(); }
                     if (string.IsNullOrEmpty(txtONEINVOICENO.Text.Trim()))
                     {
                         toolTip.ToolTipTitle = "EMPTY";
@@ -69,10 +72,6 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                         // radio buttons never both being checked.
                         if (rbtnONENEW.Checked)
                         {
-                            // The prefix is emptied before GETCURRBILLSERIESBINDONE, so the value
-                            // written below comes from that call or stays empty. It never carries
-                            // over from an earlier save.
-                            seriesprefixone = ""; GETCURRBILLSERIESBINDONE();
 
 
                             // One BILL row per grid row, all sharing the invoice number. Each row
@@ -156,7 +155,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 // The bill type is a fixed literal. The modify-mode delete and the
                                 // challan lookup find these rows again by matching the same
                                 // literal.
-                                cmd.Parameters.AddWithValue("@TH_BillType", "PELROTOR-SOCIETY");
+                                cmd.Parameters.AddWithValue("@TH_BillType", "IFFCO-SOCIETY");
                                 cmd.Parameters.AddWithValue("@TH_Type", "BILL");
                                 cmd.Parameters.AddWithValue("@TH_THStatus", "C");
                                 // Formatting then parsing strips the time, so only today's date is
@@ -234,7 +233,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             cmd.Parameters.AddWithValue("@TH_EntryType", cmbONEENTRYTYPE.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_TripType", cmbONETRIPTYPE.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_GenType", cmbONETYPE.Text.Trim());
-                            cmd.Parameters.AddWithValue("@TH_BillType", "PELROTOR-SOCIETY");
+                            cmd.Parameters.AddWithValue("@TH_BillType", "IFFCO-SOCIETY");
                             cmd.Parameters.AddWithValue("@TH_Type", "ARBILL");
                             cmd.Parameters.AddWithValue("@TH_THStatus", "C");
                             cmd.Parameters.AddWithValue("@TH_AddDate", Convert.ToDateTime(DateTime.Now.ToString("dd/MM/yyyy")));
@@ -308,7 +307,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             cmd.Parameters.AddWithValue("@TH_EntryType", cmbONEENTRYTYPE.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_TripType", cmbONETRIPTYPE.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_GenType", cmbONETYPE.Text.Trim());
-                            cmd.Parameters.AddWithValue("@TH_BillType", "PELROTOR-SOCIETY");
+                            cmd.Parameters.AddWithValue("@TH_BillType", "IFFCO-SOCIETY");
                             cmd.Parameters.AddWithValue("@TH_Type", "BILL");
                             // The challan side is matched with TH_Type = cmbONETYPE and SubFirm =
                             // organization. The bill side is matched with TH_Type "BILL" and
@@ -332,7 +331,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             cmd.Parameters.AddWithValue("@TH_EntryType", cmbONEENTRYTYPE.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_TripType", cmbONETRIPTYPE.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_GenType", cmbONETYPE.Text.Trim());
-                            cmd.Parameters.AddWithValue("@TH_BillType", "PELROTOR-SOCIETY");
+                            cmd.Parameters.AddWithValue("@TH_BillType", "IFFCO-SOCIETY");
                             cmd.Parameters.AddWithValue("@TH_Type", "BILL");
                             cmd.Parameters.AddWithValue("@Session", session);
                             cmd.Parameters.AddWithValue("@SubFirm", cmbONEFIRM.Text.Trim());
@@ -406,7 +405,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@TH_EntryType", cmbONEENTRYTYPE.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_TripType", cmbONETRIPTYPE.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_GenType", cmbONETYPE.Text.Trim());
-                                cmd.Parameters.AddWithValue("@TH_BillType", "PELROTOR-SOCIETY");
+                                cmd.Parameters.AddWithValue("@TH_BillType", "IFFCO-SOCIETY");
                                 cmd.Parameters.AddWithValue("@TH_Type", "BILL");
                                 cmd.Parameters.AddWithValue("@TH_THStatus", "C");
                                 cmd.Parameters.AddWithValue("@TH_AddDate", Convert.ToDateTime(DateTime.Now.ToString("dd/MM/yyyy")));
@@ -480,7 +479,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@TH_EntryType", cmbONEENTRYTYPE.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_TripType", cmbONETRIPTYPE.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_GenType", cmbONETYPE.Text.Trim());
-                                cmd.Parameters.AddWithValue("@TH_BillType", "PELROTOR-SOCIETY");
+                                cmd.Parameters.AddWithValue("@TH_BillType", "IFFCO-SOCIETY");
                                 cmd.Parameters.AddWithValue("@TH_THStatus", "C");
                                 cmd.Parameters.AddWithValue("@TH_ModifyDate", Convert.ToDateTime(DateTime.Now.ToString("dd/MM/yyyy")));
                                 cmd.Parameters.AddWithValue("@TH_MUid", buid);
@@ -524,7 +523,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@TH_EntryType", cmbONEENTRYTYPE.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_TripType", cmbONETRIPTYPE.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_GenType", cmbONETYPE.Text.Trim());
-                                cmd.Parameters.AddWithValue("@TH_BillType", "PELROTOR-SOCIETY");
+                                cmd.Parameters.AddWithValue("@TH_BillType", "IFFCO-SOCIETY");
                                 cmd.Parameters.AddWithValue("@TH_Type", "ARBILL");
                                 cmd.Parameters.AddWithValue("@TH_THStatus", "C");
                                 cmd.Parameters.AddWithValue("@TH_AddDate", Convert.ToDateTime(DateTime.Now.ToString("dd/MM/yyyy")));
@@ -581,6 +580,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 // challan is marked as billed.
                 if (gunaTCIFFCO.SelectedTab == tbpIFFCOCASH)
                 {
+                    if (rbtnTWONEW.Checked) { seriesprefixtwo = ""; GETCURRBILLSERIESBINDTWO(); }
                     if (string.IsNullOrEmpty(txtTWOINVOICENO.Text.Trim()))
                     {
                         toolTip.ToolTipTitle = "EMPTY";
@@ -616,9 +616,6 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     {
                         if (rbtnTWONEW.Checked)
                         {
-                            // The prefix is emptied first, so the value written comes only from
-                            // GETCURRBILLSERIESBINDTWO or stays empty.
-                            seriesprefixtwo = ""; GETCURRBILLSERIESBINDTWO();
 
                             // The cash grid columns are fixed by position: 2 from, 3 to, 4
                             // material, 5 bag kg, 6 bags, 7 weight, 8 km, 9 katt rate, 10 katt
@@ -687,10 +684,10 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@TH_EntryType", cmbTWOENTRYTYPE.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_TripType", cmbTWOTRIPTYPE.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_GenType", cmbTWOTYPE.Text.Trim());
-                                // "PELROTOR-CASH" keeps these rows apart from society bills that
+                                // "IFFCO-CASH" keeps these rows apart from society bills that
                                 // share the same invoice number and scope in the modify-mode
                                 // delete and lookup.
-                                cmd.Parameters.AddWithValue("@TH_BillType", "PELROTOR-CASH");
+                                cmd.Parameters.AddWithValue("@TH_BillType", "IFFCO-CASH");
                                 cmd.Parameters.AddWithValue("@TH_Type", "BILL");
                                 cmd.Parameters.AddWithValue("@TH_THStatus", "C");
                                 cmd.Parameters.AddWithValue("@TH_AddDate", Convert.ToDateTime(DateTime.Now.ToString("dd/MM/yyyy")));
@@ -731,7 +728,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             cmd.Parameters.AddWithValue("@TH_EntryType", cmbTWOENTRYTYPE.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_TripType", cmbTWOTRIPTYPE.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_GenType", cmbTWOTYPE.Text.Trim());
-                            cmd.Parameters.AddWithValue("@TH_BillType", "PELROTOR-CASH");
+                            cmd.Parameters.AddWithValue("@TH_BillType", "IFFCO-CASH");
                             cmd.Parameters.AddWithValue("@TH_Type", "ARBILL");
                             cmd.Parameters.AddWithValue("@TH_THStatus", "C");
                             cmd.Parameters.AddWithValue("@TH_AddDate", Convert.ToDateTime(DateTime.Now.ToString("dd/MM/yyyy")));
@@ -791,7 +788,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             cmd.Parameters.AddWithValue("@TH_EntryType", cmbTWOENTRYTYPE.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_TripType", cmbTWOTRIPTYPE.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_GenType", cmbTWOTYPE.Text.Trim());
-                            cmd.Parameters.AddWithValue("@TH_BillType", "PELROTOR-CASH");
+                            cmd.Parameters.AddWithValue("@TH_BillType", "IFFCO-CASH");
                             cmd.Parameters.AddWithValue("@TH_Type", "BILL");
                             cmd.Parameters.AddWithValue("@Session", session);
                             cmd.Parameters.AddWithValue("@SubFirm", cmbTWOFIRM.Text.Trim());
@@ -862,7 +859,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@TH_EntryType", cmbTWOENTRYTYPE.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_TripType", cmbTWOTRIPTYPE.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_GenType", cmbTWOTYPE.Text.Trim());
-                                cmd.Parameters.AddWithValue("@TH_BillType", "PELROTOR-CASH");
+                                cmd.Parameters.AddWithValue("@TH_BillType", "IFFCO-CASH");
                                 cmd.Parameters.AddWithValue("@TH_Type", "BILL");
                                 cmd.Parameters.AddWithValue("@TH_THStatus", "C");
                                 cmd.Parameters.AddWithValue("@TH_AddDate", Convert.ToDateTime(DateTime.Now.ToString("dd/MM/yyyy")));
@@ -916,7 +913,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@TH_EntryType", cmbTWOENTRYTYPE.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_TripType", cmbTWOTRIPTYPE.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_GenType", cmbTWOTYPE.Text.Trim());
-                                cmd.Parameters.AddWithValue("@TH_BillType", "PELROTOR-CASH");
+                                cmd.Parameters.AddWithValue("@TH_BillType", "IFFCO-CASH");
                                 cmd.Parameters.AddWithValue("@TH_THStatus", "C");
                                 cmd.Parameters.AddWithValue("@TH_ModifyDate", Convert.ToDateTime(DateTime.Now.ToString("dd/MM/yyyy")));
                                 cmd.Parameters.AddWithValue("@TH_MUid", buid);
@@ -956,7 +953,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@TH_EntryType", cmbTWOENTRYTYPE.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_TripType", cmbTWOTRIPTYPE.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_GenType", cmbTWOTYPE.Text.Trim());
-                                cmd.Parameters.AddWithValue("@TH_BillType", "PELROTOR-CASH");
+                                cmd.Parameters.AddWithValue("@TH_BillType", "IFFCO-CASH");
                                 cmd.Parameters.AddWithValue("@TH_Type", "ARBILL");
                                 cmd.Parameters.AddWithValue("@TH_THStatus", "C");
                                 cmd.Parameters.AddWithValue("@TH_AddDate", Convert.ToDateTime(DateTime.Now.ToString("dd/MM/yyyy")));
