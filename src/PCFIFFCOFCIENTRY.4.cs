@@ -198,10 +198,6 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             {
                 pbFINDENTRY_Click(sender, e);
             }
-            if ((e.Alt || e.Control) && this.Owner is LOGIN)
-            {
-                ((LOGIN)this.Owner).ExecuteMainShortcut(e.KeyData);
-            }
         }
 
         /// <summary>
