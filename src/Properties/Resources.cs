@@ -12,5 +12,10 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.Properties
         internal static Bitmap blankfmtimg => Blank();
         internal static Bitmap exportimg3 => Blank();
         internal static Bitmap importimg => Blank();
+        internal static Bitmap save => Blank();
+        internal static Bitmap refresh => Blank();
+        internal static Bitmap search_icon => Blank();
+        internal static Bitmap alert => Blank();
+        internal static Bitmap print => Blank();
     }
 }
