@@ -9,18 +9,97 @@ using System.Windows.Forms;
 
 namespace TRANSPORTMANAGEMENTSOFTWARE
 {
+    /// <summary>
+    /// Lists the saved bills of one bill type for a session, sub-firm and firm. The picked bill's
+    /// number goes to the loader of the bill screen that opened it.
+    /// </summary>
     public partial class SEARCHFORM : Form
     {
-        Form owner;
+        SqlConnection con;
+        SqlDataAdapter da;
+        DataTable dt;
+        DataLAccess dlac = new DataLAccess();
+        Form frm;
+        string billtype, session, subfirm, firm;
 
         public SEARCHFORM(Form owner)
         {
+            dlac.CreateConnection();
+            con = new SqlConnection(dlac.SqlCon.ConnectionString);
             InitializeComponent();
-            this.owner = owner;
+            frm = owner;
         }
 
         public void TXTPGBTYPESUBFMDATA(string strhelp, string billtype, string ssn, ComboBox subfm, string fm)
         {
+            this.Text = strhelp;
+            this.billtype = billtype;
+            session = ssn;
+            subfirm = subfm.Text.Trim();
+            firm = fm;
+        }
+
+        private void SEARCHFORM_Load(object sender, EventArgs e)
+        {
+            try
+            {
+                // One line per bill; FCI MDM-CLAIM bills are saved as CLAIM rows, the others as BILL rows.
+                string str = "select TH_No,MAX(TH_Date) as TH_Date,MAX(TH_BillToName) as TH_BillToName,MAX(TH_AMOUNT) as TH_AMOUNT from PCSNP_TRIPHISTORY " +
+                    "where TH_BillType=@TH_BillType and TH_Type=@TH_Type and TH_THStatus<>'D' and Session=@Session and SubFirm=@SubFirm and Firm=@Firm group by TH_No order by MAX(TH_Date),TH_No";
+                da = new SqlDataAdapter(str, con);
+                da.SelectCommand.Parameters.AddWithValue("@TH_BillType", billtype);
+                da.SelectCommand.Parameters.AddWithValue("@TH_Type", billtype == "FCI MDM-CLAIM" ? "CLAIM" : "BILL");
+                da.SelectCommand.Parameters.AddWithValue("@Session", session);
+                da.SelectCommand.Parameters.AddWithValue("@SubFirm", subfirm);
+                da.SelectCommand.Parameters.AddWithValue("@Firm", firm);
+                dt = new DataTable();
+                da.Fill(dt);
+                dgvBILLLIST.DataSource = dt;
+                dgvBILLLIST.Focus();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, "ERROR 5001", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+        }
+
+        // Hands the picked bill to the loader of the tab that asked for this bill type, then closes.
+        private void PASSBILLNO()
+        {
+            if (dgvBILLLIST.CurrentRow == null)
+                return;
+            string billno = dgvBILLLIST.CurrentRow.Cells["TH_No"].Value.ToString();
+            if (frm is GENERATEBILLRACK rack)
+            {
+                if (billtype == "PCF-RACK") rack.PassOneBillNo(billno);
+                else if (billtype == "SAMITI-RACK") rack.PassTwoBillNo(billno);
+                else rack.PassThreeBillNo(billno);
+            }
+            else if (frm is GENERATEBILLFCI fci && billtype == "FCI SALE-ENTRY") fci.PassOneBillNo(billno);
+            else if (frm is GENERATEBILLCASH cash && billtype == "CASH-BILL") cash.PassTwoBillNo(billno);
+            else if (frm is GENERATEBILLIFFCO iffco && billtype == "IFFCO-CASH") iffco.PassTwoBillNo(billno);
+            this.Close();
+        }
+
+        private void dgvBILLLIST_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
+        {
+            if (e.RowIndex >= 0)
+                PASSBILLNO();
+        }
+
+        private void dgvBILLLIST_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Enter)
+            {
+                e.Handled = true;
+                PASSBILLNO();
+            }
+        }
+
+        private void SEARCHFORM_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Escape)
+                this.Close();
         }
     }
 }
