@@ -18,9 +18,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
         {
             try
             {
-                // Each tab maps to one TYPE value in TELRONO_ROUTE (KMGROUP, KMRATE, KMLOCATION),
-                // so every query on a tab filters by that TYPE to keep the three kinds of row
-                // apart.
+                // Each tab maps to one TYPE value in TELRONO_ROUTE (KMGROUP, KMRATE, KMLOCATION,
+                // FRLOCATION), so every query on a tab filters by that TYPE to keep the four kinds
+                // of row apart.
                 if (tbCtrlKM.SelectedTab == tbKMGroup)
                 {
                     if (string.IsNullOrEmpty(txtGROUPID.Text.Trim()))
@@ -192,6 +192,50 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                         }
                     }
                 }
+
+                if (tbCtrlKM.SelectedTab == tbFRLocation)
+                {
+                    if (string.IsNullOrEmpty(txtFRFROMLOCATION.Text.Trim()))
+                    {
+                        tooltip.ToolTipTitle = "EMPTY";
+                        tooltip.Show("FROM LOCATION SHOULDN'T EMPTY", this.txtFRFROMLOCATION);
+                        txtFRFROMLOCATION.Focus();
+                    }
+                    else if (string.IsNullOrEmpty(txtFRTOLOCATION.Text.Trim()))
+                    {
+                        tooltip.ToolTipTitle = "EMPTY";
+                        tooltip.Show("TO LOCATION SHOULDN'T EMPTY", this.txtFRTOLOCATION);
+                        txtFRTOLOCATION.Focus();
+                    }
+                    else
+                    {
+                        con.Open();
+                        cmd = new SqlCommand("select FAIR from TELRONO_ROUTE where FROMLOCATION=@FROMLOCATION and TOLOCATION=@TOLOCATION and TYPE=@TYPE", con);
+                        cmd.Parameters.AddWithValue("@FROMLOCATION", txtFRFROMLOCATION.Text.Trim());
+                        cmd.Parameters.AddWithValue("@TOLOCATION", txtFRTOLOCATION.Text.Trim());
+                        cmd.Parameters.AddWithValue("@TYPE", "FRLOCATION");
+                        reader = cmd.ExecuteReader();
+                        bool iscount = (reader != null) && (reader.HasRows);
+                        con.Close();
+
+                        if (iscount)
+                        {
+                            cmd = new SqlCommand("delete from TELRONO_ROUTE where FROMLOCATION=@FROMLOCATION and TOLOCATION=@TOLOCATION and TYPE=@TYPE", con);
+                            cmd.Parameters.AddWithValue("@FROMLOCATION", txtFRFROMLOCATION.Text.Trim());
+                            cmd.Parameters.AddWithValue("@TOLOCATION", txtFRTOLOCATION.Text.Trim());
+                            cmd.Parameters.AddWithValue("@TYPE", "FRLOCATION");
+                            con.Open();
+                            cmd.ExecuteNonQuery();
+                            con.Close();
+                            MessageBox.Show("FREIGHT RATE(LOCATION) DELETED SUCCESSFULLY");
+                        }
+                        else
+                        {
+                            MessageBox.Show("FREIGHT RATE(LOCATION) DOESN'T EXIST");
+                        }
+                        GETFREIGHTLOCATIONRESET();
+                    }
+                }
             }
             catch (SqlException ex)
             {
@@ -236,7 +280,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
         #region NEW TOOLSTRIP
 
         /// <summary>
-        /// Only the group and rate tabs are reset here. The location tab is left as it is.
+        /// Resets the selected tab, as the Reset button does.
         /// </summary>
         private void toolStripNew_Click(object sender, EventArgs e)
         {
@@ -248,14 +292,22 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             {
                 GETKMRATERESET();
             }
+            if (tbCtrlKM.SelectedTab == tbKMLocation)
+            {
+                GETKMLOCATIONRESET();
+            }
+            if (tbCtrlKM.SelectedTab == tbFRLocation)
+            {
+                GETFREIGHTLOCATIONRESET();
+            }
         }
         #endregion
 
         #region TEXTCHANGED EVENT - KM GROUP
 
         /// <summary>
-        /// Every edit of any of the five key fields runs a fresh database lookup, so the distance
-        /// and unloading boxes follow each keystroke.
+        /// Every edit of any of the five key fields runs a fresh database lookup, so the stored
+        /// values (distance, unloading, vehicle type, trip rates) follow each keystroke.
         /// </summary>
         private void txtGROUPID_TextChanged(object sender, EventArgs e)
         {
@@ -286,7 +338,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
         {
             try
             {
-                string qur = "select DISTANCE,UNLOADING from TELRONO_ROUTE where GROUPID=@GROUPID and GROUPNO=@GROUPNO and CENTRELOCATION=@CENTRELOCATION and FROMLOCATION=@FROMLOCATION and TOLOCATION=@TOLOCATION and TYPE=@TYPE";
+                string qur = "select DISTANCE,UNLOADING,VEHICLETYPE,TRVP,TRFP,TRTP from TELRONO_ROUTE where GROUPID=@GROUPID and GROUPNO=@GROUPNO and CENTRELOCATION=@CENTRELOCATION and FROMLOCATION=@FROMLOCATION and TOLOCATION=@TOLOCATION and TYPE=@TYPE";
                 // Fill opens and closes the connection itself when it finds it closed. The finally
                 // block covers the case where it was left open.
                 da = new SqlDataAdapter(qur, con);
@@ -299,17 +351,25 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 ds = new DataSet();
                 da.Fill(ds, "TELRONO_ROUTE");
 
-                // Only the first matching row is shown. With no match, both boxes are cleared so
-                // stale values don't remain.
+                // Only the first matching row is shown. With no match, the stored-value boxes are
+                // cleared so stale values don't remain.
                 if (ds.Tables["TELRONO_ROUTE"].Rows.Count > 0)
                 {
                     txtGROUPKM.Text = ds.Tables["TELRONO_ROUTE"].Rows[0]["DISTANCE"].ToString();
                     txtUNLOADINGRATE.Text = ds.Tables["TELRONO_ROUTE"].Rows[0]["UNLOADING"].ToString();
+                    cmbVEHICLETYPE.Text = ds.Tables["TELRONO_ROUTE"].Rows[0]["VEHICLETYPE"].ToString();
+                    txtTRIPRATEVP.Text = ds.Tables["TELRONO_ROUTE"].Rows[0]["TRVP"].ToString();
+                    txtTRIPRATEFP.Text = ds.Tables["TELRONO_ROUTE"].Rows[0]["TRFP"].ToString();
+                    txtTRIPRATETP.Text = ds.Tables["TELRONO_ROUTE"].Rows[0]["TRTP"].ToString();
                 }
                 else
                 {
                     txtGROUPKM.Text = "";
                     txtUNLOADINGRATE.Text = "";
+                    cmbVEHICLETYPE.Text = "";
+                    txtTRIPRATEVP.Text = "";
+                    txtTRIPRATEFP.Text = "";
+                    txtTRIPRATETP.Text = "";
                 }
             }
             catch (SqlException ex)
@@ -351,11 +411,13 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 ds = new DataSet();
                 da.Fill(ds, "TELRONO_ROUTE");
 
-                // There is no else branch, so when no row matches, txtFAIR keeps whatever value it
-                // last held.
                 if (ds.Tables["TELRONO_ROUTE"].Rows.Count > 0)
                 {
                     txtFAIR.Text = ds.Tables["TELRONO_ROUTE"].Rows[0]["FAIR"].ToString();
+                }
+                else
+                {
+                    txtFAIR.Text = "";
                 }
             }
             catch (SqlException ex)
@@ -599,8 +661,12 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
 
         private void dgvKMGROUP_RowHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
-            // Cell 1 of the clicked row is copied into the group id box. Setting Text fires
-            // txtGROUPID_TextChanged, which runs KMGROUPINFO with the new id.
+            // The row's five keys are copied into their boxes, the group id last. Setting Text fires
+            // txtGROUPID_TextChanged, which runs KMGROUPINFO with the row's keys.
+            this.txtGN.Text = this.dgvKMGROUP.Rows[e.RowIndex].Cells[0].FormattedValue.ToString();
+            this.txtGROUPCENTRELOCATION.Text = this.dgvKMGROUP.Rows[e.RowIndex].Cells[2].FormattedValue.ToString();
+            this.txtGROUPFROMLOCATION.Text = this.dgvKMGROUP.Rows[e.RowIndex].Cells[3].FormattedValue.ToString();
+            this.txtGROUPTOLOCATION.Text = this.dgvKMGROUP.Rows[e.RowIndex].Cells[4].FormattedValue.ToString();
             this.txtGROUPID.Text = this.dgvKMGROUP.Rows[e.RowIndex].Cells[1].FormattedValue.ToString();
             this.txtGROUPID.Focus();
         }
@@ -696,10 +762,10 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
         {
             try
             {
-                // The query has no TYPE filter, so rows of every type are written. Columns a type
-                // doesn't use come out as empty strings.
-                string qur = "select GROUPNO,FROMLOCATION,TOLOCATION,DISTANCE FROM TELRONO_ROUTE";
+                // Only group routes fit the ROUTE sheet, the rows its import writes back.
+                string qur = "select GROUPNO,FROMLOCATION,TOLOCATION,DISTANCE FROM TELRONO_ROUTE where TYPE=@TYPE";
                 da = new SqlDataAdapter(qur, con);
+                da.SelectCommand.Parameters.AddWithValue("@TYPE", "KMGROUP");
                 ds = new DataSet();
                 da.Fill(ds);
 
@@ -709,6 +775,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 if (!sFilePath.Exists)
                 {
                     MessageBox.Show("FIRST CLICK ON BLANK FORMAT THE EXPORT ROUTE");
+                    return;
                 }
                 FileInfo fil, fil1;
                 // Import.xlsx is created from BlankFormat.xlsx as a template, so its header row

@@ -740,11 +740,15 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 da.SelectCommand.Parameters.AddWithValue("@TYPE", "FRLOCATION");
                 ds = new DataSet();
                 da.Fill(ds, "PCSNP_ROUTE");
-                // With no matching row the rate box keeps whatever it held before. With several
-                // matches only the first row's FAIR is used.
+                // With no matching row the rate box is cleared. With several matches only the
+                // first row's FAIR is used.
                 if (ds.Tables["PCSNP_ROUTE"].Rows.Count > 0)
                 {
                     txtFREIGHTRATE.Text = ds.Tables["PCSNP_ROUTE"].Rows[0]["FAIR"].ToString();
+                }
+                else
+                {
+                    txtFREIGHTRATE.Text = "";
                 }
             }
             catch (SqlException ex)

@@ -88,16 +88,16 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             // KM group
             txtGROUPID = Field(tbKMGroup, "GROUP ID", "txtGROUPID", 10, 10);
             txtGN = Field(tbKMGroup, "GROUP NO.", "txtGN", 10, 38);
-            tbKMGroup.Controls.Add(new Label { Text = "VEHICLE TYPE", Location = new Point(10, 69), Size = new Size(130, 20) });
-            cmbVEHICLETYPE = Put(tbKMGroup, new ComboBox(), "cmbVEHICLETYPE", 145, 66, 200, 22);
-            txtGROUPCENTRELOCATION = Field(tbKMGroup, "CENTRE LOCATION", "txtGROUPCENTRELOCATION", 10, 94);
-            txtGROUPFROMLOCATION = Field(tbKMGroup, "FROM LOCATION", "txtGROUPFROMLOCATION", 10, 122);
-            txtGROUPTOLOCATION = Field(tbKMGroup, "TO LOCATION", "txtGROUPTOLOCATION", 10, 150);
-            txtTRIPRATEVP = Field(tbKMGroup, "TRIP RATE (VP)", "txtTRIPRATEVP", 370, 10);
-            txtTRIPRATEFP = Field(tbKMGroup, "TRIP RATE (FP)", "txtTRIPRATEFP", 370, 38);
-            txtTRIPRATETP = Field(tbKMGroup, "TRIP RATE (TP)", "txtTRIPRATETP", 370, 66);
-            txtGROUPKM = Field(tbKMGroup, "DIST.(KM)", "txtGROUPKM", 370, 94);
-            txtUNLOADINGRATE = Field(tbKMGroup, "UNLOADING RATE", "txtUNLOADINGRATE", 370, 122);
+            txtGROUPCENTRELOCATION = Field(tbKMGroup, "CENTRE LOCATION", "txtGROUPCENTRELOCATION", 10, 66);
+            txtGROUPFROMLOCATION = Field(tbKMGroup, "FROM LOCATION", "txtGROUPFROMLOCATION", 10, 94);
+            txtGROUPTOLOCATION = Field(tbKMGroup, "TO LOCATION", "txtGROUPTOLOCATION", 10, 122);
+            tbKMGroup.Controls.Add(new Label { Text = "VEHICLE TYPE", Location = new Point(370, 13), Size = new Size(130, 20) });
+            cmbVEHICLETYPE = Put(tbKMGroup, new ComboBox(), "cmbVEHICLETYPE", 505, 10, 200, 22);
+            txtTRIPRATEVP = Field(tbKMGroup, "TRIP RATE (VP)", "txtTRIPRATEVP", 370, 38);
+            txtTRIPRATEFP = Field(tbKMGroup, "TRIP RATE (FP)", "txtTRIPRATEFP", 370, 66);
+            txtTRIPRATETP = Field(tbKMGroup, "TRIP RATE (TP)", "txtTRIPRATETP", 370, 94);
+            txtGROUPKM = Field(tbKMGroup, "DIST.(KM)", "txtGROUPKM", 370, 122);
+            txtUNLOADINGRATE = Field(tbKMGroup, "UNLOADING RATE", "txtUNLOADINGRATE", 370, 150);
             dgvKMGROUP = List(tbKMGroup, "dgvKMGROUP", 10, 185, 940, 250, true, "GROUPNO", "GROUPID", "CENTRELOCATION", "FROMLOCATION", "TOLOCATION", "VEHICLETYPE", "TRVP", "TRFP", "TRTP", "DISTANCE", "UNLOADING");
             dgvGroupCenter = Lookup(tbKMGroup, "dgvGroupCenter", txtGROUPCENTRELOCATION);
             dgvGroupFromLocation = Lookup(tbKMGroup, "dgvGroupFromLocation", txtGROUPFROMLOCATION);

@@ -79,15 +79,14 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                         //UPDATE
                         if (isFound)
                         {
-                            // The update does not touch VEHICLETYPE. Only the insert below writes
-                            // it, so a row keeps the vehicle type it was first saved with.
-                            string qry2 = "update PCSNP_ROUTE set UNLOADING=@UNLOADING,TRVP=@TRVP,TRFP=@TRFP,TRTP=@TRTP,DISTANCE=@DISTANCE where GROUPID=@GROUPID and GROUPNO=@GROUPNO and CENTRELOCATION=@CENTRELOCATION and FROMLOCATION=@FROMLOCATION and TOLOCATION=@TOLOCATION and TYPE=@TYPE";
+                            string qry2 = "update PCSNP_ROUTE set VEHICLETYPE=@VEHICLETYPE,UNLOADING=@UNLOADING,TRVP=@TRVP,TRFP=@TRFP,TRTP=@TRTP,DISTANCE=@DISTANCE where GROUPID=@GROUPID and GROUPNO=@GROUPNO and CENTRELOCATION=@CENTRELOCATION and FROMLOCATION=@FROMLOCATION and TOLOCATION=@TOLOCATION and TYPE=@TYPE";
                             cmd = new SqlCommand(qry2, con);
                             cmd.Parameters.AddWithValue("@GROUPID", txtGROUPID.Text.Trim());
                             // The order in which parameters are added does not matter, because
                             // SqlClient binds them by name.
                             cmd.Parameters.AddWithValue("@TYPE", "KMGROUP");
                             cmd.Parameters.AddWithValue("@GROUPNO", txtGN.Text.Trim());
+                            cmd.Parameters.AddWithValue("@VEHICLETYPE", cmbVEHICLETYPE.Text.Trim());
                             cmd.Parameters.AddWithValue("@CENTRELOCATION", txtGROUPCENTRELOCATION.Text.Trim());
                             cmd.Parameters.AddWithValue("@FROMLOCATION", txtGROUPFROMLOCATION.Text.Trim());
                             cmd.Parameters.AddWithValue("@TOLOCATION", txtGROUPTOLOCATION.Text.Trim());
@@ -155,7 +154,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     else if (string.IsNullOrEmpty(txtFAIR.Text.Trim()))
                     {
                         tooltip.ToolTipTitle = "EMPTY";
-                        tooltip.Show("FAIR LOCATION SHOULDN'T EMPTY", txtFAIR);
+                        tooltip.Show("FAIR SHOULDN'T EMPTY", txtFAIR);
                         txtFAIR.Focus();
                     }
                     else
