@@ -1,5 +1,4 @@
 // Namespaces of the program that its files import and that hold nothing the first commit uses.
-namespace TRANSPORTMANAGEMENTSOFTWARE.Class { }
 namespace TRANSPORTMANAGEMENTSOFTWARE.HELPER_CLASS { }
 namespace TRANSPORTMANAGEMENTSOFTWARE.Resources { }
 namespace TRANSPORTMANAGEMENTSOFTWARE.UTILITIES { }
