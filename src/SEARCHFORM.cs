@@ -69,16 +69,28 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             if (dgvBILLLIST.CurrentRow == null)
                 return;
             string billno = dgvBILLLIST.CurrentRow.Cells["TH_No"].Value.ToString();
-            if (frm is GENERATEBILLRACK rack)
+            try
             {
-                if (billtype == "PCF-RACK") rack.PassOneBillNo(billno);
-                else if (billtype == "SAMITI-RACK") rack.PassTwoBillNo(billno);
-                else rack.PassThreeBillNo(billno);
+                switch (billtype)
+                {
+                    case "PCF-RACK": ((GENERATEBILLRACK)frm).PassOneBillNo(billno); break;
+                    case "SAMITI-RACK": ((GENERATEBILLRACK)frm).PassTwoBillNo(billno); break;
+                    case "IFFCO-RACK":
+                    case "PELROTOR-RACK": ((GENERATEBILLRACK)frm).PassThreeBillNo(billno); break;
+                    case "FCI MDM-CLAIM": ((GENERATEBILLFCI)frm).PassClaimNo(billno); break;
+                    case "FCI CLAIM-FORMA": ((GENERATEBILLFCI)frm).PassTwoBillNo(billno); break;
+                    case "FCI SALE-ENTRY": ((GENERATEBILLFCI)frm).PassOneBillNo(billno); break;
+                    case "CASH RENT-BILL": ((GENERATEBILLCASH)frm).PassOneBillNo(billno); break;
+                    case "CASH-BILL": ((GENERATEBILLCASH)frm).PassTwoBillNo(billno); break;
+                    case "IFFCO-SOCIETY": ((GENERATEBILLIFFCO)frm).PassOneBillNo(billno); break;
+                    case "IFFCO-CASH": ((GENERATEBILLIFFCO)frm).PassTwoBillNo(billno); break;
+                }
+                this.Close();
             }
-            else if (frm is GENERATEBILLFCI fci && billtype == "FCI SALE-ENTRY") fci.PassOneBillNo(billno);
-            else if (frm is GENERATEBILLCASH cash && billtype == "CASH-BILL") cash.PassTwoBillNo(billno);
-            else if (frm is GENERATEBILLIFFCO iffco && billtype == "IFFCO-CASH") iffco.PassTwoBillNo(billno);
-            this.Close();
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, "ERROR 5002", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
         private void dgvBILLLIST_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
