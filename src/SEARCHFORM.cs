@@ -75,8 +75,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 {
                     case "PCF-RACK": ((GENERATEBILLRACK)frm).PassOneBillNo(billno); break;
                     case "SAMITI-RACK": ((GENERATEBILLRACK)frm).PassTwoBillNo(billno); break;
-                    case "IFFCO-RACK":
-                    case "PELROTOR-RACK": ((GENERATEBILLRACK)frm).PassThreeBillNo(billno); break;
+                    case "IFFCO-RACK": ((GENERATEBILLRACK)frm).PassThreeBillNo(billno); break;
                     case "FCI MDM-CLAIM": ((GENERATEBILLFCI)frm).PassClaimNo(billno); break;
                     case "FCI CLAIM-FORMA": ((GENERATEBILLFCI)frm).PassTwoBillNo(billno); break;
                     case "FCI SALE-ENTRY": ((GENERATEBILLFCI)frm).PassOneBillNo(billno); break;
