@@ -46,8 +46,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
 
         /// <summary>
         /// Reloads a saved FCI MDM-CLAIM claim into the first tab in Modify mode: the header
-        /// fields, and the challan lines bound to the claim grid by the TH_ names of its columns.
-        /// The claim is matched on the sub-firm shown in cmbONEFIRM.
+        /// fields, and the challan lines into claim grid columns 1-20, which the query selects in
+        /// that order. The lines are added as rows rather than bound, so they can be edited and
+        /// removed like new ones. The claim is matched on the sub-firm shown in cmbONEFIRM.
         /// </summary>
         public void PassClaimNo(string p)
         {
@@ -79,7 +80,11 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     txtONEDISTRICT.Text = r["TH_DropLocation"].ToString();
                     cmbONEENTRYTYPE.Text = r["TH_EntryType"].ToString(); cmbONETRIPTYPE.Text = r["TH_TripType"].ToString(); cmbONETYPE.Text = r["TH_GenType"].ToString();
                     obuid = r["TH_Uid"].ToString();
-                    dgvFCIMDMCLAIM.DataSource = dtBILLDETAIL;
+                    foreach (DataRow line in dtBILLDETAIL.Rows)
+                    {
+                        rowONE = dgvFCIMDMCLAIM.Rows.Add();
+                        for (int c = 1; c <= 20; c++) dgvFCIMDMCLAIM[c, rowONE].Value = line[c - 1];
+                    }
                 }
                 GETTOTALONE(); GETGTCOUNTONE(); dateOneBill.Focus();
             }

@@ -806,7 +806,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             {
                 // Column 0 acts as the delete button. After a removal, both the totals and the
                 // distinct depot count have to be rebuilt.
-                dgvFCISALE.Rows.RemoveAt(e.RowIndex);
+                // A loaded bill's line is deleted from its bound table, which the grid then drops.
+                if (dgvFCISALE.DataSource != null) ((DataRowView)dgvFCISALE.Rows[e.RowIndex].DataBoundItem).Row.Delete(); else dgvFCISALE.Rows.RemoveAt(e.RowIndex);
                 GETTOTALTHREE();
                 GETGTCOUNTTHREE();
             }

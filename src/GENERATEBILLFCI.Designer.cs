@@ -122,6 +122,17 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
         private Button btnRESET;
         private Button btnCLOSE;
 
+        // A date picker whose Text takes any date text of the current culture (a loaded TH_Date) and
+        // reads as its custom format even before it has a handle, as on Windows.
+        private class DatePicker : DateTimePicker
+        {
+            public override string Text
+            {
+                get { return Value.ToString(CustomFormat); }
+                set { if (!string.IsNullOrEmpty(value)) Value = DateTime.Parse(value); }
+            }
+        }
+
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
@@ -148,7 +159,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             this.pbONEBILLHELP = new System.Windows.Forms.PictureBox();
             this.pbONESHOW = new System.Windows.Forms.PictureBox();
             this.pbONEPRINT = new System.Windows.Forms.PictureBox();
-            this.dateOneBill = new System.Windows.Forms.DateTimePicker();
+            this.dateOneBill = new DatePicker();
             this.txtONEBILLTOID = new System.Windows.Forms.TextBox();
             this.txtONEBILLTONAME = new System.Windows.Forms.TextBox();
             this.cmbONEENTRYTYPE = new System.Windows.Forms.ComboBox();
@@ -159,7 +170,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             this.cmbONETOMONTH = new System.Windows.Forms.ComboBox();
             this.cmbONETOYEAR = new System.Windows.Forms.ComboBox();
             this.txtONEDISTRICT = new System.Windows.Forms.TextBox();
-            this.dateOneBilty = new System.Windows.Forms.DateTimePicker();
+            this.dateOneBilty = new DatePicker();
             this.txtONECHALLANNO = new System.Windows.Forms.TextBox();
             this.txtONEVEHICLENO = new System.Windows.Forms.TextBox();
             this.txtONEVEHICLETYPE = new System.Windows.Forms.TextBox();
@@ -191,7 +202,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             this.pbTWOBILLHELP = new System.Windows.Forms.PictureBox();
             this.pbTWOSHOW = new System.Windows.Forms.PictureBox();
             this.pbTWOPRINT = new System.Windows.Forms.PictureBox();
-            this.dateTwoEntry = new System.Windows.Forms.DateTimePicker();
+            this.dateTwoEntry = new DatePicker();
             this.txtTWOBILLTOID = new System.Windows.Forms.TextBox();
             this.txtTWOBILLTONAME = new System.Windows.Forms.TextBox();
             this.cmbTWOENTRYTYPE = new System.Windows.Forms.ComboBox();
@@ -219,7 +230,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             this.pbTHREEBILLHELP = new System.Windows.Forms.PictureBox();
             this.pbTHREESHOW = new System.Windows.Forms.PictureBox();
             this.pbTHREEPRINT = new System.Windows.Forms.PictureBox();
-            this.dateThreeBill = new System.Windows.Forms.DateTimePicker();
+            this.dateThreeBill = new DatePicker();
             this.txtTHREEBILLTOID = new System.Windows.Forms.TextBox();
             this.txtTHREEBILLTONAME = new System.Windows.Forms.TextBox();
             this.cmbTHREEENTRYTYPE = new System.Windows.Forms.ComboBox();
