@@ -111,14 +111,14 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             btnCLAIMDETAIL_Click(btnCLAIMDETAIL, EventArgs.Empty);
         }
 
-        private string INVOICEEXISTONE() { return INVOICEEXIST(txtONECLAIMNO.Text.Trim(), cmbONEFIRM); }
+        // SP_INVOICEEXIST looks at saved bills; a claim, and the Form-A bill that carries its
+        // claim's number, are looked for under their own bill type instead.
+        private string INVOICEEXISTONE() { return BILLEXIST(txtONECLAIMNO.Text.Trim(), cmbONEFIRM, "FCI MDM-CLAIM", "CLAIM"); }
+        private string INVOICEEXISTTWO() { return BILLEXIST(txtTWOCLAIMNO.Text.Trim(), cmbTWOFIRM, "FCI CLAIM-FORMA", "BILL"); }
+        private string CLAIMEXISTTWO() { return BILLEXIST(txtTWOCLAIMNO.Text.Trim(), cmbTWOFIRM, "FCI MDM-CLAIM", "CLAIM"); }
         private string INVOICEEXISTTHREE() { return INVOICEEXIST(txtTHREEBILLNO.Text.Trim(), cmbTHREEFIRM); }
         private string BILLTOEXISTONE() { return LEDGEREXIST(txtONEBILLTOID.Text.Trim()); }
         private string BILLTOEXISTTHREE() { return LEDGEREXIST(txtTHREEBILLTOID.Text.Trim()); }
-        // A Form-A bill carries its claim's number, so both checks of the second tab look for
-        // that number under its own bill type rather than for any row with the number.
-        private string INVOICEEXISTTWO() { return BILLEXISTTWO("FCI CLAIM-FORMA", "BILL"); }
-        private string CLAIMEXISTTWO() { return BILLEXISTTWO("FCI MDM-CLAIM", "CLAIM"); }
 
         /// <summary>
         /// Asks SP_INVOICEEXIST whether the number is already used in this session, sub-firm and
@@ -173,18 +173,18 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             }
         }
 
-        private string BILLEXISTTWO(string billtype, string type)
+        private string BILLEXIST(string no, ComboBox subfirm, string billtype, string type)
         {
             try
             {
                 string selectqry = "select TH_No from PCSNP_TRIPHISTORY where TH_No=@TH_No and TH_BillType=@TH_BillType and TH_Type=@TH_Type and TH_THStatus=@TH_THStatus and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
                 da = new SqlDataAdapter(selectqry, con);
-                da.SelectCommand.Parameters.AddWithValue("@TH_No", txtTWOCLAIMNO.Text.Trim());
+                da.SelectCommand.Parameters.AddWithValue("@TH_No", no);
                 da.SelectCommand.Parameters.AddWithValue("@TH_BillType", billtype);
                 da.SelectCommand.Parameters.AddWithValue("@TH_Type", type);
                 da.SelectCommand.Parameters.AddWithValue("@TH_THStatus", "C");
                 da.SelectCommand.Parameters.AddWithValue("@Session", session);
-                da.SelectCommand.Parameters.AddWithValue("@SubFirm", cmbTWOFIRM.Text.Trim());
+                da.SelectCommand.Parameters.AddWithValue("@SubFirm", subfirm.Text.Trim());
                 da.SelectCommand.Parameters.AddWithValue("@Firm", organization);
                 ds = new DataSet();
                 da.Fill(ds, "PCSNP_TRIPHISTORY");
