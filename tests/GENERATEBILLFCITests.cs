@@ -186,7 +186,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             Assert.Contains("FCI MDM-CLAIM.rpt", claim);
             Assert.Equal(2, claim.Split('\n').Count(l => l.StartsWith("ROW ") && l.Contains("FC6-")));
             Assert.Contains("FCI CLAIM-FORMA.rpt", forma);
-            Assert.Single(forma.Split('\n').Where(l => l.StartsWith("ROW ") && l.Contains("FCIPARTY6")));
+            Assert.Single(forma.Split('\n'), l => l.StartsWith("ROW ") && l.Contains("FCIPARTY6"));
             Assert.Contains("FCI SALE-ENTRY.rpt", sale);
             Assert.Contains("DEPOT B", sale);
         }
