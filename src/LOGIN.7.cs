@@ -942,8 +942,10 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 targetForm.Focus();
                 targetForm.Activate();
 
-                // Call the native SetForegroundWindow function to bring the form to the front
-                SetForegroundWindow(targetForm.Handle);
+                // Call the native SetForegroundWindow function to bring the form to the front;
+                // user32 exists on Windows only.
+                if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                    SetForegroundWindow(targetForm.Handle);
             }
         }
 

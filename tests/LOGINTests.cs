@@ -71,7 +71,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
         [Fact]
         public void MenuItemAndShortcutOpenTheScreenOnceAndRaiseItAgain()
         {
-            LOGIN login = LoggedIn();
+            AddUser("KEYUSER", "Admin");
+            Query("insert into PCSNP_USERPERMISSION (UserId,MenuName,IsActive,IsTrue) values ('KEYUSER','CHANGE PASSWORD','True','True')");
+            LOGIN login = LoggedIn("KEYUSER", "secret");
             Call(login, "cHANGEPASSWORDToolStripMenuItem_Click", login, EventArgs.Empty);
             var first = Get<CHANGEPASSWORD>(login, "cHANGEPASSWORD");
             Assert.True(first.Visible);

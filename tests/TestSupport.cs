@@ -1,7 +1,7 @@
+extern alias app;
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -36,6 +36,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             Answer = DialogResult.Yes;
             Messages.Clear();
             var login = new LOGIN();
+            // Its window handle, without showing it (which would run Form1_Load): child screens call back on it.
+            login.Handle.ToString();
             // The switches Form1_Load reads from SETTING.ini before its licence check.
             var ini = new IniFile(@"C:\TMSSOFTWAREREPORTS\SETTING.ini");
             Set(login, "askclosemain", ini.IniReadValue("SP", "ASKCLOSEMAIN"));
@@ -112,9 +114,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
         {
             var dlac = new DataLAccess();
             dlac.CreateConnection();
-            using (var con = new SqlConnection(dlac.SqlCon.ConnectionString))
+            using (var con = new app::System.Data.SqlClient.SqlConnection(dlac.SqlCon.ConnectionString))
             {
-                var da = new SqlDataAdapter(sql, con);
+                var da = new app::System.Data.SqlClient.SqlDataAdapter(sql, con);
                 for (int i = 0; i < namesAndValues.Length; i += 2)
                     da.SelectCommand.Parameters.AddWithValue((string)namesAndValues[i], namesAndValues[i + 1]);
                 var dt = new DataTable();
