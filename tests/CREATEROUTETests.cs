@@ -129,6 +129,21 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
         }
 
         [Fact]
+        public void LocationLookUpOffersAndPicksAPlace()
+        {
+            Query("insert into TELRONO_LOCATION(Location,DefLoc,Active) values ('RTLOOKPLACE',0,1)");
+            var f = Open("tbKMLocation");
+            Put(f, "txtFROMLOCATION", "RTLOOK");
+            Call(f, "txtFROMLOCATION_KeyUp", f, new KeyEventArgs(Keys.K));
+            var list = Get<DataGridView>(f, "dgvFromLocation");
+            Assert.True(Shown(list));
+            Assert.Equal("RTLOOKPLACE", list.Rows[0].Cells[0].Value);
+            Call(f, "dgvFromLocation_KeyDown", f, new KeyEventArgs(Keys.Return));
+            Assert.Equal("RTLOOKPLACE", Text(f, "txtFROMLOCATION"));
+            Assert.False(Shown(list));
+        }
+
+        [Fact]
         public void EmptyRequiredFieldIsRefusedWithItsMessage()
         {
             var f = Open("tbKMRate");
