@@ -21,13 +21,18 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
 
         private int tabIndex;
 
-        private T Put<T>(Control parent, T c, string name, int x, int y, int w, int h = 24) where T : Control
+        // Places a control, with its caption in small type just above it.
+        private T Put<T>(Control parent, T c, string name, int x, int y, int w, string caption = null, int h = 24) where T : Control
         {
             c.Name = name;
             c.Location = new Point(x, y);
             c.Size = new Size(w, h);
             c.TabIndex = tabIndex++;
             parent.Controls.Add(c);
+            if (caption != null)
+            {
+                parent.Controls.Add(new Label { Text = caption, AutoSize = true, Location = new Point(x, y - 15), Font = new Font(Font.FontFamily, 7.5F) });
+            }
             return c;
         }
 
@@ -80,25 +85,25 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             out PictureBox help, out PictureBox show, out PictureBox print, out DateTimePicker bill, out TextBox billtoid, out TextBox billtoname,
             out ComboBox entrytype, out ComboBox triptype, out ComboBox type, out ComboBox month, out ComboBox year, out DateTimePicker fromwp, out DateTimePicker towp)
         {
-            rnew = Put(p, new RadioButton { Text = "NEW", Checked = true }, "rbtn" + n + "NEW", 8, 8, 70);
-            rmodify = Put(p, new RadioButton { Text = "MODIFY" }, "rbtn" + n + "MODIFY", 84, 8, 80);
-            firm = Put(p, new ComboBox(), "cmb" + n + "FIRM", 170, 8, 230);
-            invoice = Put(p, new TextBox(), "txt" + n + "INVOICENO", 406, 8, 120);
-            help = Put(p, Pic(), "pb" + n + "BILLHELP", 532, 8, 24);
-            show = Put(p, Pic(), "pb" + n + "SHOW", 562, 8, 24);
-            print = Put(p, Pic(), "pb" + n + "PRINT", 592, 8, 24);
-            bill = Put(p, Date(), "date" + n + "Bill", 622, 8, 120);
-            billtoid = Put(p, new TextBox(), "txt" + n + "BILLTOID", 8, 38, 100);
-            billtoname = Put(p, new TextBox { ReadOnly = true }, "txt" + n + "BILLTONAME", 114, 38, 260);
-            entrytype = Put(p, new ComboBox(), "cmb" + n + "ENTRYTYPE", 380, 38, 120);
-            triptype = Put(p, new ComboBox(), "cmb" + n + "TRIPTYPE", 506, 38, 120);
-            type = Put(p, new ComboBox(), "cmb" + n + "TYPE", 632, 38, 100);
+            rnew = Put(p, new RadioButton { Text = "NEW", Checked = true }, "rbtn" + n + "NEW", 8, 22, 70);
+            rmodify = Put(p, new RadioButton { Text = "MODIFY" }, "rbtn" + n + "MODIFY", 84, 22, 80);
+            firm = Put(p, new ComboBox(), "cmb" + n + "FIRM", 170, 22, 230, "FIRM");
+            invoice = Put(p, new TextBox(), "txt" + n + "INVOICENO", 406, 22, 120, "INVOICE NO.");
+            help = Put(p, Pic(), "pb" + n + "BILLHELP", 532, 22, 36, "FIND");
+            show = Put(p, Pic(), "pb" + n + "SHOW", 574, 22, 36, "SHOW");
+            print = Put(p, Pic(), "pb" + n + "PRINT", 616, 22, 36, "PRINT");
+            bill = Put(p, Date(), "date" + n + "Bill", 658, 22, 120, "BILL DATE");
+            billtoid = Put(p, new TextBox(), "txt" + n + "BILLTOID", 8, 60, 100, "BILL TO");
+            billtoname = Put(p, new TextBox { ReadOnly = true }, "txt" + n + "BILLTONAME", 114, 60, 260, "NAME");
+            entrytype = Put(p, new ComboBox(), "cmb" + n + "ENTRYTYPE", 380, 60, 120, "ENTRY TYPE");
+            triptype = Put(p, new ComboBox(), "cmb" + n + "TRIPTYPE", 506, 60, 120, "TRIP TYPE");
+            type = Put(p, new ComboBox(), "cmb" + n + "TYPE", 632, 60, 100, "TYPE");
             type.Items.AddRange(GenTypes);
-            month = Put(p, new ComboBox(), "cmb" + n + "MONTH", 738, 38, 110);
+            month = Put(p, new ComboBox(), "cmb" + n + "MONTH", 738, 60, 110, "MONTH");
             month.Items.AddRange(Months);
-            year = Put(p, new ComboBox(), "cmb" + n + "YEAR", 854, 38, 80);
-            fromwp = Put(p, Date(), "date" + n + "FROMWP", 940, 38, 120);
-            towp = Put(p, Date(), "date" + n + "TOWP", 1066, 38, 120);
+            year = Put(p, new ComboBox(), "cmb" + n + "YEAR", 854, 60, 80, "YEAR");
+            fromwp = Put(p, Date(), "date" + n + "FROMWP", 940, 60, 120, "FROM W.P.");
+            towp = Put(p, Date(), "date" + n + "TOWP", 1066, 60, 120, "TO W.P.");
         }
 
         // The totals, other charge and TDS boxes under a bill grid.
@@ -106,21 +111,21 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             out ComboBox sign, out TextBox percent, out TextBox charge, out TextBox groundoff, out TextBox gtotal,
             out TextBox tdsper, out TextBox tdsamt, out TextBox troundoff, out TextBox tamount)
         {
-            challans = Put(p, new TextBox { ReadOnly = true }, "txt" + n + "TOTCHALLAN", 8, 470, 100);
-            bags = Put(p, new TextBox { ReadOnly = true }, "txt" + n + "TOTBAG", 114, 470, 100);
-            weight = Put(p, new TextBox { ReadOnly = true }, "txt" + n + "TOTWEIGHT", 220, 470, 100);
-            rent = Put(p, new TextBox { ReadOnly = true }, "txt" + n + "TOTRENT", 326, 470, 100);
-            amount = Put(p, new TextBox { ReadOnly = true }, "txt" + n + "TOTAMOUNT", 432, 470, 120);
-            sign = Put(p, new ComboBox(), "cmb" + n + "OTHCHGAL", 8, 500, 50);
+            challans = Put(p, new TextBox { ReadOnly = true }, "txt" + n + "TOTCHALLAN", 8, 476, 100, "CHALLANS");
+            bags = Put(p, new TextBox { ReadOnly = true }, "txt" + n + "TOTBAG", 114, 476, 100, "BAGS");
+            weight = Put(p, new TextBox { ReadOnly = true }, "txt" + n + "TOTWEIGHT", 220, 476, 100, "WEIGHT");
+            rent = Put(p, new TextBox { ReadOnly = true }, "txt" + n + "TOTRENT", 326, 476, 100, "FREIGHT");
+            amount = Put(p, new TextBox { ReadOnly = true }, "txt" + n + "TOTAMOUNT", 432, 476, 120, "AMOUNT");
+            sign = Put(p, new ComboBox(), "cmb" + n + "OTHCHGAL", 8, 514, 50, "+/-");
             sign.Items.AddRange(Signs);
-            percent = Put(p, new TextBox(), "txt" + n + "EXTRALABEL1", 64, 500, 70);
-            charge = Put(p, new TextBox { ReadOnly = true }, "txt" + n + "OTHCHG", 140, 500, 100);
-            groundoff = Put(p, new TextBox { ReadOnly = true }, "txt" + n + "GROUNDOFF", 246, 500, 80);
-            gtotal = Put(p, new TextBox { ReadOnly = true }, "txt" + n + "GTOTAL", 332, 500, 120);
-            tdsper = Put(p, new TextBox(), "txt" + n + "TDSPER", 458, 500, 70);
-            tdsamt = Put(p, new TextBox { ReadOnly = true }, "txt" + n + "TDSAMT", 534, 500, 100);
-            troundoff = Put(p, new TextBox { ReadOnly = true }, "txt" + n + "TROUNDOFF", 640, 500, 80);
-            tamount = Put(p, new TextBox { ReadOnly = true }, "txt" + n + "TAMOUNT", 726, 500, 120);
+            percent = Put(p, new TextBox(), "txt" + n + "EXTRALABEL1", 64, 514, 70, "CHARGE %");
+            charge = Put(p, new TextBox { ReadOnly = true }, "txt" + n + "OTHCHG", 140, 514, 100, "CHARGE");
+            groundoff = Put(p, new TextBox { ReadOnly = true }, "txt" + n + "GROUNDOFF", 246, 514, 80, "ROUND OFF");
+            gtotal = Put(p, new TextBox { ReadOnly = true }, "txt" + n + "GTOTAL", 332, 514, 120, "TOTAL");
+            tdsper = Put(p, new TextBox(), "txt" + n + "TDSPER", 458, 514, 70, "TDS %");
+            tdsamt = Put(p, new TextBox { ReadOnly = true }, "txt" + n + "TDSAMT", 534, 514, 100, "TDS");
+            troundoff = Put(p, new TextBox { ReadOnly = true }, "txt" + n + "TROUNDOFF", 640, 514, 80, "ROUND OFF");
+            tamount = Put(p, new TextBox { ReadOnly = true }, "txt" + n + "TAMOUNT", 726, 514, 120, "NET AMOUNT");
         }
 
         private void InitializeComponent()
@@ -138,13 +143,13 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 out dateOneBill, out txtONEBILLTOID, out txtONEBILLTONAME, out cmbONEENTRYTYPE, out cmbONETRIPTYPE, out cmbONETYPE, out cmbONEMONTH, out cmbONEYEAR,
                 out dateONEFROMWP, out dateONETOWP);
             dateOneBill.Name = "dateOneBill";
-            txtONEFROM = Put(tbpIFFCO, new TextBox(), "txtONEFROM", 8, 68, 250);
-            txtONETO = Put(tbpIFFCO, new TextBox(), "txtONETO", 264, 68, 250);
-            txtONEPATH = Put(tbpIFFCO, new TextBox { ReadOnly = true }, "txtONEPATH", 8, 98, 506);
-            btnONEBROWSE = Put(tbpIFFCO, new Button { Text = "BROWSE" }, "btnONEBROWSE", 520, 97, 90, 26);
-            btnONEIMPORT = Put(tbpIFFCO, new Button { Text = "IMPORT" }, "btnONEIMPORT", 616, 97, 90, 26);
-            btnONEREMOVEALL = Put(tbpIFFCO, new Button { Text = "REMOVE ALL" }, "btnONEREMOVEALL", 712, 97, 110, 26);
-            dgvIFFCOPCF = Put(tbpIFFCO, new DataGridView(), "dgvIFFCOPCF", 8, 130, 1236, 332);
+            txtONEFROM = Put(tbpIFFCO, new TextBox(), "txtONEFROM", 8, 98, 250, "FROM");
+            txtONETO = Put(tbpIFFCO, new TextBox(), "txtONETO", 264, 98, 250, "TO");
+            txtONEPATH = Put(tbpIFFCO, new TextBox { ReadOnly = true }, "txtONEPATH", 8, 136, 506, "EXCEL FILE");
+            btnONEBROWSE = Put(tbpIFFCO, new Button { Text = "BROWSE" }, "btnONEBROWSE", 520, 135, 90, null, 26);
+            btnONEIMPORT = Put(tbpIFFCO, new Button { Text = "IMPORT" }, "btnONEIMPORT", 616, 135, 90, null, 26);
+            btnONEREMOVEALL = Put(tbpIFFCO, new Button { Text = "REMOVE ALL" }, "btnONEREMOVEALL", 712, 135, 110, null, 26);
+            dgvIFFCOPCF = Put(tbpIFFCO, new DataGridView(), "dgvIFFCOPCF", 8, 168, 1236, null, 290);
             Lines(dgvIFFCOPCF,
                 new[] { "TH_ID", "TH_BiltyDate", "TH_BiltyNo", "TH_VehicleNo", "TH_VehicleType", "TH_FLocation", "TH_TLocation", "TH_TMaterial", "TH_BAGKG", "TH_BAG", "TH_Weight", "TH_KMDIST", "TH_KattRate", "TH_KattAmt", "TH_LoadingRate", "TH_LoadingAmount", "TH_UnLoadingRate", "TH_UnLoadingAmount", "TH_GROSSAMOUNT" },
                 new[] { "ID", "DATE", "CHALLAN NO.", "VEHICLE NO.", "VEHICLE TYPE", "GODAM", "CENTER", "PRODUCT", "BAG/KG", "BAG", "WEIGHT-MT", "DIST.(KM)", "RATE", "AMOUNT", "LOAD RATE", "LOADING", "UNLOAD RATE", "UNLOADING", "TOTAL" });
@@ -152,42 +157,42 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             Totals(tbpIFFCO, "ONE", out txtONETOTCHALLAN, out txtONETOTBAG, out txtONETOTWEIGHT, out txtONETOTRENT, out txtONETOTAMOUNT,
                 out cmbONEOTHCHGAL, out txtONEEXTRALABEL1, out txtONEOTHCHG, out txtONEGROUNDOFF, out txtONEGTOTAL,
                 out txtONETDSPER, out txtONETDSAMT, out txtONETROUNDOFF, out txtONETAMOUNT);
-            dgvOneBillToList = Put(tbpIFFCO, new DataGridView(), "dgvOneBillToList", 142, 117, 1077, 460);
+            dgvOneBillToList = Put(tbpIFFCO, new DataGridView(), "dgvOneBillToList", 142, 117, 1077, null, 460);
             PopUp(dgvOneBillToList);
             // IFFCO-CASH: lines typed in with the from/to/material look-ups
             Header(tbpIFFCOCASH, "TWO", out rbtnTWONEW, out rbtnTWOMODIFY, out cmbTWOFIRM, out txtTWOINVOICENO, out pbTWOBILLHELP, out pbTWOSHOW, out pbTWOPRINT,
                 out dateTwoBill, out txtTWOBILLTOID, out txtTWOBILLTONAME, out cmbTWOENTRYTYPE, out cmbTWOTRIPTYPE, out cmbTWOTYPE, out cmbTWOMONTH, out cmbTWOYEAR,
                 out dateTWOFROMWP, out dateTWOTOWP);
             dateTwoBill.Name = "dateTwoBill";
-            txtTWOSOURCE = Put(tbpIFFCOCASH, new TextBox(), "txtTWOSOURCE", 8, 98, 200);
-            txtTWODESTINATION = Put(tbpIFFCOCASH, new TextBox(), "txtTWODESTINATION", 214, 98, 200);
-            txtTWOMATERIAL = Put(tbpIFFCOCASH, new TextBox(), "txtTWOMATERIAL", 420, 98, 180);
-            txtTWOBAGKG = Put(tbpIFFCOCASH, new TextBox(), "txtTWOBAGKG", 606, 98, 60);
-            txtTWOWEIGHT = Put(tbpIFFCOCASH, new TextBox(), "txtTWOWEIGHT", 672, 98, 90);
-            txtTWOPMTFAIR = Put(tbpIFFCOCASH, new TextBox(), "txtTWOPMTFAIR", 768, 98, 90);
-            txtTWOPMTAMOUNT = Put(tbpIFFCOCASH, new TextBox { ReadOnly = true }, "txtTWOPMTAMOUNT", 864, 98, 110);
-            txtTWOGAMOUNT = Put(tbpIFFCOCASH, new TextBox { ReadOnly = true }, "txtTWOGAMOUNT", 980, 98, 110);
-            btnTWOADD = Put(tbpIFFCOCASH, new Button { Text = "ADD" }, "btnTWOADD", 1096, 97, 80, 26);
-            dgvIFFCOCASH = Put(tbpIFFCOCASH, new DataGridView(), "dgvIFFCOCASH", 8, 130, 1236, 332);
+            txtTWOSOURCE = Put(tbpIFFCOCASH, new TextBox(), "txtTWOSOURCE", 8, 136, 200, "FROM");
+            txtTWODESTINATION = Put(tbpIFFCOCASH, new TextBox(), "txtTWODESTINATION", 214, 136, 200, "TO");
+            txtTWOMATERIAL = Put(tbpIFFCOCASH, new TextBox(), "txtTWOMATERIAL", 420, 136, 180, "MATERIAL");
+            txtTWOBAGKG = Put(tbpIFFCOCASH, new TextBox(), "txtTWOBAGKG", 606, 136, 60, "BAG/KG");
+            txtTWOWEIGHT = Put(tbpIFFCOCASH, new TextBox(), "txtTWOWEIGHT", 672, 136, 90, "WEIGHT");
+            txtTWOPMTFAIR = Put(tbpIFFCOCASH, new TextBox(), "txtTWOPMTFAIR", 768, 136, 90, "RATE");
+            txtTWOPMTAMOUNT = Put(tbpIFFCOCASH, new TextBox { ReadOnly = true }, "txtTWOPMTAMOUNT", 864, 136, 110, "FREIGHT");
+            txtTWOGAMOUNT = Put(tbpIFFCOCASH, new TextBox { ReadOnly = true }, "txtTWOGAMOUNT", 980, 136, 110, "AMOUNT");
+            btnTWOADD = Put(tbpIFFCOCASH, new Button { Text = "ADD" }, "btnTWOADD", 1096, 135, 80, null, 26);
+            dgvIFFCOCASH = Put(tbpIFFCOCASH, new DataGridView(), "dgvIFFCOCASH", 8, 168, 1236, null, 290);
             Lines(dgvIFFCOCASH,
                 new[] { "TH_ID", "TH_FLocation", "TH_TLocation", "TH_TMaterial", "TH_BAGKG", "TH_BAG", "TH_Weight", "TH_KMDIST", "TH_KattRate", "TH_KattAmt", "TH_GROSSAMOUNT" },
                 new[] { "ID", "FROM", "TO", "MATERIAL", "BAG/KG", "BAG", "WEIGHT", "KM", "RATE", "FREIGHT", "AMOUNT" });
             Totals(tbpIFFCOCASH, "TWO", out txtTWOTOTCHALLAN, out txtTWOTOTBAG, out txtTWOTOTWEIGHT, out txtTWOTOTRENT, out txtTWOTOTAMOUNT,
                 out cmbTWOOTHCHGAL, out txtTWOEXTRALABEL1, out txtTWOOTHCHG, out txtTWOGROUNDOFF, out txtTWOGTOTAL,
                 out txtTWOTDSPER, out txtTWOTDSAMT, out txtTWOTROUNDOFF, out txtTWOTAMOUNT);
-            dgvTwoBillToList = Put(tbpIFFCOCASH, new DataGridView(), "dgvTwoBillToList", 142, 117, 1077, 460);
-            dgvTwoFromLocation = Put(tbpIFFCOCASH, new DataGridView(), "dgvTwoFromLocation", 950, 173, 267, 402);
-            dgvTwoToLocation = Put(tbpIFFCOCASH, new DataGridView(), "dgvTwoToLocation", 950, 201, 267, 374);
-            dgvTwoMaterialList = Put(tbpIFFCOCASH, new DataGridView(), "dgvTwoMaterialList", 950, 229, 267, 344);
+            dgvTwoBillToList = Put(tbpIFFCOCASH, new DataGridView(), "dgvTwoBillToList", 142, 117, 1077, null, 460);
+            dgvTwoFromLocation = Put(tbpIFFCOCASH, new DataGridView(), "dgvTwoFromLocation", 950, 173, 267, null, 402);
+            dgvTwoToLocation = Put(tbpIFFCOCASH, new DataGridView(), "dgvTwoToLocation", 950, 201, 267, null, 374);
+            dgvTwoMaterialList = Put(tbpIFFCOCASH, new DataGridView(), "dgvTwoMaterialList", 950, 229, 267, null, 344);
             foreach (DataGridView g in new[] { dgvTwoBillToList, dgvTwoFromLocation, dgvTwoToLocation, dgvTwoMaterialList })
             {
                 PopUp(g);
             }
             // Form-level buttons, acting on the selected tab
-            btnSAVE = Put(this, new Button { Text = "SAVE" }, "btnSAVE", 8, 588, 100, 30);
-            btnDELETE = Put(this, new Button { Text = "DELETE" }, "btnDELETE", 114, 588, 100, 30);
-            btnRESET = Put(this, new Button { Text = "RESET" }, "btnRESET", 220, 588, 100, 30);
-            btnCLOSE = Put(this, new Button { Text = "CLOSE" }, "btnCLOSE", 326, 588, 100, 30);
+            btnSAVE = Put(this, new Button { Text = "SAVE" }, "btnSAVE", 8, 588, 100, null, 30);
+            btnDELETE = Put(this, new Button { Text = "DELETE" }, "btnDELETE", 114, 588, 100, null, 30);
+            btnRESET = Put(this, new Button { Text = "RESET" }, "btnRESET", 220, 588, 100, null, 30);
+            btnCLOSE = Put(this, new Button { Text = "CLOSE" }, "btnCLOSE", 326, 588, 100, null, 30);
             // Every handler of the screen, wired to the control and event its name says
             KeyDown += GENERATEBILLIFFCO_KeyDown;
             Load += GENERATEBILLIFFCO_Load;

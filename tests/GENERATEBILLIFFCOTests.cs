@@ -75,6 +75,17 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             Assert.Contains("IFT1-101", printed);
             Assert.Contains("IFT1-103", printed);
             Assert.Contains(no, printed);
+
+            Get<RadioButton>(f, "rbtnONEMODIFY").Checked = true;
+            f.PassOneBillNo(no);
+            Assert.Equal(3, grid.Rows.Count);
+            Assert.Equal("2100.00", Get<TextBox>(f, "txtONETAMOUNT").Text);
+            Call(f, "dgvIFFCOPCF_CellContentClick", grid, new DataGridViewCellEventArgs(0, 0));
+            Answer = DialogResult.No;
+            Click(f, "btnSAVE_Click");
+            Assert.Contains("BILL UPDATED SUCCESSFULLY", Messages);
+            Assert.Equal(2, Rows("IFFCO-SOCIETY", "BILL", "TH_No", no).Rows.Count);
+            Assert.Equal(1100m, Convert.ToDecimal(Rows("IFFCO-SOCIETY", "ARBILL", "TH_No", no).Rows[0]["TH_AMOUNT"]));
         }
 
         [Fact]
