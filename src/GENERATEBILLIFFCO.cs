@@ -31,7 +31,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 obuid = "";
                 txtTWOINVOICENO.Text = p;
 
-                // This first query returns one row per trip line on the bill. The same six filters
+                // This first query returns one row per trip line on the bill. The same filters
                 // are repeated in the header query below, so both queries must change together or
                 // the lines and header can come from different bills.
                 query = "select TH_ID,TH_BiltyDate,TH_BiltyNo,TH_VehicleNo,TH_VehicleType,TH_FLocation,TH_TLocation,TH_TMaterial,CAST(TH_BAGKG as Int) as TH_BAGKG,CAST(TH_BAG as Int) as TH_BAG,TH_Weight,CAST(TH_KMDIST as Int) as TH_KMDIST,TH_KattRate,TH_KattAmt,TH_LoadingRate,TH_LoadingAmount,TH_UnLoadingRate,TH_UnLoadingAmount,TH_GROSSAMOUNT from PCSNP_TRIPHISTORY where TH_No=@TH_No and TH_BillType=@TH_BillType and TH_Type=@TH_Type and TH_THStatus='C' and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
