@@ -52,6 +52,24 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             base.Dispose(disposing);
         }
 
+        // A day-first date picker whose Text takes any date text of the current culture (a loaded
+        // TH_Date) and reads as its format even before it has a handle, as on Windows; Mono's own
+        // parses only the custom format.
+        private class DatePicker : DateTimePicker
+        {
+            public DatePicker()
+            {
+                Format = DateTimePickerFormat.Custom;
+                CustomFormat = "dd/MM/yyyy";
+            }
+
+            public override string Text
+            {
+                get { return Value.ToString(CustomFormat); }
+                set { if (!string.IsNullOrEmpty(value)) Value = System.DateTime.Parse(value); }
+            }
+        }
+
         private int tabIndex;
 
         private void Put(Control parent, Control c, string name, int x, int y, int w, int h)
@@ -110,7 +128,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             Put(tbpPCFRACK, pbONEBILLHELP = new PictureBox() { BorderStyle = BorderStyle.FixedSingle, Cursor = Cursors.Hand }, "pbONEBILLHELP", 492, 8, 24, 24);
             Put(tbpPCFRACK, pbONESHOW = new PictureBox() { BorderStyle = BorderStyle.FixedSingle, Cursor = Cursors.Hand }, "pbONESHOW", 522, 8, 24, 24);
             Put(tbpPCFRACK, pbONEPRINT = new PictureBox() { BorderStyle = BorderStyle.FixedSingle, Cursor = Cursors.Hand }, "pbONEPRINT", 552, 8, 24, 24);
-            Put(tbpPCFRACK, dateOneBill = new DateTimePicker() { Format = DateTimePickerFormat.Custom, CustomFormat = "dd/MM/yyyy" }, "dateOneBill", 582, 8, 110, 24);
+            Put(tbpPCFRACK, dateOneBill = new DatePicker(), "dateOneBill", 582, 8, 110, 24);
             Put(tbpPCFRACK, txtONEBILLTOID = new TextBox(), "txtONEBILLTOID", 8, 38, 90, 24);
             Put(tbpPCFRACK, txtONEBILLTONAME = new TextBox(), "txtONEBILLTONAME", 104, 38, 200, 24);
             Put(tbpPCFRACK, cmbONEENTRYTYPE = new ComboBox() { DropDownStyle = ComboBoxStyle.DropDown }, "cmbONEENTRYTYPE", 310, 38, 100, 24);
@@ -122,7 +140,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             Put(tbpPCFRACK, cmbONEYEAR = new ComboBox() { DropDownStyle = ComboBoxStyle.DropDown }, "cmbONEYEAR", 724, 38, 70, 24);
             Put(tbpPCFRACK, txtONEFROM = new TextBox(), "txtONEFROM", 800, 38, 110, 24);
             Put(tbpPCFRACK, txtONETO = new TextBox(), "txtONETO", 916, 38, 110, 24);
-            Put(tbpPCFRACK, dateOneBilty = new DateTimePicker() { Format = DateTimePickerFormat.Custom, CustomFormat = "dd/MM/yyyy" }, "dateOneBilty", 8, 68, 100, 24);
+            Put(tbpPCFRACK, dateOneBilty = new DatePicker(), "dateOneBilty", 8, 68, 100, 24);
             Put(tbpPCFRACK, txtONECHALLANNO = new TextBox(), "txtONECHALLANNO", 114, 68, 90, 24);
             Put(tbpPCFRACK, txtONEVEHICLENO = new TextBox(), "txtONEVEHICLENO", 210, 68, 100, 24);
             Put(tbpPCFRACK, txtONEVEHICLETYPE = new TextBox(), "txtONEVEHICLETYPE", 316, 68, 80, 24);
@@ -166,7 +184,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             Put(tbpSAMITIRACK, pbTWOBILLHELP = new PictureBox() { BorderStyle = BorderStyle.FixedSingle, Cursor = Cursors.Hand }, "pbTWOBILLHELP", 492, 8, 24, 24);
             Put(tbpSAMITIRACK, pbTWOSHOW = new PictureBox() { BorderStyle = BorderStyle.FixedSingle, Cursor = Cursors.Hand }, "pbTWOSHOW", 522, 8, 24, 24);
             Put(tbpSAMITIRACK, pbTWOPRINT = new PictureBox() { BorderStyle = BorderStyle.FixedSingle, Cursor = Cursors.Hand }, "pbTWOPRINT", 552, 8, 24, 24);
-            Put(tbpSAMITIRACK, dateTwoBill = new DateTimePicker() { Format = DateTimePickerFormat.Custom, CustomFormat = "dd/MM/yyyy" }, "dateTwoBill", 582, 8, 110, 24);
+            Put(tbpSAMITIRACK, dateTwoBill = new DatePicker(), "dateTwoBill", 582, 8, 110, 24);
             Put(tbpSAMITIRACK, txtTWOBILLTOID = new TextBox(), "txtTWOBILLTOID", 8, 38, 90, 24);
             Put(tbpSAMITIRACK, txtTWOBILLTONAME = new TextBox(), "txtTWOBILLTONAME", 104, 38, 200, 24);
             Put(tbpSAMITIRACK, cmbTWOENTRYTYPE = new ComboBox() { DropDownStyle = ComboBoxStyle.DropDown }, "cmbTWOENTRYTYPE", 310, 38, 100, 24);
@@ -178,7 +196,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             Put(tbpSAMITIRACK, cmbTWOYEAR = new ComboBox() { DropDownStyle = ComboBoxStyle.DropDown }, "cmbTWOYEAR", 724, 38, 70, 24);
             Put(tbpSAMITIRACK, txtTWOFROM = new TextBox(), "txtTWOFROM", 800, 38, 110, 24);
             Put(tbpSAMITIRACK, txtTWOTO = new TextBox(), "txtTWOTO", 916, 38, 110, 24);
-            Put(tbpSAMITIRACK, dateTwoBilty = new DateTimePicker() { Format = DateTimePickerFormat.Custom, CustomFormat = "dd/MM/yyyy" }, "dateTwoBilty", 8, 68, 100, 24);
+            Put(tbpSAMITIRACK, dateTwoBilty = new DatePicker(), "dateTwoBilty", 8, 68, 100, 24);
             Put(tbpSAMITIRACK, txtTWOCHALLANNO = new TextBox(), "txtTWOCHALLANNO", 114, 68, 90, 24);
             Put(tbpSAMITIRACK, txtTWOVEHICLENO = new TextBox(), "txtTWOVEHICLENO", 210, 68, 100, 24);
             Put(tbpSAMITIRACK, txtTWOVEHICLETYPE = new TextBox(), "txtTWOVEHICLETYPE", 316, 68, 80, 24);
@@ -228,7 +246,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             Put(tbpIFFCORACK, pbTHREEBILLHELP = new PictureBox() { BorderStyle = BorderStyle.FixedSingle, Cursor = Cursors.Hand }, "pbTHREEBILLHELP", 492, 8, 24, 24);
             Put(tbpIFFCORACK, pbTHREESHOW = new PictureBox() { BorderStyle = BorderStyle.FixedSingle, Cursor = Cursors.Hand }, "pbTHREESHOW", 522, 8, 24, 24);
             Put(tbpIFFCORACK, pbTHREEPRINT = new PictureBox() { BorderStyle = BorderStyle.FixedSingle, Cursor = Cursors.Hand }, "pbTHREEPRINT", 552, 8, 24, 24);
-            Put(tbpIFFCORACK, dateThreeBill = new DateTimePicker() { Format = DateTimePickerFormat.Custom, CustomFormat = "dd/MM/yyyy" }, "dateThreeBill", 582, 8, 110, 24);
+            Put(tbpIFFCORACK, dateThreeBill = new DatePicker(), "dateThreeBill", 582, 8, 110, 24);
             Put(tbpIFFCORACK, txtTHREEBILLTOID = new TextBox(), "txtTHREEBILLTOID", 8, 38, 90, 24);
             Put(tbpIFFCORACK, txtTHREEBILLTONAME = new TextBox(), "txtTHREEBILLTONAME", 104, 38, 200, 24);
             Put(tbpIFFCORACK, cmbTHREEENTRYTYPE = new ComboBox() { DropDownStyle = ComboBoxStyle.DropDown }, "cmbTHREEENTRYTYPE", 310, 38, 100, 24);
@@ -240,9 +258,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             Put(tbpIFFCORACK, cmbTHREEYEAR = new ComboBox() { DropDownStyle = ComboBoxStyle.DropDown }, "cmbTHREEYEAR", 724, 38, 70, 24);
             Put(tbpIFFCORACK, txtTHREEFROM = new TextBox(), "txtTHREEFROM", 800, 38, 110, 24);
             Put(tbpIFFCORACK, txtTHREETO = new TextBox(), "txtTHREETO", 916, 38, 110, 24);
-            Put(tbpIFFCORACK, dateTHREEFROMWP = new DateTimePicker() { Format = DateTimePickerFormat.Custom, CustomFormat = "dd/MM/yyyy" }, "dateTHREEFROMWP", 1032, 38, 100, 24);
-            Put(tbpIFFCORACK, dateTHREETOWP = new DateTimePicker() { Format = DateTimePickerFormat.Custom, CustomFormat = "dd/MM/yyyy" }, "dateTHREETOWP", 1138, 38, 100, 24);
-            Put(tbpIFFCORACK, dateThreeBilty = new DateTimePicker() { Format = DateTimePickerFormat.Custom, CustomFormat = "dd/MM/yyyy" }, "dateThreeBilty", 8, 68, 100, 24);
+            Put(tbpIFFCORACK, dateTHREEFROMWP = new DatePicker(), "dateTHREEFROMWP", 1032, 38, 100, 24);
+            Put(tbpIFFCORACK, dateTHREETOWP = new DatePicker(), "dateTHREETOWP", 1138, 38, 100, 24);
+            Put(tbpIFFCORACK, dateThreeBilty = new DatePicker(), "dateThreeBilty", 8, 68, 100, 24);
             Put(tbpIFFCORACK, txtTHREECHALLANNO = new TextBox(), "txtTHREECHALLANNO", 114, 68, 90, 24);
             Put(tbpIFFCORACK, txtTHREEVEHICLENO = new TextBox(), "txtTHREEVEHICLENO", 210, 68, 100, 24);
             Put(tbpIFFCORACK, txtTHREEVEHICLETYPE = new TextBox(), "txtTHREEVEHICLETYPE", 316, 68, 80, 24);
