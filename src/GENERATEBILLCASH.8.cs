@@ -35,6 +35,10 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 {
                     #region VALIDATION
 
+                    // In New mode the number the bill takes is fetched before the checks, so the
+                    // duplicate check tests the number that is saved. The prefix is reset first,
+                    // so a prefix left over from an earlier save is never written.
+                    if (rbtnONENEW.Checked == true) { this.seriesprefixone = ""; this.GETCURRBILLSERIESBINDONE(); }
                     // The checks form an else-if chain, so only the first failing rule is reported
                     // and nothing is written to the database until every check passes.
                     if (string.IsNullOrEmpty(txtONEINVOICENO.Text.Trim()))
@@ -76,11 +80,6 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
 
                         if (rbtnONENEW.Checked == true)//NEW
                         {
-                            // The prefix is reset before the series lookup, so a prefix left over
-                            // from an earlier save is never written if the lookup sets none.
-                            this.seriesprefixone = "";
-                            this.GETCURRBILLSERIESBINDONE();
-
                             #region INSERTPARTIAL
 
                             // Each grid row becomes one BILL line and then marks its source
@@ -667,6 +666,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
 
                     // The validation rules and their order are the same as on the challan tab,
                     // applied to the second tab's controls.
+                    if (this.rbtnTWONEW.Checked == true) { this.seriesprefixtwo = ""; this.GETCURRBILLSERIESBINDTWO(); }
                     if (string.IsNullOrEmpty(this.txtTWOINVOICENO.Text.Trim()))
                     {
                         this.toolTip.ToolTipTitle = "EMPTY";
@@ -704,10 +704,6 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
 
                         if (this.rbtnTWONEW.Checked == true)//NEW
                         {
-                            // The prefix is reset before the series lookup, as on the first tab.
-                            this.seriesprefixtwo = "";
-                            this.GETCURRBILLSERIESBINDTWO();
-
                             #region INSERTPARTIAL
 
                             // No challan flag update is made here. Cell 3 is stored only as the
