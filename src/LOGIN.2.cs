@@ -134,7 +134,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 this.pnlReminder.Visible = true;
                                 // A decrypted ActiveExpMsg of "False" hides the day count. The
                                 // admin message is still shown.
-                                this.lbllicenseexp.Text = !this.lactiveexpmsg.Equals(false.ToString()) ? Convert.ToDateTime(this.lexpdate).Subtract(Convert.ToDateTime(DateTime.Now.ToString("dd / MM / yyyy"))).TotalDays.ToString() + " Days to go to expire license." : "";
+                                this.lbllicenseexp.Text = !this.lactiveexpmsg.Equals(false.ToString()) ? Convert.ToDateTime(this.lexpdate).Subtract(Convert.ToDateTime(DateTime.Now.ToString("dd/MM/yyyy"))).TotalDays.ToString() + " Days to go to expire license." : "";
                                 this.lblMessage.Text = this.ds.Tables["AUTOENROLL"].Rows[0]["Message"].ToString();
                                 // UACTIVE runs before LOGINLOAD in every branch, so the local row
                                 // is refreshed before sessions load. Both methods close con when

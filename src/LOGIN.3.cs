@@ -132,8 +132,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                         }
                         if (dr["MenuName"].ToString().Equals("BANK MASTER"))
                         {
-                            eMPLOYEEMASTERToolStripMenuItem.Enabled = bool.Parse(dr["IsTrue"].ToString());
-                            eMPLOYEEMASTERToolStripMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Alt | System.Windows.Forms.Keys.F7)));
+                            bANKMASTERToolStripMenuItem.Enabled = bool.Parse(dr["IsTrue"].ToString());
+                            bANKMASTERToolStripMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Alt | System.Windows.Forms.Keys.F7)));
                             btnBANKMASTER.Enabled = bool.Parse(dr["IsTrue"].ToString());
                         }
                         if (dr["MenuName"].ToString().Equals("DAYBOOK HEAD MASTER"))
@@ -176,11 +176,11 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
 
                         if (dr["MenuName"].ToString().Equals("MATERIAL ALLOTMENT"))
                         {
-                            pCFIFFOCFICENTRYToolStripMenuItem.Enabled = bool.Parse(dr["IsTrue"].ToString());
+                            mATERIALALLOTMENTToolStripMenuItem.Enabled = bool.Parse(dr["IsTrue"].ToString());
                             // Transaction screens use Control with F1 to F9, then Control with the
                             // top-row digit keys D1 to D9, keeping them apart from the Alt-based
                             // master shortcuts.
-                            pCFIFFOCFICENTRYToolStripMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.F1)));
+                            mATERIALALLOTMENTToolStripMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.F1)));
                         }
                         if (dr["MenuName"].ToString().Equals("PCF/IFFCO/FCI ENTRY"))
                         {

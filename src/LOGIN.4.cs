@@ -158,8 +158,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                         // BANK MASTER // 
                         if (row["MenuName"].ToString().Equals("BANK MASTER"))
                         {
-                            eMPLOYEEMASTERToolStripMenuItem.Enabled = bool.Parse(row["IsTrue"].ToString());
-                            this.eMPLOYEEMASTERToolStripMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.F7 | System.Windows.Forms.Keys.Alt)));
+                            bANKMASTERToolStripMenuItem.Enabled = bool.Parse(row["IsTrue"].ToString());
+                            this.bANKMASTERToolStripMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.F7 | System.Windows.Forms.Keys.Alt)));
                             btnBANKMASTER.Enabled = bool.Parse(row["IsTrue"].ToString());
                         }
 
@@ -216,11 +216,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                         // MATERIAL ALLOTMENT // 
                         if (row["MenuName"].ToString().Equals("MATERIAL ALLOTMENT"))
                         {
-                            pCFIFFOCFICENTRYToolStripMenuItem.Enabled = bool.Parse(row["IsTrue"].ToString());
-                            // MATERIAL ALLOTMENT and the PCF/IFFCO/FCI ENTRY row below both write
-                            // to the same menu item. Whichever of the two rows comes later in the
-                            // result sets its Enabled value and its shortcut.
-                            this.pCFIFFOCFICENTRYToolStripMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.F1 | System.Windows.Forms.Keys.Control)));
+                            mATERIALALLOTMENTToolStripMenuItem.Enabled = bool.Parse(row["IsTrue"].ToString());
+                            this.mATERIALALLOTMENTToolStripMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.F1 | System.Windows.Forms.Keys.Control)));
                         }
 
                         // PCF/IIFCO/FCI ENTRY // 
