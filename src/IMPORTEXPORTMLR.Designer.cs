@@ -61,6 +61,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             this.toolStripNew.Name = "toolStripNew";
             this.toolStripNew.Size = new System.Drawing.Size(23, 22);
             this.toolStripNew.Text = "RESET";
+            this.toolStripNew.Click += new System.EventHandler(this.toolStripNew_Click);
             // 
             // label1
             // 

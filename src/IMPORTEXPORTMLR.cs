@@ -115,10 +115,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
         }
 
         /// <summary>
-        /// Turns a database null (a blank cell in the sheet) into the text "0", so a blank cell
-        /// never arrives here as empty. The IsNullOrEmpty fallbacks in the imports therefore only
-        /// act on cells that hold an empty string. Name columns are treated the same way, so a
-        /// blank material or location cell is imported as "0".
+        /// Turns a database null (a blank cell in the sheet) into an empty text, so the
+        /// IsNullOrEmpty fallbacks in the imports apply to it, and a row whose first cell is blank
+        /// is skipped.
         /// </summary>
         protected string valid(OleDbDataReader myreader, int stval)
         {
@@ -129,7 +128,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             }
             else
             {
-                return Convert.ToString(0);
+                return "";
             }
         }
 
@@ -156,6 +155,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 {
                     particular = valid(dr, 0);
                     pbkg = valid(dr, 1);
+                    if (particular == "") continue;
 
                     // The connection is opened and closed for the check, then opened and closed
                     // again for the write, once per row. There is no transaction, so rows written
@@ -217,8 +217,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             finally
             {
                 // Releases the workbook even when reading fails, so the file can be opened or
-                // overwritten afterwards.
+                // overwritten afterwards, and the database connection, so the next import can open it.
                 excelcon.Close();
+                con.Close();
             }
         }
 
@@ -236,6 +237,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 while (dr.Read())
                 {
                     location = valid(dr, 0);
+                    if (location == "") continue;
 
                     con.Open();
                     String query = "select * from TELRONO_LOCATION where Location=@Location";
@@ -279,6 +281,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             finally
             {
                 excelcon.Close();
+                con.Close();
             }
         }
 
@@ -308,6 +311,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     TOLOCATION = valid(dr, 4);
                     DISTANCE = valid(dr, 5);
                     UNLOADING = valid(dr, 6);
+                    if (GROUPSID == "") continue;
 
                     con.Open();
 
@@ -328,7 +332,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     {
                         con.Close();
                         String upquery = "update TELRONO_ROUTE set UNLOADING=@UNLOADING," +
-                            "TRVP=@TRVP,TRFP=@TRFP,TRTP=@TRTP,DISTANCE=@DISTANCE" +
+                            "DISTANCE=@DISTANCE" +
                             " where GROUPID=@GROUPID and GROUPNO=@GROUPNO and CENTRELOCATION=@CENTRELOCATION and FROMLOCATION=@FROMLOCATION and TOLOCATION=@TOLOCATION and TYPE=@TYPE";
                         cmd = new SqlCommand(upquery, con);
                         cmd.Parameters.AddWithValue("@GROUPID", GROUPSID);
@@ -337,14 +341,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                         cmd.Parameters.AddWithValue("@CENTRELOCATION", CENTRELOCATION);
                         cmd.Parameters.AddWithValue("@FROMLOCATION", FROMLOCATION);
                         cmd.Parameters.AddWithValue("@TOLOCATION", TOLOCATION);
-                        // TRVP, TRFP and TRTP are reset to 0 on every update, so any other value
-                        // they held is lost when a group row is imported again.
-                        cmd.Parameters.AddWithValue("@TRVP", 0);
-                        cmd.Parameters.AddWithValue("@TRFP", 0);
-                        cmd.Parameters.AddWithValue("@TRTP", 0);
-                        // A DISTANCE cell holding an empty string is stored as "0", and UNLOADING
-                        // falls back to an empty string. A blank cell already arrives as "0" from
-                        // valid.
+                        // The sheet has no trip rate columns, so TRVP, TRFP and TRTP keep their
+                        // values. A blank DISTANCE cell is stored as "0", and UNLOADING falls back
+                        // to an empty string.
                         cmd.Parameters.AddWithValue("@DISTANCE", (!string.IsNullOrEmpty(DISTANCE) ? DISTANCE : "0"));
                         cmd.Parameters.AddWithValue("@UNLOADING", (!string.IsNullOrEmpty(UNLOADING) ? UNLOADING : ""));
                         con.Open();
@@ -390,6 +389,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             finally
             {
                 excelcon.Close();
+                con.Close();
             }
         }
 
@@ -413,6 +413,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     TYPE = valid(dr, 0);
                     DISTANCE = valid(dr, 1);
                     FAIR = valid(dr, 2);
+                    if (TYPE == "") continue;
                     con.Open();
 
                     // A rate row is identified by trip type and distance. Importing the same pair
@@ -470,6 +471,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             finally
             {
                 excelcon.Close();
+                con.Close();
             }
         }
 
@@ -491,6 +493,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     FROMLOCATION = valid(dr, 0);
                     TOLOCATION = valid(dr, 1);
                     DISTANCE = valid(dr, 2);
+                    if (FROMLOCATION == "") continue;
                     con.Open();
 
                     // Distance rows are keyed on the from/to pair, and the pair is directional: A
@@ -550,6 +553,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             finally
             {
                 excelcon.Close();
+                con.Close();
             }
         }
 
@@ -573,6 +577,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     FROMLOCATION = valid(dr, 0);
                     TOLOCATION = valid(dr, 1);
                     FAIR = valid(dr, 2);
+                    if (FROMLOCATION == "") continue;
                     con.Open();
 
                     // Fare rows use the same from/to key as distance rows but with TYPE
@@ -629,6 +634,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             finally
             {
                 excelcon.Close();
+                con.Close();
             }
         }
 
@@ -675,13 +681,13 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 dsMATERIAL = new DataSet();
                 da.Fill(dsMATERIAL);
 
-                // Here the text box is read as a folder holding the blank formats. Execution
-                // continues after this message, so a missing folder or template ends in the catch
-                // below.
+                // Here the text box is read as a folder holding the blank formats. A missing
+                // folder stops here; a missing template ends in the catch below.
                 DirectoryInfo newdir = new DirectoryInfo(txtFILEPATH.Text.Trim());
                 if (!newdir.Exists)
                 {
-                    MessageBox.Show("First click on a Blank Format then click on Import");
+                    MessageBox.Show("First click on a Blank Format then click on Export");
+                    return;
                 }
 
                 // The output is a new file built as a copy of BlankFormatMaterial.xlsx and named
@@ -738,7 +744,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 DirectoryInfo newdir = new DirectoryInfo(txtFILEPATH.Text.Trim());
                 if (!newdir.Exists)
                 {
-                    MessageBox.Show("First click on a Blank Format then click on Import");
+                    MessageBox.Show("First click on a Blank Format then click on Export");
+                    return;
                 }
 
                 FileInfo template = new FileInfo(newdir.FullName + @"\BlankFormatLocation.xlsx");
@@ -787,7 +794,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 DirectoryInfo newdir = new DirectoryInfo(txtFILEPATH.Text.Trim());
                 if (!newdir.Exists)
                 {
-                    MessageBox.Show("First click on a Blank Format then click on Import");
+                    MessageBox.Show("First click on a Blank Format then click on Export");
+                    return;
                 }
 
                 FileInfo template = new FileInfo(newdir.FullName + @"\BlankFormatGroupKM.xlsx");
@@ -838,7 +846,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 DirectoryInfo newdir = new DirectoryInfo(txtFILEPATH.Text.Trim());
                 if (!newdir.Exists)
                 {
-                    MessageBox.Show("First click on a Blank Format then click on Import");
+                    MessageBox.Show("First click on a Blank Format then click on Export");
+                    return;
                 }
 
                 FileInfo template = new FileInfo(newdir.FullName + @"\BlankFormatRateKM.xlsx");
@@ -885,7 +894,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 DirectoryInfo newdir = new DirectoryInfo(txtFILEPATH.Text.Trim());
                 if (!newdir.Exists)
                 {
-                    MessageBox.Show("First click on a Blank Format then click on Import");
+                    MessageBox.Show("First click on a Blank Format then click on Export");
+                    return;
                 }
 
                 FileInfo template = new FileInfo(newdir.FullName + @"\BlankFormatLocationKM.xlsx");
@@ -932,7 +942,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 DirectoryInfo newdir = new DirectoryInfo(txtFILEPATH.Text.Trim());
                 if (!newdir.Exists)
                 {
-                    MessageBox.Show("First click on a Blank Format then click on Import");
+                    MessageBox.Show("First click on a Blank Format then click on Export");
+                    return;
                 }
 
                 FileInfo template = new FileInfo(newdir.FullName + @"\BlankFormatLocationFR.xlsx");
