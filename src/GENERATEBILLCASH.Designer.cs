@@ -36,6 +36,18 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
         private static readonly string[,] LineColumns = { { "TH_ID", "ID" }, { "TH_BiltyDate", "DATE" }, { "TH_BiltyNo", "CHALLAN NO." }, { "TH_VehicleNo", "VEHICLE NO." }, { "TH_VehicleType", "VEHICLE TYPE" }, { "TH_FLocation", "FROM" }, { "TH_TLocation", "TO" }, { "TH_TMaterial", "MATERIAL" }, { "TH_BAGKG", "BAG KG" }, { "TH_BAG", "BAGS" }, { "TH_Weight", "WEIGHT" }, { "TH_KMDIST", "KM" }, { "TH_KattRate", "RATE" }, { "TH_KattAmt", "RENT" }, { "TH_LoadingRate", "LOAD RATE" }, { "TH_LoadingAmount", "LOADING" }, { "TH_UnLoadingRate", "UNLOAD RATE" }, { "TH_UnLoadingAmount", "UNLOADING" }, { "TH_GROSSAMOUNT", "AMOUNT" } };
         private int tabIndex;
 
+        // A date picker whose Text reads and takes dates as on Windows: set from any date text of the
+        // current culture (a loaded TH_Date), read as its custom format even before it has a handle.
+        // Mono's own parses only the custom format and reads empty until the handle exists.
+        private class DatePicker : DateTimePicker
+        {
+            public override string Text
+            {
+                get { return Value.ToString(CustomFormat); }
+                set { if (!string.IsNullOrEmpty(value)) Value = System.DateTime.Parse(value); }
+            }
+        }
+
         // Places a control with its caption above it; TabIndex follows the order of placing.
         private void Put(Control parent, Control c, string name, int x, int y, int w, string caption)
         {
@@ -104,7 +116,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             Put(p, pbBILLHELP = new PictureBox { BorderStyle = BorderStyle.FixedSingle, Cursor = Cursors.Hand }, "pbBILLHELP", 515, 22, 24, null);
             Put(p, pbSHOW = new PictureBox { BorderStyle = BorderStyle.FixedSingle, Cursor = Cursors.Hand }, "pbSHOW", 543, 22, 24, null);
             Put(p, pbPRINT = new PictureBox { BorderStyle = BorderStyle.FixedSingle, Cursor = Cursors.Hand }, "pbPRINT", 571, 22, 24, null);
-            Put(p, dateOneBill = new DateTimePicker { Format = DateTimePickerFormat.Custom, CustomFormat = "dd/MM/yyyy" }, "dateOneBill", 605, 22, 110, "BILL DATE");
+            Put(p, dateOneBill = new DatePicker { Format = DateTimePickerFormat.Custom, CustomFormat = "dd/MM/yyyy" }, "dateOneBill", 605, 22, 110, "BILL DATE");
             Put(p, txtONEBILLTOID = new TextBox(), "txtONEBILLTOID", 10, 68, 100, "BILL TO");
             Put(p, txtONEBILLTONAME = new TextBox { ReadOnly = true, TabStop = false }, "txtONEBILLTONAME", 115, 68, 250, null);
             Put(p, cmbONEENTRYTYPE = new ComboBox(), "cmbONEENTRYTYPE", 370, 68, 120, "ENTRY TYPE");
@@ -118,7 +130,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             Put(p, txtONEFROM = new TextBox(), "txtONEFROM", 905, 68, 160, "FROM");
             Put(p, txtONETO = new TextBox(), "txtONETO", 1070, 68, 160, "TO");
             Put(p, txtONECHALLANNO = new TextBox(), "txtONECHALLANNO", 10, 114, 90, "CHALLAN NO.");
-            Put(p, dateOneBilty = new DateTimePicker { Format = DateTimePickerFormat.Custom, CustomFormat = "dd/MM/yyyy" }, "dateOneBilty", 105, 114, 100, "CHALLAN DATE");
+            Put(p, dateOneBilty = new DatePicker { Format = DateTimePickerFormat.Custom, CustomFormat = "dd/MM/yyyy" }, "dateOneBilty", 105, 114, 100, "CHALLAN DATE");
             Put(p, txtONEVEHICLENO = new TextBox(), "txtONEVEHICLENO", 210, 114, 100, "VEHICLE NO.");
             Put(p, txtONEVEHICLETYPE = new TextBox(), "txtONEVEHICLETYPE", 315, 114, 80, "TYPE");
             Put(p, txtONEFROMLOCATION = new TextBox(), "txtONEFROMLOCATION", 400, 114, 120, "FROM LOCATION");
@@ -160,7 +172,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             Put(p, pbTWOBILLHELP = new PictureBox { BorderStyle = BorderStyle.FixedSingle, Cursor = Cursors.Hand }, "pbTWOBILLHELP", 515, 22, 24, null);
             Put(p, pbTWOSHOW = new PictureBox { BorderStyle = BorderStyle.FixedSingle, Cursor = Cursors.Hand }, "pbTWOSHOW", 543, 22, 24, null);
             Put(p, pbTWOPRINT = new PictureBox { BorderStyle = BorderStyle.FixedSingle, Cursor = Cursors.Hand }, "pbTWOPRINT", 571, 22, 24, null);
-            Put(p, dateTwoBill = new DateTimePicker { Format = DateTimePickerFormat.Custom, CustomFormat = "dd/MM/yyyy" }, "dateTwoBill", 605, 22, 110, "BILL DATE");
+            Put(p, dateTwoBill = new DatePicker { Format = DateTimePickerFormat.Custom, CustomFormat = "dd/MM/yyyy" }, "dateTwoBill", 605, 22, 110, "BILL DATE");
             Put(p, txtTWOBILLTOID = new TextBox(), "txtTWOBILLTOID", 10, 68, 100, "BILL TO");
             Put(p, txtTWOBILLTONAME = new TextBox { ReadOnly = true, TabStop = false }, "txtTWOBILLTONAME", 115, 68, 250, null);
             Put(p, cmbTWOENTRYTYPE = new ComboBox(), "cmbTWOENTRYTYPE", 370, 68, 120, "ENTRY TYPE");
@@ -174,7 +186,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             Put(p, txtTWOFROM = new TextBox(), "txtTWOFROM", 905, 68, 160, "FROM");
             Put(p, txtTWOTO = new TextBox(), "txtTWOTO", 1070, 68, 160, "TO");
             Put(p, txtTWOCHALLANNO = new TextBox(), "txtTWOCHALLANNO", 10, 114, 90, "CHALLAN NO.");
-            Put(p, dateTwoBilty = new DateTimePicker { Format = DateTimePickerFormat.Custom, CustomFormat = "dd/MM/yyyy" }, "dateTwoBilty", 105, 114, 100, "CHALLAN DATE");
+            Put(p, dateTwoBilty = new DatePicker { Format = DateTimePickerFormat.Custom, CustomFormat = "dd/MM/yyyy" }, "dateTwoBilty", 105, 114, 100, "CHALLAN DATE");
             Put(p, txtTWOVEHICLENO = new TextBox(), "txtTWOVEHICLENO", 210, 114, 100, "VEHICLE NO.");
             Put(p, txtTWOVEHICLETYPE = new TextBox(), "txtTWOVEHICLETYPE", 315, 114, 80, "TYPE");
             Put(p, txtTWOFROMLOCATION = new TextBox(), "txtTWOFROMLOCATION", 400, 114, 120, "FROM LOCATION");
