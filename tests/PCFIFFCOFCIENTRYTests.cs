@@ -101,7 +101,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             Call(pcf, "btnDELETE_Click", pcf, EventArgs.Empty);
             Assert.Contains("ENTRY DELETED SUCCESSFULLY", Messages);
             Assert.Equal(0, Trips("PCFCH3"));
-            Assert.Equal(0, C<DataGridView>(Find(pcf, "PCFCH3"), "dgvENTRY").Rows.Count);
+            find = Find(pcf, "PCFCH3");
+            Assert.Equal(0, C<DataGridView>(find, "dgvENTRY").Rows.Count);
+            find.Close();
         }
 
         [Fact]
