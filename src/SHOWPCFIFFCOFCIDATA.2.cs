@@ -13,7 +13,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
     public partial class SHOWPCFIFFCOFCIDATA : Form
     {
         /// <summary>
-        /// Exports only the grid on the selected tab to its own fixed path, then opens that file.
+        /// Exports only the grid on the selected tab to its path in the MENUPATH folder, then
+        /// opens that file when it was written.
         /// The three checks are separate ifs, but only one tab can be selected, so at most one
         /// branch runs.
         /// </summary>
@@ -33,10 +34,10 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 // With no rows, nothing is written and no file is opened.
                 if (dgvPCFIFFCOENTRY.Rows.Count > 0)
                 {
-                    GENERATEGRIDONEEXCELUSINGCLOSEDXML(dgvPCFIFFCOENTRY, gridoneexcelpath);
                     // UseShellExecute lets the shell open the .xlsx with whatever program is
-                    // associated with it.
-                    Process.Start(new ProcessStartInfo { FileName = gridoneexcelpath, UseShellExecute = true });
+                    // associated with it. Only a workbook just written is opened.
+                    if (GENERATEGRIDONEEXCELUSINGCLOSEDXML(dgvPCFIFFCOENTRY, gridoneexcelpath))
+                        Process.Start(new ProcessStartInfo { FileName = gridoneexcelpath, UseShellExecute = true });
                 }
             }
             if (tbCtrlData.SelectedTab == tbFCIONE)
@@ -49,8 +50,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
 
                 if (dgvFCIENTRYONE.Rows.Count > 0)
                 {
-                    GENERATEGRIDTWOEXCELUSINGCLOSEDXML(dgvFCIENTRYONE, gridtwoexcelpath);
-                    Process.Start(new ProcessStartInfo { FileName = gridtwoexcelpath, UseShellExecute = true });
+                    if (GENERATEGRIDTWOEXCELUSINGCLOSEDXML(dgvFCIENTRYONE, gridtwoexcelpath))
+                        Process.Start(new ProcessStartInfo { FileName = gridtwoexcelpath, UseShellExecute = true });
                 }
             }
             if (tbCtrlData.SelectedTab == tbFCITWO)
@@ -63,8 +64,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
 
                 if (dgvFCIENTRYTWO.Rows.Count > 0)
                 {
-                    GENERATEGRIDTHREEEXCELUSINGCLOSEDXML(dgvFCIENTRYTWO, gridthreeexcelpath);
-                    Process.Start(new ProcessStartInfo { FileName = gridthreeexcelpath, UseShellExecute = true });
+                    if (GENERATEGRIDTHREEEXCELUSINGCLOSEDXML(dgvFCIENTRYTWO, gridthreeexcelpath))
+                        Process.Start(new ProcessStartInfo { FileName = gridthreeexcelpath, UseShellExecute = true });
                 }
             }
         }
@@ -89,6 +90,11 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             {
                 return false;
             }
+            // A missing folder is no open file: the export itself then reports the path.
+            catch (DirectoryNotFoundException)
+            {
+                return false;
+            }
             catch (IOException)
             {
                 return true;
@@ -99,10 +105,10 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
         /// there. Header cells use 1-based column numbers (i). Data cells use 0-based grid indexes
         /// (j) and write to column j + 1. For example, j = 33 lands in column 34, which is AH. A
         /// grid column whose index is in none of the lists below gets no header or value, and its
-        /// cell stays empty. Any exception is shown in a message box instead of being thrown, so
-        /// the caller gets no failure signal.
+        /// cell stays empty. Any exception is shown in a message box instead of being thrown; the
+        /// result tells the caller whether the workbook was written.
         /// </summary>
-        private void GENERATEGRIDONEEXCELUSINGCLOSEDXML(DataGridView dgv, string filePath)
+        private bool GENERATEGRIDONEEXCELUSINGCLOSEDXML(DataGridView dgv, string filePath)
         {
             try
             {
@@ -239,7 +245,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
 
                                     }
                                     // Plain text columns, left-aligned with no number format.
-                                    if (j == 1 || j == 2 || j == 4 || j == 5 || j == 6 || j == 7 || j == 8 || j == 10 || j == 11 || j == 12 || j == 13 || j == 20 || j == 26)
+                                    if (j == 1 || j == 2 || j == 4 || j == 5 || j == 6 || j == 7 || j == 8 || j == 10 || j == 11 || j == 12 || j == 13 || j == 19 || j == 20 || j == 26)
                                     {
                                         worksheet.Cell(rowIndex, j + 1).Style.Font.FontName = "Bahnschrift";
                                         worksheet.Cell(rowIndex, j + 1).Style.Font.FontSize = 11;
@@ -255,6 +261,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                         // final contents.
                         worksheet.Columns().AdjustToContents();
                         wb.SaveAs(filePath);
+                        return true;
                     }
                 }
             }
@@ -262,13 +269,14 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             {
                 MessageBox.Show(ex.Message);
             }
+            return false;
         }
         /// <summary>
         /// Same layout as the first export, with different column sets. Grid index 20 is a money
-        /// column here and 19 has no value. The header lists include 21, so header 21 is
+        /// column here and 19 plain text. The header lists include 21, so header 21 is
         /// right-aligned. Code cells also copy the row's back colour.
         /// </summary>
-        private void GENERATEGRIDTWOEXCELUSINGCLOSEDXML(DataGridView dgv, string filePath)
+        private bool GENERATEGRIDTWOEXCELUSINGCLOSEDXML(DataGridView dgv, string filePath)
         {
             try
             {
@@ -293,9 +301,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
 
                     using (XLWorkbook wb = new XLWorkbook())
                     {
-                        // Here the combo text is used directly as the sheet name, with "ENTRY"
-                        // used when it is blank.
-                        var worksheet = wb.Worksheets.Add(string.IsNullOrEmpty(cmbTYPE.Text.Trim()) ? "ENTRY" : cmbTYPE.Text.Trim());
+                        // The combo text, cleaned of what sheet names forbid, names the sheet,
+                        // with "ENTRY" used when it is blank.
+                        var worksheet = wb.Worksheets.Add(string.IsNullOrEmpty(cmbTYPE.Text.Trim()) ? "ENTRY" : REPLACEPATTERN.GetReplaceValue(cmbTYPE.Text.Trim()));
                         // E, F and N are grid indexes 4, 5 and 13. They are still written, only
                         // hidden.
                         worksheet.Column("E").Hide();
@@ -379,7 +387,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                         }
 
                                     }
-                                    if (j == 1 || j == 2 || j == 4 || j == 5 || j == 6 || j == 7 || j == 8 || j == 10 || j == 11 || j == 12 || j == 13 || j == 26)
+                                    if (j == 1 || j == 2 || j == 4 || j == 5 || j == 6 || j == 7 || j == 8 || j == 10 || j == 11 || j == 12 || j == 13 || j == 19 || j == 26)
                                     {
                                         worksheet.Cell(rowIndex, j + 1).Style.Font.FontName = "Bahnschrift";
                                         worksheet.Cell(rowIndex, j + 1).Style.Font.FontSize = 11;
@@ -393,6 +401,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
 
                         worksheet.Columns().AdjustToContents();
                         wb.SaveAs(filePath);
+                        return true;
                     }
                 }
             }
@@ -400,13 +409,14 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             {
                 MessageBox.Show(ex.Message);
             }
+            return false;
         }
         /// <summary>
         /// Same layout as the other exports, with two extra leading columns. Code cells are at grid
         /// indexes 5 and 11. The date is at index 2, written to column C. The status is at index
         /// 36, written to column AK.
         /// </summary>
-        private void GENERATEGRIDTHREEEXCELUSINGCLOSEDXML(DataGridView dgv, string filePath)
+        private bool GENERATEGRIDTHREEEXCELUSINGCLOSEDXML(DataGridView dgv, string filePath)
         {
             try
             {
@@ -431,7 +441,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
 
                     using (XLWorkbook wb = new XLWorkbook())
                     {
-                        var worksheet = wb.Worksheets.Add(string.IsNullOrEmpty(cmbTYPE.Text.Trim()) ? "ENTRY" : cmbTYPE.Text.Trim());
+                        var worksheet = wb.Worksheets.Add(string.IsNullOrEmpty(cmbTYPE.Text.Trim()) ? "ENTRY" : REPLACEPATTERN.GetReplaceValue(cmbTYPE.Text.Trim()));
 
                         // E, H, I, O, Q, S, T and U are grid indexes 4, 7, 8, 14, 16, 18, 19 and
                         // 20. The last three are written as money values but are hidden.
@@ -537,6 +547,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
 
                         worksheet.Columns().AdjustToContents();
                         wb.SaveAs(filePath);
+                        return true;
                     }
                 }
             }
@@ -544,6 +555,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             {
                 MessageBox.Show(ex.Message);
             }
+            return false;
         }
 
         /// <summary>

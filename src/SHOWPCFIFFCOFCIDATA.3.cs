@@ -637,9 +637,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
         }
         private void txtPARTYNAME_Leave(object sender, EventArgs e)
         {
-            // A cleared name also clears the id. A name typed but not picked from the list keeps
-            // whatever id was set last.
-            if (string.IsNullOrEmpty(txtPARTYNAME.Text.Trim()))
+            // A cleared name also clears the id, and so does a name typed but not picked: its
+            // list is still open, and the party picked before must not stay in the filter.
+            if (string.IsNullOrEmpty(txtPARTYNAME.Text.Trim()) || dgvBillToList.Visible)
             {
                 txtPARTYID.Text = "";
             }

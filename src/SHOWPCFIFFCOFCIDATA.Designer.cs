@@ -38,6 +38,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
         private RadioButton rbtnGridTwo;
         private RadioButton rbtnGridThree;
         private Button btnEXCEL;
+        private Button btnSEARCH;
         private DataGridView dgvBillToList;
         private DataGridView dgvVehOwnerList;
         private DataGridView dgvFromLocation;
@@ -87,6 +88,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             this.rbtnGridTwo = new RadioButton();
             this.rbtnGridThree = new RadioButton();
             this.btnEXCEL = new Button();
+            this.btnSEARCH = new Button();
             this.dgvBillToList = new DataGridView();
             this.dgvVehOwnerList = new DataGridView();
             this.dgvFromLocation = new DataGridView();
@@ -241,13 +243,16 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             this.btnEXCEL.Text = "EXCEL";
             this.btnEXCEL.Name = "btnEXCEL";
             this.pnlFILTER.Controls.Add(this.btnEXCEL);
+            this.btnSEARCH.Location = new Point(1040, 70);
+            this.btnSEARCH.Size = new Size(80, 23);
+            this.btnSEARCH.Text = "SEARCH";
+            this.btnSEARCH.Name = "btnSEARCH";
+            this.pnlFILTER.Controls.Add(this.btnSEARCH);
             this.dgvBillToList.Location = new Point(306, 35);
             this.dgvBillToList.Size = new Size(300, 150);
             this.dgvBillToList.AllowUserToAddRows = false;
             this.dgvBillToList.ReadOnly = true;
             this.dgvBillToList.Visible = false;
-            this.dgvBillToList.Columns.Add("ID", "ID");
-            this.dgvBillToList.Columns.Add("NAME", "NAME");
             this.dgvBillToList.Name = "dgvBillToList";
             this.Controls.Add(this.dgvBillToList);
             this.dgvVehOwnerList.Location = new Point(306, 35);
@@ -255,7 +260,6 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             this.dgvVehOwnerList.AllowUserToAddRows = false;
             this.dgvVehOwnerList.ReadOnly = true;
             this.dgvVehOwnerList.Visible = false;
-            this.dgvVehOwnerList.Columns.Add("VEHICLE", "VEHICLE");
             this.dgvVehOwnerList.Name = "dgvVehOwnerList";
             this.Controls.Add(this.dgvVehOwnerList);
             this.dgvFromLocation.Location = new Point(306, 35);
@@ -263,7 +267,6 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             this.dgvFromLocation.AllowUserToAddRows = false;
             this.dgvFromLocation.ReadOnly = true;
             this.dgvFromLocation.Visible = false;
-            this.dgvFromLocation.Columns.Add("LOCATION", "LOCATION");
             this.dgvFromLocation.Name = "dgvFromLocation";
             this.Controls.Add(this.dgvFromLocation);
             this.dgvToLocation.Location = new Point(306, 35);
@@ -271,7 +274,6 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             this.dgvToLocation.AllowUserToAddRows = false;
             this.dgvToLocation.ReadOnly = true;
             this.dgvToLocation.Visible = false;
-            this.dgvToLocation.Columns.Add("LOCATION", "LOCATION");
             this.dgvToLocation.Name = "dgvToLocation";
             this.Controls.Add(this.dgvToLocation);
             this.dgvCenter.Location = new Point(306, 35);
@@ -279,7 +281,6 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             this.dgvCenter.AllowUserToAddRows = false;
             this.dgvCenter.ReadOnly = true;
             this.dgvCenter.Visible = false;
-            this.dgvCenter.Columns.Add("CENTER", "CENTER");
             this.dgvCenter.Name = "dgvCenter";
             this.Controls.Add(this.dgvCenter);
             this.tbCtrlData.Location = new Point(10, 120);
@@ -424,6 +425,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             this.txtPARTYID.Visible = false;
             this.cmbCHALLANSTATUS.Items.AddRange(new object[] { "Y", "N" });
             this.cmbTRIPSTATUS.Items.AddRange(new object[] { "Y", "N" });
+            this.cmbTYPE.Items.AddRange(new object[] { "PCF", "IFFCO", "FCI" });
+            this.rbtnGridOne.Checked = true;
             this.dgvBillToList.Location = new Point(420, 90);
             this.dgvVehOwnerList.Location = new Point(700, 90);
             this.dgvFromLocation.Location = new Point(100, 120);
@@ -435,6 +438,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             this.dgvToLocation.BringToFront();
             this.dgvCenter.BringToFront();
             this.btnEXCEL.Click += new System.EventHandler(this.btnEXCEL_Click);
+            this.btnSEARCH.Click += new System.EventHandler(this.btnSEARCH_Click);
             this.rbtnGridOne.CheckedChanged += new System.EventHandler(this.rbtnGridOne_CheckedChanged);
             this.rbtnGridTwo.CheckedChanged += new System.EventHandler(this.rbtnGridTwo_CheckedChanged);
             this.rbtnGridThree.CheckedChanged += new System.EventHandler(this.rbtnGridThree_CheckedChanged);
@@ -476,6 +480,20 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             this.txtFROMLOCATION.KeyDown += new KeyEventHandler(this.txtFROMLOCATION_KeyDown);
             this.txtFROMLOCATION.PreviewKeyDown += new PreviewKeyDownEventHandler(this.txtFROMLOCATION_PreviewKeyDown);
             this.txtFROMLOCATION.KeyUp += new KeyEventHandler(this.txtFROMLOCATION_KeyUp);
+            this.dgvFromLocation.DataBindingComplete += new DataGridViewBindingCompleteEventHandler(this.dgvFromLocation_DataBindingComplete);
+            this.dgvFromLocation.KeyDown += new KeyEventHandler(this.dgvFromLocation_KeyDown);
+            this.txtTOLOCATION.KeyPress += new KeyPressEventHandler(this.txtTOLOCATION_KeyPress);
+            this.txtTOLOCATION.KeyDown += new KeyEventHandler(this.txtTOLOCATION_KeyDown);
+            this.txtTOLOCATION.PreviewKeyDown += new PreviewKeyDownEventHandler(this.txtTOLOCATION_PreviewKeyDown);
+            this.txtTOLOCATION.KeyUp += new KeyEventHandler(this.txtTOLOCATION_KeyUp);
+            this.dgvToLocation.DataBindingComplete += new DataGridViewBindingCompleteEventHandler(this.dgvToLocation_DataBindingComplete);
+            this.dgvToLocation.KeyDown += new KeyEventHandler(this.dgvToLocation_KeyDown);
+            this.txtCENTER.KeyPress += new KeyPressEventHandler(this.txtCENTER_KeyPress);
+            this.txtCENTER.KeyDown += new KeyEventHandler(this.txtCENTER_KeyDown);
+            this.txtCENTER.PreviewKeyDown += new PreviewKeyDownEventHandler(this.txtCENTER_PreviewKeyDown);
+            this.txtCENTER.KeyUp += new KeyEventHandler(this.txtCENTER_KeyUp);
+            this.dgvCenter.DataBindingComplete += new DataGridViewBindingCompleteEventHandler(this.dgvCenter_DataBindingComplete);
+            this.dgvCenter.KeyDown += new KeyEventHandler(this.dgvCenter_KeyDown);
             this.Load += new System.EventHandler(this.SHOWPCFIFFCOFCIDATA_Load);
             this.ClientSize = new Size(1200, 620);
             this.KeyPreview = true;

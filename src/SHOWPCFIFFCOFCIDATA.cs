@@ -168,8 +168,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 // Fill opens the connection if it is closed and returns it to that state
                 // afterwards.
                 da.Fill(dtPIFCI);
-                // When no rows match, none of the grids is rebound, and whatever they were showing
-                // stays.
+                // When no rows match, every grid is emptied, so no earlier result stays on show.
                 if (dtPIFCI.Rows.Count > 0)
                 {
                     /*Get data of Grid 1*/
@@ -446,6 +445,12 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                         // This grid is unbound whenever the third layout is not chosen.
                         dgvFCIENTRYTWO.DataSource = null;
                     }
+                }
+                else
+                {
+                    dgvPCFIFFCOENTRY.DataSource = null;
+                    dgvFCIENTRYONE.DataSource = null;
+                    dgvFCIENTRYTWO.DataSource = null;
                 }
             }
             catch (SqlException exSql)

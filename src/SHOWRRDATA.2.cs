@@ -15,7 +15,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
         /// row 5. Nothing is written unless dgvRRVEHICLEPAYMENT has rows. Any error is shown in a
         /// message box, and no file is saved if the error comes before SaveAs.
         /// </summary>
-        private void GENERATEGRIDTWOEXCELUSINGCLOSEDXML(DataGridView dgv, string filePath)
+        private bool GENERATEGRIDTWOEXCELUSINGCLOSEDXML(DataGridView dgv, string filePath)
         {
             try
             {
@@ -30,14 +30,12 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                         datatable.Columns.Add(col.HeaderText);
                     }
 
-                    foreach (DataGridViewRow dgvrow in dgvRRONE.Rows)
+                    foreach (DataGridViewRow dgvrow in dgvRRVEHICLEPAYMENT.Rows)
                     {
                         DataRow dr = datatable.NewRow();
                         for (int i = 0; i < dgvRRVEHICLEPAYMENT.Columns.Count; i++)
                         {
-                            // Cells are copied by position, so the source row needs at least as
-                            // many cells as dgvRRVEHICLEPAYMENT has columns, or the indexer
-                            // throws.
+                            // Cells are copied by position from the same grid.
                             dr[i] = dgvrow.Cells[i].Value;
                         }
                         datatable.Rows.Add(dr);
@@ -45,9 +43,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
 
                     using (XLWorkbook wb = new XLWorkbook())
                     {
-                        // The sheet is named after the selected type. When the combo is blank it
-                        // falls back to a fixed name.
-                        var worksheet = wb.Worksheets.Add(string.IsNullOrEmpty(cmbTYPE.Text.Trim()) ? "RR VEHICLE PAYMENT" : cmbTYPE.Text.Trim());
+                        // The sheet is named after the selected type, cleaned of what sheet names
+                        // forbid. When the combo is blank it falls back to a fixed name.
+                        var worksheet = wb.Worksheets.Add(string.IsNullOrEmpty(cmbTYPE.Text.Trim()) ? "RR VEHICLE PAYMENT" : Class.REPLACEPATTERN.GetReplaceValue(cmbTYPE.Text.Trim()));
 
                         // GROUP BY on every selected column folds duplicate trip lines into one
                         // row per distinct combination. Only the first row is read below.
@@ -65,9 +63,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                         // nothing.
                         da.Fill(dsRR, "PCSNP_TRIPHISTORY");
 
-                        // With no matching trip history, fnrno and racklocation are not
-                        // reassigned. The title row then shows whatever value racklocation already
-                        // held.
+                        // With no matching allotment row, fnrno and racklocation stay blank rather
+                        // than keep the values of an earlier export.
+                        fnrno = ""; racklocation = "";
                         if (dsRR.Tables["PCSNP_TRIPHISTORY"].Rows.Count > 0)
                         {
                             fnrno = dsRR.Tables["PCSNP_TRIPHISTORY"].Rows[0]["TH_PahunchNo"].ToString();
@@ -214,6 +212,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                         // title and header fonts are taken into account.
                         worksheet.Columns().AdjustToContents();
                         wb.SaveAs(filePath);
+                        return true;
                     }
                 }
             }
@@ -231,6 +230,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 // open by this export.
                 con.Close();
             }
+            return false;
         }
 
         private void toolStripClose_Click(object sender, EventArgs e)

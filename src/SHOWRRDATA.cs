@@ -30,7 +30,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
         /// trip type, an expenses table split by centre, and a SELF vehicle rent table. It then
         /// saves to filePath. Sections are placed by running row counters, so their order matters.
         /// </summary>
-        private void GENERATEGRIDONEEXCELUSINGCLOSEDXML(DataGridView dgv, string filePath)
+        private bool GENERATEGRIDONEEXCELUSINGCLOSEDXML(DataGridView dgv, string filePath)
         {
             try
             {
@@ -77,10 +77,12 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                         dsRR = new DataSet();
                         da.Fill(dsRR, "PCSNP_TRIPHISTORY");
 
+                        // These two fields are reused further down for the FNR title and the
+                        // expenses heading. Without an allotment row they stay blank, not those
+                        // of an earlier export.
+                        fnrno = ""; racklocation = "";
                         if (dsRR.Tables["PCSNP_TRIPHISTORY"].Rows.Count > 0)
                         {
-                            // These two fields are reused further down for the FNR title and the
-                            // expenses heading. If no allotment row exists they are not set here.
                             fnrno = dsRR.Tables["PCSNP_TRIPHISTORY"].Rows[0]["TH_PahunchNo"].ToString();
                             racklocation = dsRR.Tables["PCSNP_TRIPHISTORY"].Rows[0]["TH_FLocation"].ToString();
                             // Convert.ToDateTime throws on a NULL TH_Date, which ends the export
@@ -329,7 +331,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             }
                         }
 
-                        totalbag = 0; totalweight = 0;
+                        // k and r count the entry-type and trip-type rows below; with none of them
+                        // the Total rows sit right under their headings.
+                        totalbag = 0; totalweight = 0; k = 0; r = 0;
 
                         str = @"
 SELECT  TH_EntryType,SUM(CAST(TH_BAG AS Int)) AS TH_BAG,
@@ -361,12 +365,10 @@ GROUP BY TH_EntryType";
                             k = 0;
                             foreach (DataRow dRow23 in dtRRTYPE.AsEnumerable())
                             {
-                                // SUM over a group whose values are all NULL returns NULL.
-                                // ToString then gives an empty string, Convert.ToInt32 throws
-                                // FormatException, and the export stops in the catch below without
-                                // saving.
-                                totalbag = totalbag + Convert.ToInt32(dRow23["TH_BAG"].ToString());
-                                totalweight = totalweight + Convert.ToDouble(dRow23["TH_Weight"].ToString());
+                                // SUM over a group whose values are all NULL returns NULL,
+                                // which counts as 0.
+                                totalbag = totalbag + (dRow23["TH_BAG"] == DBNull.Value ? 0 : Convert.ToInt32(dRow23["TH_BAG"].ToString()));
+                                totalweight = totalweight + (dRow23["TH_Weight"] == DBNull.Value ? 0 : Convert.ToDouble(dRow23["TH_Weight"].ToString()));
                                 ws.Range("A" + (rowNo + 1 + k), "A" + (rowNo + 1 + k)).Style.Alignment.Horizontal = XLAlignmentHorizontalValues.Center; // Center align
                                 ws.Range("A" + (rowNo + 1 + k), "A" + (rowNo + 1 + k)).Style.Font.FontName = "Calibri";
                                 ws.Range("A" + (rowNo + 1 + k), "A" + (rowNo + 1 + k)).Style.Font.FontSize = 12;
@@ -450,8 +452,8 @@ GROUP BY TH_TripType";
                             r = 0;
                             foreach (DataRow dRow23 in dtRRTYPE.AsEnumerable())
                             {
-                                totalbag = totalbag + Convert.ToInt32(dRow23["TH_BAG"].ToString());
-                                totalweight = totalweight + Convert.ToDouble(dRow23["TH_Weight"].ToString());
+                                totalbag = totalbag + (dRow23["TH_BAG"] == DBNull.Value ? 0 : Convert.ToInt32(dRow23["TH_BAG"].ToString()));
+                                totalweight = totalweight + (dRow23["TH_Weight"] == DBNull.Value ? 0 : Convert.ToDouble(dRow23["TH_Weight"].ToString()));
                                 // Trip-type rows start at rowNo + k + 3. The entry-type total sits
                                 // at rowNo + 1 + k, so rowNo + 2 + k is left blank as a spacer.
                                 // Example: with rowNo = 20 and k = 2, entry types fill rows 21–22,
@@ -559,9 +561,9 @@ GROUP BY TH_TripType";
                                         rrTable.Rows.Add(
                                             dr["Expenses"].ToString(),
                                             dr["VehicleType"].ToString(),
-                                            Convert.ToDouble(dr["Bag"]),
-                                            Convert.ToDouble(dr["Rate"]),
-                                            Convert.ToDouble(dr["Total"]),
+                                            dr["Bag"] == DBNull.Value ? 0.0 : Convert.ToDouble(dr["Bag"]),
+                                            dr["Rate"] == DBNull.Value ? 0.0 : Convert.ToDouble(dr["Rate"]),
+                                            dr["Total"] == DBNull.Value ? 0.0 : Convert.ToDouble(dr["Total"]),
                                             dr["Center"].ToString(),
                                             "RRTRIP"
                                         );
@@ -588,8 +590,8 @@ GROUP BY TH_TripType";
                                 {
                                     while (dr.Read())
                                     {
-                                        // Unlike the trip query, expense rows treat NULL or blank
-                                        // bag, rate and total as 0. A partly filled expense line
+                                        // Expense rows treat NULL or blank bag, rate and total as
+                                        // 0, as the trip query does NULL. A partly filled expense line
                                         // still appears in the sheet.
                                         string expense = dr["Expenses"]?.ToString().Trim() ?? "";
                                         double bag = 0;
@@ -967,6 +969,7 @@ GROUP BY TH_TripType";
                         // SaveAs overwrites an existing file. If the file is open elsewhere, the
                         // exception is only shown in a message box.
                         wb.SaveAs(filePath);
+                        return true;
                     }
 
                 }
@@ -987,6 +990,7 @@ GROUP BY TH_TripType";
                 // connections are closed by their own using blocks.
                 con.Close();
             }
+            return false;
         }
 
     }
