@@ -58,6 +58,13 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.REPORT
                 // The header is built once per load from the status text as passed in, before the
                 // status is turned into a code.
                 header = "BILL HISTROY(" + status + ") FROM " + frmdate + " TO " + todate;
+                // The filters in force, under the header.
+                rpheader = "";
+                rpheader += string.IsNullOrEmpty(billtoId) ? "" : "BILL TO : " + billtoId + " " + billtoName + "\n";
+                rpheader += string.IsNullOrEmpty(entrytype) ? "" : "ENTRY TYPE : " + entrytype + " ";
+                rpheader += string.IsNullOrEmpty(triptype) ? "" : "TYPE : " + triptype + " ";
+                rpheader += string.IsNullOrEmpty(type) ? "" : "TRIP TYPE : " + type + " ";
+                rpheader += string.IsNullOrEmpty(billtype) ? "" : "BILL TYPE : " + billtype;
 
                 // Only the exact, case-sensitive text "ALL" skips the completion-status filter.
                 // Any other text takes the branch below, which maps it to a status code.

@@ -74,8 +74,14 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.REPORT
                 rpheader += string.IsNullOrEmpty(challanstatus) ? "" : "CHALLAN STATUS : " + challanstatus;
 
                 string a = ""; string d = "";
-                // Only "TRIP" and "RR TRIP" set a base query. Every clause below is appended to
-                // it.
+                // "TRIP" and "RR TRIP" each have their own base query; any other type (empty: Trip
+                // and RR Trip together) counts each row by the rule of its own type. Every clause
+                // below is appended to it.
+                string pending = "SUM(CASE WHEN (TH_Type='RR Trip' and (TH_Match='Y' or ISNULL(TH_Match, '') = '')) or (TH_Type<>'RR Trip' and (TH_Trip='Y' or TH_Trip='N')) then CASE WHEN isNULL(TH_CTB,'')='' then 1 else 0 END else 0 END)";
+                if (!type.Equals("TRIP") && !type.Equals("RR TRIP"))
+                {
+                    a = "select TH_Date,TH_VehicleNo,TH_ChallanNo,TH_CLocation,TH_FLocation,TH_TLocation,TH_EntryType,TH_TripType,TH_Type," + pending + " as TH_Trip from TELRONO_TRIPHISTORY where TH_Date between @FROMDATE and @TODATE and TH_THStatus<>@TH_THStatus and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
+                }
                 if (type.Equals("TRIP"))
                 {
                     // TH_Trip counts, per group, the rows whose TH_Trip is 'Y' or 'N' and whose
@@ -172,6 +178,11 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.REPORT
                     d = String.Format(d + "  CASE WHEN ISNULL(TH_CTB, '') = '' THEN 1 ELSE 0 END");
                     d = String.Format(d + "  ELSE 0");
                     d = String.Format(d + " END) > 0 order by TH_CLocation");
+                }
+
+                if (!type.Equals("TRIP") && !type.Equals("RR TRIP"))
+                {
+                    d = d + " HAVING " + pending + " > 0 order by TH_CLocation";
                 }
 
                 da = new SqlDataAdapter(d, con);

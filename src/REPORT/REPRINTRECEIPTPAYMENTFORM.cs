@@ -69,9 +69,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.REPORT
                     bheader = ds.Tables["TELRONO_HEADERFOOTER"].Rows[0]["BILLHEADER"].ToString();
                     bfooter = ds.Tables["TELRONO_HEADERFOOTER"].Rows[0]["BILLFOOTER"].ToString();
                     imagepath = ds.Tables["TELRONO_HEADERFOOTER"].Rows[0]["IMAGEPATH"].ToString();
-                    // A NULL PRINTIMAGE makes Convert.ToBoolean throw. The catch below then shows
-                    // the message, and no report is loaded.
-                    printimage = Convert.ToBoolean(ds.Tables["TELRONO_HEADERFOOTER"].Rows[0]["PRINTIMAGE"]);
+                    // A NULL PRINTIMAGE prints no image.
+                    printimage = ds.Tables["TELRONO_HEADERFOOTER"].Rows[0]["PRINTIMAGE"] != DBNull.Value && Convert.ToBoolean(ds.Tables["TELRONO_HEADERFOOTER"].Rows[0]["PRINTIMAGE"]);
                     doctorname = "";
                 }
                 else
@@ -149,6 +148,17 @@ AND TELRONO_TRIPHISTORY.TH_Date=@TH_Date and TELRONO_TRIPHISTORY.TH_Type IN ('RE
             }
         }
 
+        private void REPRINTRECEIPTPAYMENTFORM_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Escape)
+            {
+                if (MessageBox.Show("DO YOU WANT TO CLOSE ?", "Warning", MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.OK)
+                {
+                    this.Close();
+                }
+            }
+        }
+
         private void REPRINTRECEIPTPAYMENTFORM_FormClosing(object sender, FormClosingEventArgs e)
         {
             try
@@ -220,6 +230,7 @@ AND TELRONO_TRIPHISTORY.TH_Date=@TH_Date and TELRONO_TRIPHISTORY.TH_Type IN ('RE
             this.WindowState = FormWindowState.Maximized;
             this.FormClosing += new FormClosingEventHandler(REPRINTRECEIPTPAYMENTFORM_FormClosing);
             this.Load += new EventHandler(REPRINTRECEIPTPAYMENTFORM_Load);
+            this.KeyDown += new KeyEventHandler(REPRINTRECEIPTPAYMENTFORM_KeyDown);
             this.ResumeLayout(false);
         }
     }

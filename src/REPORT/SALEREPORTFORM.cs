@@ -54,6 +54,13 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.REPORT
                 // the combo text. For example, ALL gives "SALE(ALL) FROM " followed by the two
                 // dates exactly as passed.
                 header = "SALE(" + status + ") FROM " + frmdate + " TO " + todate;
+                // The filters in force, under the header.
+                rpheader = "";
+                rpheader += string.IsNullOrEmpty(billtoId) ? "" : "BILL TO : " + billtoId + " " + billtoName + "\n";
+                rpheader += string.IsNullOrEmpty(entrytype) ? "" : "ENTRY TYPE : " + entrytype + " ";
+                rpheader += string.IsNullOrEmpty(triptype) ? "" : "TYPE : " + triptype + " ";
+                rpheader += string.IsNullOrEmpty(type) ? "" : "TRIP TYPE : " + type + " ";
+                rpheader += string.IsNullOrEmpty(billtype) ? "" : "BILL TYPE : " + billtype;
 
                 // ALL applies no status condition, so bills of every TH_THStatus are listed.
                 if (status.Equals("ALL"))

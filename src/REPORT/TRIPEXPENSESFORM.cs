@@ -60,16 +60,19 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.REPORT
                 // The dates are printed exactly as the caller passed the strings.
                 header = "TRIP EXPENSES FROM " + frmdate + " TO " + todate;
                 rpheader = "";
-                // Each filter enters the header only when set. Line breaks follow the centre and
-                // the third filter group.
+                // Each filter the query applies enters the header only when set. Line breaks
+                // follow the centre, the route and the third filter group.
                 rpheader += string.IsNullOrEmpty(centerlocation) ? "" : "CENTER : " + centerlocation + "\n";
+                rpheader += string.IsNullOrEmpty(fromlocation) ? "" : "FROM : " + fromlocation + " ";
+                rpheader += string.IsNullOrEmpty(tolocation) ? "" : "TO : " + tolocation + " ";
+                rpheader += string.IsNullOrEmpty(fromlocation) && string.IsNullOrEmpty(tolocation) ? "" : "\n";
                 rpheader += string.IsNullOrEmpty(entrytype) ? "" : "ENTRY TYPE : " + entrytype + " ";
                 rpheader += string.IsNullOrEmpty(triptype) ? "" : "TYPE : " + triptype + " ";
                 rpheader += string.IsNullOrEmpty(type) ? "" : "TRIP TYPE : " + type + " \n";
-                rpheader += string.IsNullOrEmpty(challanstatus) ? "" : "CHALLAN STATUS : " + challanstatus + " ";
-                rpheader += string.IsNullOrEmpty(tripstatus) ? "" : "TRIP STATUS : " + tripstatus;
 
                 string SELECTQUERY = "";
+                // The bill figures are those of the sub-firm the report prints.
+                string bsubfirm = string.IsNullOrEmpty(subfirm) ? "" : " AND B.SubFirm = @SubFirm";
                 SELECTQUERY += " SELECT";
                 SELECTQUERY += " T.TH_VehicleNo,";
                 SELECTQUERY += " T.TH_Date,";
@@ -349,7 +352,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.REPORT
 
                 SELECTQUERY += " AND B.TH_Date BETWEEN @FROMDATE AND @TODATE";
                 SELECTQUERY += " AND B.TH_THStatus<>@TH_THStatus";
-                SELECTQUERY += " AND B.Session = @Session AND B.Firm = @Firm";
+                SELECTQUERY += " AND B.Session = @Session AND B.Firm = @Firm" + bsubfirm;
 
                 SELECTQUERY += " GROUP BY B.TH_No";
                 SELECTQUERY += " ) B), 0) AS BillAmount_PCF,";
@@ -390,7 +393,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.REPORT
 
                 SELECTQUERY += " AND B.TH_Date BETWEEN @FROMDATE AND @TODATE";
                 SELECTQUERY += " AND B.TH_THStatus<>@TH_THStatus";
-                SELECTQUERY += " AND B.Session = @Session AND B.Firm = @Firm";
+                SELECTQUERY += " AND B.Session = @Session AND B.Firm = @Firm" + bsubfirm;
 
                 SELECTQUERY += " GROUP BY B.TH_No";
                 SELECTQUERY += " ) B), '') AS BillNo_PCF,";
@@ -430,7 +433,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.REPORT
 
                 SELECTQUERY += " AND B.TH_Date BETWEEN @FROMDATE AND @TODATE";
                 SELECTQUERY += " AND B.TH_THStatus<>@TH_THStatus";
-                SELECTQUERY += " AND B.Session = @Session AND B.Firm = @Firm";
+                SELECTQUERY += " AND B.Session = @Session AND B.Firm = @Firm" + bsubfirm;
 
                 SELECTQUERY += " GROUP BY B.TH_No";
                 SELECTQUERY += " ) B), 0) AS BillAmount_IFFCO,";
@@ -471,7 +474,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.REPORT
 
                 SELECTQUERY += " AND B.TH_Date BETWEEN @FROMDATE AND @TODATE";
                 SELECTQUERY += " AND B.TH_THStatus<>@TH_THStatus";
-                SELECTQUERY += " AND B.Session = @Session AND B.Firm = @Firm";
+                SELECTQUERY += " AND B.Session = @Session AND B.Firm = @Firm" + bsubfirm;
 
                 SELECTQUERY += " GROUP BY B.TH_No";
                 SELECTQUERY += " ) B), '') AS BillNo_IFFCO,";
@@ -511,7 +514,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.REPORT
 
                 SELECTQUERY += " AND B.TH_Date BETWEEN @FROMDATE AND @TODATE";
                 SELECTQUERY += " AND B.TH_THStatus<>@TH_THStatus";
-                SELECTQUERY += " AND B.Session = @Session AND B.Firm = @Firm";
+                SELECTQUERY += " AND B.Session = @Session AND B.Firm = @Firm" + bsubfirm;
 
                 SELECTQUERY += " GROUP BY B.TH_No";
                 SELECTQUERY += " ) B), 0) AS BillAmount_OTHER,";
@@ -552,7 +555,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.REPORT
 
                 SELECTQUERY += " AND B.TH_Date BETWEEN @FROMDATE AND @TODATE";
                 SELECTQUERY += " AND B.TH_THStatus<>@TH_THStatus";
-                SELECTQUERY += " AND B.Session = @Session AND B.Firm = @Firm";
+                SELECTQUERY += " AND B.Session = @Session AND B.Firm = @Firm" + bsubfirm;
 
                 SELECTQUERY += " GROUP BY B.TH_No";
                 SELECTQUERY += " ) B), '') AS BillNo_OTHER,";
@@ -595,7 +598,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.REPORT
 
                 SELECTQUERY += " AND B.TH_Date BETWEEN @FROMDATE AND @TODATE";
                 SELECTQUERY += " AND B.TH_THStatus<>@TH_THStatus";
-                SELECTQUERY += " AND B.Session = @Session AND B.Firm = @Firm";
+                SELECTQUERY += " AND B.Session = @Session AND B.Firm = @Firm" + bsubfirm;
 
                 SELECTQUERY += " GROUP BY B.TH_No) B), 0) +";
 
@@ -633,7 +636,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.REPORT
 
                 SELECTQUERY += " AND B.TH_Date BETWEEN @FROMDATE AND @TODATE";
                 SELECTQUERY += " AND B.TH_THStatus<>@TH_THStatus";
-                SELECTQUERY += " AND B.Session = @Session AND B.Firm = @Firm";
+                SELECTQUERY += " AND B.Session = @Session AND B.Firm = @Firm" + bsubfirm;
 
                 SELECTQUERY += " GROUP BY B.TH_No) B), 0) +";
 
@@ -671,7 +674,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.REPORT
 
                 SELECTQUERY += " AND B.TH_Date BETWEEN @FROMDATE AND @TODATE";
                 SELECTQUERY += " AND B.TH_THStatus<>@TH_THStatus";
-                SELECTQUERY += " AND B.Session = @Session AND B.Firm = @Firm";
+                SELECTQUERY += " AND B.Session = @Session AND B.Firm = @Firm" + bsubfirm;
 
                 SELECTQUERY += " GROUP BY B.TH_No) B), 0)";
                 SELECTQUERY += " ) AS BillAmount_Total,";
@@ -690,6 +693,11 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.REPORT
 
                 SELECTQUERY += " WHERE T.TH_Date BETWEEN @FROMDATE AND @TODATE";
                 SELECTQUERY += " AND T.TH_THStatus <> @TH_THStatus AND T.Session = @Session AND T.Firm = @Firm";
+                // The sub-firm printed on the report, as the other trip reports filter it.
+                if (!string.IsNullOrEmpty(subfirm))
+                {
+                    SELECTQUERY += " AND T.SubFirm = @SubFirm";
+                }
 
 
                 if (!string.IsNullOrEmpty(centerlocation))
