@@ -46,8 +46,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
 
         /// <summary>
         /// Reloads a saved FCI MDM-CLAIM claim into the first tab in Modify mode: the header
-        /// fields, and the challan lines bound to the claim grid by the TH_ names of its columns.
-        /// The claim is matched on the sub-firm shown in cmbONEFIRM.
+        /// fields, and the challan lines into claim grid columns 1-20, which the query selects in
+        /// that order. The lines are added as rows rather than bound, so they can be edited and
+        /// removed like new ones. The claim is matched on the sub-firm shown in cmbONEFIRM.
         /// </summary>
         public void PassClaimNo(string p)
         {
@@ -79,7 +80,11 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     txtONEDISTRICT.Text = r["TH_DropLocation"].ToString();
                     cmbONEENTRYTYPE.Text = r["TH_EntryType"].ToString(); cmbONETRIPTYPE.Text = r["TH_TripType"].ToString(); cmbONETYPE.Text = r["TH_GenType"].ToString();
                     obuid = r["TH_Uid"].ToString();
-                    dgvFCIMDMCLAIM.DataSource = dtBILLDETAIL;
+                    foreach (DataRow line in dtBILLDETAIL.Rows)
+                    {
+                        rowONE = dgvFCIMDMCLAIM.Rows.Add();
+                        for (int c = 1; c <= 20; c++) dgvFCIMDMCLAIM[c, rowONE].Value = line[c - 1];
+                    }
                 }
                 GETTOTALONE(); GETGTCOUNTONE(); dateOneBill.Focus();
             }
@@ -106,14 +111,14 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             btnCLAIMDETAIL_Click(btnCLAIMDETAIL, EventArgs.Empty);
         }
 
-        private string INVOICEEXISTONE() { return INVOICEEXIST(txtONECLAIMNO.Text.Trim(), cmbONEFIRM); }
+        // SP_INVOICEEXIST looks at saved bills; a claim, and the Form-A bill that carries its
+        // claim's number, are looked for under their own bill type instead.
+        private string INVOICEEXISTONE() { return BILLEXIST(txtONECLAIMNO.Text.Trim(), cmbONEFIRM, "FCI MDM-CLAIM", "CLAIM"); }
+        private string INVOICEEXISTTWO() { return BILLEXIST(txtTWOCLAIMNO.Text.Trim(), cmbTWOFIRM, "FCI CLAIM-FORMA", "BILL"); }
+        private string CLAIMEXISTTWO() { return BILLEXIST(txtTWOCLAIMNO.Text.Trim(), cmbTWOFIRM, "FCI MDM-CLAIM", "CLAIM"); }
         private string INVOICEEXISTTHREE() { return INVOICEEXIST(txtTHREEBILLNO.Text.Trim(), cmbTHREEFIRM); }
         private string BILLTOEXISTONE() { return LEDGEREXIST(txtONEBILLTOID.Text.Trim()); }
         private string BILLTOEXISTTHREE() { return LEDGEREXIST(txtTHREEBILLTOID.Text.Trim()); }
-        // A Form-A bill carries its claim's number, so both checks of the second tab look for
-        // that number under its own bill type rather than for any row with the number.
-        private string INVOICEEXISTTWO() { return BILLEXISTTWO("FCI CLAIM-FORMA", "BILL"); }
-        private string CLAIMEXISTTWO() { return BILLEXISTTWO("FCI MDM-CLAIM", "CLAIM"); }
 
         /// <summary>
         /// Asks SP_INVOICEEXIST whether the number is already used in this session, sub-firm and
@@ -168,18 +173,18 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             }
         }
 
-        private string BILLEXISTTWO(string billtype, string type)
+        private string BILLEXIST(string no, ComboBox subfirm, string billtype, string type)
         {
             try
             {
                 string selectqry = "select TH_No from PCSNP_TRIPHISTORY where TH_No=@TH_No and TH_BillType=@TH_BillType and TH_Type=@TH_Type and TH_THStatus=@TH_THStatus and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
                 da = new SqlDataAdapter(selectqry, con);
-                da.SelectCommand.Parameters.AddWithValue("@TH_No", txtTWOCLAIMNO.Text.Trim());
+                da.SelectCommand.Parameters.AddWithValue("@TH_No", no);
                 da.SelectCommand.Parameters.AddWithValue("@TH_BillType", billtype);
                 da.SelectCommand.Parameters.AddWithValue("@TH_Type", type);
                 da.SelectCommand.Parameters.AddWithValue("@TH_THStatus", "C");
                 da.SelectCommand.Parameters.AddWithValue("@Session", session);
-                da.SelectCommand.Parameters.AddWithValue("@SubFirm", cmbTWOFIRM.Text.Trim());
+                da.SelectCommand.Parameters.AddWithValue("@SubFirm", subfirm.Text.Trim());
                 da.SelectCommand.Parameters.AddWithValue("@Firm", organization);
                 ds = new DataSet();
                 da.Fill(ds, "PCSNP_TRIPHISTORY");
