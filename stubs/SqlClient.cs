@@ -3,7 +3,8 @@
 // MariaDB server that runs with sql_mode=MSSQL ([brackets]) and lower_case_table_names=1.
 // The given SQL text is passed on with only what MariaDB lacks rewritten: ISNULL(a,b),
 // CONVERT(type, x), CAST(x AS INT) (SQL Server truncates, MariaDB rounds), CAST(x AS VARCHAR)
-// without a length (30 characters), and + where one side is a string literal (CONCAT).
+// without a length (30 characters), + where one side is a string literal (CONCAT), and an
+// aggregate of the same aggregates of a derived table (which could not see the outer query).
 // LEN, STR and PATINDEX are installed as stored functions on the first Open of each database.
 // Stored procedures go to MySqlConnector's own call. A server or connection error arrives as SqlException.
 using System.Collections.Generic;
@@ -302,6 +303,12 @@ END",
         // text + text where one side is a string literal (a set-aside literal is \u0001n\u0002)
         const string Operand = @"(?<![\w.\]])(\u0001\d+\u0002|@\w+|(?:[\w\[\]]+\.)*[\w\[\]]+)";
         static readonly Regex concat = new Regex(Operand + @"\s*\+\s*" + Operand);
+        // SELECT SUM(g.c) FROM (SELECT SUM(x) AS c FROM ... GROUP BY ...) AS g, or the same with MAX or MIN:
+        // a MariaDB derived table does not see the outer query's columns, so the aggregate of
+        // aggregates is read as the one aggregate it equals, SELECT SUM(x) FROM ...
+        const string Balanced = @"(?:[^()]|(?<o>\()|(?<-o>\)))*(?(o)(?!))";
+        static readonly Regex nestedAggregate = new Regex(@"SELECT\s+(SUM|MAX|MIN)\s*\(\s*(\w+)\.(\w+)\s*\)\s+FROM\s*\(\s*SELECT\s+\1\s*\((" + Balanced
+            + @")\)\s+AS\s+\3\s+FROM\b(" + Balanced + @")\bGROUP\s+BY\b[^()]*\)\s*AS\s+\2\b", RegexOptions.IgnoreCase);
 
         internal static string Rewrite(string sql)
         {
@@ -309,6 +316,7 @@ END",
             var literals = new List<string>();
             string code = literal.Replace(sql, m => { literals.Add(m.Value); return "\u0001" + (literals.Count - 1) + "\u0002"; });
             code = isnull.Replace(code, "IFNULL(");
+            code = nestedAggregate.Replace(code, m => "SELECT " + m.Groups[1].Value + "(" + m.Groups[4].Value + ") FROM" + m.Groups[5].Value);
             code = Casts(code);
             code = concat.Replace(code, m => m.Groups[1].Value[0] == '\u0001' || m.Groups[2].Value[0] == '\u0001'
                 ? "CONCAT(" + m.Groups[1].Value + ", " + m.Groups[2].Value + ")" : m.Value);

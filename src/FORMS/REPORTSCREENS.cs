@@ -488,7 +488,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             this.ResumeLayout(false);
         }
 
-        private void btnREPRINT_Click(object sender, EventArgs e)
+        protected void btnREPRINT_Click(object sender, EventArgs e)
         {
             try
             {
