@@ -32,6 +32,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
 
         public static LOGIN Started()
         {
+            // The windows an earlier test left open go first, so none outlives the run.
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                f.Dispose();
             AnswerMessageBoxes();
             Answer = DialogResult.Yes;
             Messages.Clear();
