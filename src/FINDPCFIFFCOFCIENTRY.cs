@@ -87,13 +87,14 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
         {
             try
             {
-                string query = "select TH_No,TH_Date,TH_ChallanNo,TH_VehicleNo,TH_BillToName,TH_FLocation,TH_TLocation,TH_TMaterial,TH_BAG,TH_Weight,TH_EntryType,TH_TripType from PCSNP_TRIPHISTORY where TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
+                string query = "select TH_No,TH_Date,TH_ChallanNo,TH_VehicleNo,TH_BillToName,TH_FLocation,TH_TLocation,TH_TMaterial,TH_BAG,TH_Weight,TH_EntryType,TH_TripType from PCSNP_TRIPHISTORY where TH_Type=@TH_Type and TH_THStatus=@TH_THStatus and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
                 if (maskedTBDate.MaskFull)
                     query += " and TH_Date=@TH_Date";
                 if (!string.IsNullOrEmpty(txtSEARCH.Text.Trim()))
                     query += " and (TH_ChallanNo like @Search or TH_VehicleNo like @Search or TH_BillToName like @Search)";
                 da = new SqlDataAdapter(query + " order by TH_ID", con);
                 da.SelectCommand.Parameters.AddWithValue("@TH_Type", "Trip");
+                da.SelectCommand.Parameters.AddWithValue("@TH_THStatus", "C");
                 da.SelectCommand.Parameters.AddWithValue("@Session", session);
                 da.SelectCommand.Parameters.AddWithValue("@SubFirm", subfirm);
                 da.SelectCommand.Parameters.AddWithValue("@Firm", organization);

@@ -226,11 +226,12 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
         /// </summary>
         private bool CHALLANEXIST()
         {
-            da = new SqlDataAdapter("select TH_No from PCSNP_TRIPHISTORY where TH_ChallanNo=@TH_ChallanNo and TH_EntryType=@TH_EntryType and TH_TripType=@TH_TripType and TH_Type=@TH_Type and TH_No<>@TH_No and Session=@Session and Firm=@Firm", con);
+            da = new SqlDataAdapter("select TH_No from PCSNP_TRIPHISTORY where TH_ChallanNo=@TH_ChallanNo and TH_EntryType=@TH_EntryType and TH_TripType=@TH_TripType and TH_Type=@TH_Type and TH_THStatus=@TH_THStatus and TH_No<>@TH_No and Session=@Session and Firm=@Firm", con);
             da.SelectCommand.Parameters.AddWithValue("@TH_ChallanNo", txtGRNO.Text.Trim());
             da.SelectCommand.Parameters.AddWithValue("@TH_EntryType", cmbENTRYTYPE.Text.Trim());
             da.SelectCommand.Parameters.AddWithValue("@TH_TripType", cmbTYPE.Text.Trim());
             da.SelectCommand.Parameters.AddWithValue("@TH_Type", "Trip");
+            da.SelectCommand.Parameters.AddWithValue("@TH_THStatus", "C");
             da.SelectCommand.Parameters.AddWithValue("@TH_No", txtENTRYNO.Text.Trim());
             da.SelectCommand.Parameters.AddWithValue("@Session", session);
             da.SelectCommand.Parameters.AddWithValue("@Firm", organization);
@@ -268,7 +269,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 }
                 else
                 {
-                    cmd = new SqlCommand("update PCSNP_TRIPHISTORY set TH_Date=@TH_Date,TH_Month=@TH_Month,TH_Year=@TH_Year,TH_EntryType=@TH_EntryType,TH_BillToId=@TH_BillToId,TH_BillToName=@TH_BillToName,TH_VehicleNo=@TH_VehicleNo,TH_VehicleType=@TH_VehicleType,TH_CLocation=@TH_CLocation,TH_FLocation=@TH_FLocation,TH_TLocation=@TH_TLocation,TH_TMaterial=@TH_TMaterial,TH_BAGKG=@TH_BAGKG,TH_ChallanNo=@TH_ChallanNo,TH_PosId=@TH_PosId,TH_BAG=@TH_BAG,TH_Weight=@TH_Weight,TH_LoadingRate=@TH_LoadingRate,TH_LoadingAmount=@TH_LoadingAmount,TH_UnLoadingRate=@TH_UnLoadingRate,TH_UnLoadingAmount=@TH_UnLoadingAmount,TH_Trip=@TH_Trip,TH_Match=@TH_Match,TH_DriverId=@TH_DriverId,TH_DriverName=@TH_DriverName,TH_DriverTripAmt=@TH_DriverTripAmt,TH_Fooding=@TH_Fooding,TH_Chabeni=@TH_Chabeni,TH_Dala=@TH_Dala,TH_GN=@TH_GN,TH_ACTKM=@TH_ACTKM,TH_KMDIST=@TH_KMDIST,TH_OtherCharge=@TH_OtherCharge,TH_ERTripRemark=@TH_ERTripRemark,TH_TripType=@TH_TripType,TH_ModifyDate=@TH_Date2,TH_MUid=@TH_Uid where TH_No=@TH_No and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm", con);
+                    cmd = new SqlCommand("update PCSNP_TRIPHISTORY set TH_Date=@TH_Date,TH_Month=@TH_Month,TH_Year=@TH_Year,TH_EntryType=@TH_EntryType,TH_BillToId=@TH_BillToId,TH_BillToName=@TH_BillToName,TH_VehicleNo=@TH_VehicleNo,TH_VehicleType=@TH_VehicleType,TH_CLocation=@TH_CLocation,TH_FLocation=@TH_FLocation,TH_TLocation=@TH_TLocation,TH_TMaterial=@TH_TMaterial,TH_BAGKG=@TH_BAGKG,TH_ChallanNo=@TH_ChallanNo,TH_PosId=@TH_PosId,TH_BAG=@TH_BAG,TH_Weight=@TH_Weight,TH_LoadingRate=@TH_LoadingRate,TH_LoadingAmount=@TH_LoadingAmount,TH_UnLoadingRate=@TH_UnLoadingRate,TH_UnLoadingAmount=@TH_UnLoadingAmount,TH_Trip=@TH_Trip,TH_Match=@TH_Match,TH_DriverId=@TH_DriverId,TH_DriverName=@TH_DriverName,TH_DriverTripAmt=@TH_DriverTripAmt,TH_Fooding=@TH_Fooding,TH_Chabeni=@TH_Chabeni,TH_Dala=@TH_Dala,TH_GN=@TH_GN,TH_ACTKM=@TH_ACTKM,TH_KMDIST=@TH_KMDIST,TH_OtherCharge=@TH_OtherCharge,TH_ERTripRemark=@TH_ERTripRemark,TH_TripType=@TH_TripType,TH_ModifyDate=@TH_Date2,TH_MUid=@TH_Uid where TH_No=@TH_No and TH_Type=@TH_Type and TH_THStatus=@TH_THStatus and Session=@Session and SubFirm=@SubFirm and Firm=@Firm", con);
                 }
                 cmd.Parameters.AddWithValue("@TH_No", txtENTRYNO.Text.Trim());
                 cmd.Parameters.AddWithValue("@TH_Date", Convert.ToDateTime(maskedTBGRDate.Text));
@@ -348,7 +349,10 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 }
                 if (MessageBox.Show("DO YOU WANT TO DELETE ENTRY NO. " + txtENTRYNO.Text.Trim() + " ?", "DELETE", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
                     return;
-                cmd = new SqlCommand("delete from PCSNP_TRIPHISTORY where TH_No=@TH_No and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm", con);
+                // As on the bill screens, a deleted row stays with status "D" and the user who deleted it.
+                cmd = new SqlCommand("update PCSNP_TRIPHISTORY set TH_THStatus=@TH_THStatus,TH_CUid=@TH_CUid where TH_No=@TH_No and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm", con);
+                cmd.Parameters.AddWithValue("@TH_THStatus", "D");
+                cmd.Parameters.AddWithValue("@TH_CUid", buid);
                 cmd.Parameters.AddWithValue("@TH_No", txtENTRYNO.Text.Trim());
                 cmd.Parameters.AddWithValue("@TH_Type", "Trip");
                 cmd.Parameters.AddWithValue("@Session", session);
@@ -381,9 +385,10 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
         {
             try
             {
-                da = new SqlDataAdapter("select * from PCSNP_TRIPHISTORY where TH_No=@TH_No and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm", con);
+                da = new SqlDataAdapter("select * from PCSNP_TRIPHISTORY where TH_No=@TH_No and TH_Type=@TH_Type and TH_THStatus=@TH_THStatus and Session=@Session and SubFirm=@SubFirm and Firm=@Firm", con);
                 da.SelectCommand.Parameters.AddWithValue("@TH_No", entryno);
                 da.SelectCommand.Parameters.AddWithValue("@TH_Type", "Trip");
+                da.SelectCommand.Parameters.AddWithValue("@TH_THStatus", "C");
                 da.SelectCommand.Parameters.AddWithValue("@Session", session);
                 da.SelectCommand.Parameters.AddWithValue("@SubFirm", organization);
                 da.SelectCommand.Parameters.AddWithValue("@Firm", organization);

@@ -33,7 +33,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
         }
 
         static int Trips(string challan) =>
-            Query("select TH_ID from PCSNP_TRIPHISTORY where TH_ChallanNo=@c", "@c", challan).Rows.Count;
+            Query("select TH_ID from PCSNP_TRIPHISTORY where TH_ChallanNo=@c and TH_THStatus='C'", "@c", challan).Rows.Count;
 
         static FINDPCFIFFCOFCIENTRY Find(PCFIFFCOFCIENTRY pcf, string challan)
         {
