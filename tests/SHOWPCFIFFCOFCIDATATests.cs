@@ -45,13 +45,13 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
         {
             LOGIN login = LoggedIn();
             Query("insert into TELRONO_PARTYMASTER (PartyId,PartyName) values ('SPDP1','SPDP1 NAME')");
-            Trip(login, "SPDC1", "02/05/2026", "SPDP1", 1000, 5000);
-            Trip(login, "SPDC2", "20/05/2026", "SPDP1", 500, 0);
-            Trip(login, "SPDC3", "03/05/2026", "SPDP2", 100, 100);
+            Trip(login, "SPDC1", "02/08/2026", "SPDP1", 1000, 5000);
+            Trip(login, "SPDC2", "20/08/2026", "SPDP1", 500, 0);
+            Trip(login, "SPDC3", "03/08/2026", "SPDP2", 100, 100);
             SHOWPCFIFFCOFCIDATA spd = Open(login);
 
-            C<MaskedTextBox>(spd, "maskedTBFromDate").Text = "01/05/2026";
-            C<MaskedTextBox>(spd, "maskedTBToDate").Text = "05/05/2026";
+            C<MaskedTextBox>(spd, "maskedTBFromDate").Text = "01/08/2026";
+            C<MaskedTextBox>(spd, "maskedTBToDate").Text = "05/08/2026";
             Assert.Equal(new[] { "SPDC1", "SPDC3" }, Column(Search(spd), "TH_ChallanNo"));
 
             C<MaskedTextBox>(spd, "maskedTBFromDate").Text = "";
