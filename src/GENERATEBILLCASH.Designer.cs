@@ -36,17 +36,6 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
         private static readonly string[,] LineColumns = { { "TH_ID", "ID" }, { "TH_BiltyDate", "DATE" }, { "TH_BiltyNo", "CHALLAN NO." }, { "TH_VehicleNo", "VEHICLE NO." }, { "TH_VehicleType", "VEHICLE TYPE" }, { "TH_FLocation", "FROM" }, { "TH_TLocation", "TO" }, { "TH_TMaterial", "MATERIAL" }, { "TH_BAGKG", "BAG KG" }, { "TH_BAG", "BAGS" }, { "TH_Weight", "WEIGHT" }, { "TH_KMDIST", "KM" }, { "TH_KattRate", "RATE" }, { "TH_KattAmt", "RENT" }, { "TH_LoadingRate", "LOAD RATE" }, { "TH_LoadingAmount", "LOADING" }, { "TH_UnLoadingRate", "UNLOAD RATE" }, { "TH_UnLoadingAmount", "UNLOADING" }, { "TH_GROSSAMOUNT", "AMOUNT" } };
         private int tabIndex;
 
-        // A date picker whose Text reads and takes dates as on Windows: set from any date text of the
-        // current culture (a loaded TH_Date), read as its custom format even before it has a handle.
-        // Mono's own parses only the custom format and reads empty until the handle exists.
-        private class DatePicker : DateTimePicker
-        {
-            public override string Text
-            {
-                get { return Value.ToString(CustomFormat); }
-                set { if (!string.IsNullOrEmpty(value)) Value = System.DateTime.Parse(value); }
-            }
-        }
 
         // Places a control with its caption above it; TabIndex follows the order of placing.
         private void Put(Control parent, Control c, string name, int x, int y, int w, string caption)

@@ -122,16 +122,6 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
         private Button btnRESET;
         private Button btnCLOSE;
 
-        // A date picker whose Text takes any date text of the current culture (a loaded TH_Date) and
-        // reads as its custom format even before it has a handle, as on Windows.
-        private class DatePicker : DateTimePicker
-        {
-            public override string Text
-            {
-                get { return Value.ToString(CustomFormat); }
-                set { if (!string.IsNullOrEmpty(value)) Value = DateTime.Parse(value); }
-            }
-        }
 
         private void InitializeComponent()
         {

@@ -38,17 +38,6 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
 
         private static DateTimePicker Date() => new DatePicker { Format = DateTimePickerFormat.Custom, CustomFormat = "dd/MM/yyyy" };
 
-        // A date picker whose Text reads and takes dates as on Windows: set from any date text of the
-        // current culture (a loaded TH_Date), read as its custom format even before it has a handle.
-        // Mono's own parses only the custom format and reads empty until the handle exists.
-        private class DatePicker : DateTimePicker
-        {
-            public override string Text
-            {
-                get { return Value.ToString(CustomFormat); }
-                set { if (!string.IsNullOrEmpty(value)) Value = System.DateTime.Parse(value); }
-            }
-        }
 
         private static PictureBox Pic() => new PictureBox { BorderStyle = BorderStyle.FixedSingle, Cursor = Cursors.Hand };
 

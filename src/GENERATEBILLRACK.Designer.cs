@@ -52,23 +52,6 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             base.Dispose(disposing);
         }
 
-        // A day-first date picker whose Text takes any date text of the current culture (a loaded
-        // TH_Date) and reads as its format even before it has a handle, as on Windows; Mono's own
-        // parses only the custom format.
-        private class DatePicker : DateTimePicker
-        {
-            public DatePicker()
-            {
-                Format = DateTimePickerFormat.Custom;
-                CustomFormat = "dd/MM/yyyy";
-            }
-
-            public override string Text
-            {
-                get { return Value.ToString(CustomFormat); }
-                set { if (!string.IsNullOrEmpty(value)) Value = System.DateTime.Parse(value); }
-            }
-        }
 
         private int tabIndex;
 
