@@ -632,6 +632,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             this.Load += new System.EventHandler(this.Form1_Load);
             this.vehicleexpiretimer.Tick += new System.EventHandler(this.vehicleexpiretimer_Tick);
             this.lblWarning.Click += new System.EventHandler(this.lblWarning_Click);
+            this.btnLogin.Click += new System.EventHandler(this.btnLogin_Click);
             this.btnReset.Click += new System.EventHandler(this.btnReset_Click);
             this.KeyDown += new KeyEventHandler(this.LOGIN_KeyDown);
             this.cOMPANYMODIFICATIONToolStripMenuItem.Click += new System.EventHandler(this.cOMPANYMODIFICATIONToolStripMenuItem_Click);

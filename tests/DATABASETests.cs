@@ -15,7 +15,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
         {
             Query("insert into TELRONO_PARTYMASTER (PartyId,PartyName) values ('DBL1','ZEBRAWOOD TRADERS'),('DBL2','OAK TRADERS')");
             LOGIN login = LoggedIn();
-            Call(login, "pCFIFFCOFCIDETAILToolStripMenuItem_Click", login, EventArgs.Empty);
+            Press(login, "pCFIFFCOFCIDETAILToolStripMenuItem");
             var screen = Get<SHOWPCFIFFCOFCIDATA>(login, "sHOWPCFIFFCOFCIDATA");
             Get<TextBox>(screen, "txtPARTYNAME").Text = "ZEBRAWOOD";
             var rows = ((DataTable)Call(screen, "PopulateBILLTODataGridView")).AsEnumerable().ToList();
@@ -31,7 +31,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             Query("insert into PCSNP_TRIPHISTORY (TH_No,TH_Type,TH_BillType,TH_THStatus,Session,SubFirm,Firm) values ('DBINV1','BILL','PCF-RACK','C',@s,@f,@f)",
                 "@s", login.label13.Text, "@f", firm);
             Assert.Single(Query("select TH_No from TELRONO_TRIPHISTORY where TH_No='DBINV1'").Rows.Cast<DataRow>());
-            Call(login, "gENERATEBILLRACKToolStripMenuItem_Click", login, EventArgs.Empty);
+            Press(login, "gENERATEBILLRACKToolStripMenuItem");
             var rack = Get<GENERATEBILLRACK>(login, "gENERATEBILLRACK");
             Get<ComboBox>(rack, "cmbONEFIRM").Text = firm;
             Get<TextBox>(rack, "txtONEINVOICENO").Text = "DBINV1";

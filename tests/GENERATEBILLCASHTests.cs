@@ -20,7 +20,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             LOGIN login = LoggedIn();
             session = login.label13.Text;
             firm = login.Text.Substring(login.Text.IndexOf("->") + 2);
-            Call(login, "gENERATEBILLCASHToolStripMenuItem_Click", login, EventArgs.Empty);
+            Press(login, "gENERATEBILLCASHToolStripMenuItem");
             var f = OpenForm<GENERATEBILLCASH>();
             string tab = rent ? "ONE" : "TWO";
             if (!rent) Get<TabControl>(f, "gunaTCCASH").SelectedTab = Get<TabPage>(f, "tbpCASHBILL");
@@ -32,8 +32,6 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
         }
 
         static void Fill(Form f, string box, string text) => Get<Control>(f, box).Text = text;
-
-        static void Click(Form f, string handler) => Call(f, handler, f, EventArgs.Empty);
 
         static void Challan(string no, string subfirm, GENERATEBILLCASH f) =>
             Query("insert into PCSNP_TRIPHISTORY(TH_ChallanNo,TH_Date,TH_VehicleNo,TH_VehicleType,TH_FLocation,TH_TLocation,TH_TMaterial,TH_BAGKG,TH_BAG,TH_Weight,TH_ACTKM,TH_EntryType,TH_TripType,TH_Type,TH_THStatus,Session,SubFirm,Firm) " +
@@ -51,7 +49,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             Fill(f, "txtTWOBAGKG", "50");
             Fill(f, "txtTWOBAGS", bags);
             Fill(f, "txtTWOPMTAMOUNT", amount);
-            Click(f, "btnTWOADD_Click");
+            Press(f, "btnTWOADD");
         }
 
         static DataTable Rows(string subfirm, string billtype, string type) =>
@@ -63,7 +61,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             Line(f, subfirm + "-1", "12", "1000");
             Line(f, subfirm + "-2", "8.5", "500");
             Answer = DialogResult.No;
-            Click(f, "btnSAVE_Click");
+            Press(f, "btnSAVE");
             return Rows(subfirm, "CASH-BILL", "ARBILL").Rows[0]["TH_No"].ToString();
         }
 
@@ -81,14 +79,14 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             {
                 Challan(no, "CASH RENT A", f);
                 Fill(f, "txtONECHALLANNO", no);
-                Click(f, "txtONECHALLANNO_Leave");
+                Raise(Get<Control>(f, "txtONECHALLANNO"), "Leave", EventArgs.Empty);
                 Assert.Equal("UREA", Get<TextBox>(f, "txtONEMATERIAL").Text);
                 Fill(f, "txtONEPMTAMOUNT", "1500");
-                Click(f, "btnONEADD_Click");
+                Press(f, "btnONEADD");
             }
             Assert.Equal("25", Get<TextBox>(f, "txtONETOTBAG").Text);
             Answer = DialogResult.No;
-            Click(f, "btnSAVE_Click");
+            Press(f, "btnSAVE");
             DataTable lines = Rows("CASH RENT A", "CASH RENT-BILL", "BILL"), ar = Rows("CASH RENT A", "CASH RENT-BILL", "ARBILL");
             Assert.Equal(new[] { "CRA1", "CRA2" }, lines.Rows.Cast<DataRow>().Select(r => r["TH_BiltyNo"].ToString()));
             Assert.Single(ar.Rows);
@@ -111,9 +109,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             Query("insert into PCSNP_TRIPHISTORY(TH_No,TH_BiltyNo,TH_EntryType,TH_TripType,TH_GenType,TH_BillType,TH_Type,TH_THStatus,Session,SubFirm,Firm) values('OTHER-9','CRB1',@et,@tt,'TRIP','CASH RENT-BILL','BILL','C',@s,'ELSEWHERE',@f)",
                 "@et", Get<ComboBox>(f, "cmbONEENTRYTYPE").Text, "@tt", Get<ComboBox>(f, "cmbONETRIPTYPE").Text, "@s", session, "@f", firm);
             Fill(f, "txtONECHALLANNO", "CRB1");
-            Click(f, "txtONECHALLANNO_Leave");
+            Raise(Get<Control>(f, "txtONECHALLANNO"), "Leave", EventArgs.Empty);
             foreach (string box in new[] { "txtONEVEHICLENO", "txtONEFROMLOCATION", "txtONETOLOCATION", "txtONEMATERIAL", "txtONEBAGS" }) Fill(f, box, "1");
-            Click(f, "btnONEADD_Click");
+            Press(f, "btnONEADD");
             Assert.Empty(Get<DataGridView>(f, "dgvCASHRENT").Rows);
             Assert.Contains("CHALLAN NO. ALREADY EXIST IN AN INVOICE NO.  -- OTHER-9 ON FIRM ELSEWHERE", Messages);
             f.Close();
@@ -131,7 +129,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             Assert.Equal("20.5", Get<TextBox>(f, "txtTWOTOTBAG").Text);
             Line(f, "CASH BILL C-3", "2.5", "100");
             Fill(f, "txtTWOTDSPER", "2");
-            Click(f, "btnSAVE_Click");
+            Press(f, "btnSAVE");
             DataTable lines = Rows("CASH BILL C", "CASH-BILL", "BILL"), ar = Rows("CASH BILL C", "CASH-BILL", "ARBILL");
             Assert.Equal(new[] { "12", "8.5", "2.5" }, lines.Rows.Cast<DataRow>().Select(r => Convert.ToDecimal(r["TH_BAG"]).ToString("0.##")));
             Assert.Single(ar.Rows);
@@ -145,7 +143,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             var f = Open("CASH BILL D", false);
             string no = SavedCashBill(f, "CASH BILL D");
             Reload(f, no);
-            Click(f, "btnDELETE_Click");
+            Press(f, "btnDELETE");
             f.PassTwoBillNo(no);
             Assert.Empty(Get<DataGridView>(f, "dgvCASH").Rows);
             Assert.Equal("", Get<TextBox>(f, "txtTWOBILLTOID").Text);
@@ -158,7 +156,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             var f = Open("CASH BILL E", false);
             string no = SavedCashBill(f, "CASH BILL E");
             Reload(f, no);
-            string printed = Printed(() => Click(f, "pbTWOPRINT_Click"));
+            string printed = Printed(() => Press(f, "pbTWOPRINT"));
             Assert.Contains("CASH BILL E-1", printed);
             Assert.Contains("CASH BILL E-2", printed);
             Assert.Contains("CASH BILL E", printed);

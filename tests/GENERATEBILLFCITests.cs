@@ -15,7 +15,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             Query("delete from TELRONO_PARTYMASTER where PartyId=@id", "@id", party);
             Query("insert into TELRONO_PARTYMASTER (PartyId,PartyName) values (@id,@id)", "@id", party);
             LOGIN login = LoggedIn();
-            Call(login, "gENERATEBILLFCIToolStripMenuItem_Click", login, EventArgs.Empty);
+            Press(login, "gENERATEBILLFCIToolStripMenuItem");
             var f = Get<GENERATEBILLFCI>(login, "gENERATEBILLFCI");
             Assert.True(f.Visible);
             Answer = DialogResult.No;
@@ -24,7 +24,6 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
 
         static void Text(Form f, string box, string text) => Get<Control>(f, box).Text = text;
         static string Text(Form f, string box) => Get<Control>(f, box).Text;
-        static void Click(Form f, string handler) => Call(f, handler, f, EventArgs.Empty);
         static void Tab(Form f, string page) => Get<TabControl>(f, "gunaTCFCI").SelectedTab = Get<TabPage>(f, page);
 
         static DataTable Rows(string billtype, string type, string no) =>
@@ -43,15 +42,15 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
                     "TH_EntryType,TH_TripType,TH_Type,TH_THStatus,Session,SubFirm,Firm) values (@ch,@ch,@ch,@d,'MH40AB1234','10W','NAGPUR','FCI GODAM','WARDHA','RICE',50,100,5,40,@et,@tt,@ty,'C',@s,@f,@f)",
                     "@ch", ch, "@d", new DateTime(2026, 4, 5), "@et", Text(f, "cmbONEENTRYTYPE"), "@tt", Text(f, "cmbONETRIPTYPE"), "@ty", Text(f, "cmbONETYPE"), "@s", session, "@f", firm);
                 Text(f, "txtONECHALLANNO", ch);
-                Click(f, "txtONECHALLANNO_Leave");
+                Raise(Get<Control>(f, "txtONECHALLANNO"), "Leave", EventArgs.Empty);
                 Assert.Equal("MH40AB1234", Text(f, "txtONEVEHICLENO"));
                 Text(f, "txtONEPMTFAIR", "123.45");
-                Click(f, "btnONEADD_Click");
+                Press(f, "btnONEADD");
             }
             Text(f, "txtONEBILLTOID", party);
             Text(f, "txtONEBILLTONAME", party);
             Text(f, "cmbONEFROMMONTH", "April");
-            Click(f, "btnSAVE_Click");
+            Press(f, "btnSAVE");
             return Query("select TH_No from PCSNP_TRIPHISTORY where TH_BiltyNo=@ch and TH_Type='CLAIM' and TH_THStatus='C'", "@ch", challans[0]).Rows[0][0].ToString();
         }
 
@@ -60,12 +59,12 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
         {
             Tab(f, "tbpFCIFORMA");
             Text(f, "txtTWOCLAIMNO", no);
-            Click(f, "btnCLAIMDETAIL_Click");
+            Press(f, "btnCLAIMDETAIL");
             Assert.Equal(1234.50, double.Parse(Text(f, "txtTWOGAMOUNT")));
             Text(f, "cmbTWOOTHCHGAL", "+");
             Text(f, "txtTWOEXTRALABEL1", "2.5");
             Assert.Equal("30.86", Text(f, "txtTWOOTHCHG"));
-            Click(f, "btnSAVE_Click");
+            Press(f, "btnSAVE");
         }
 
         // A sale bill of two depot lines on the third tab.
@@ -82,10 +81,10 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             {
                 string[] boxes = { "txtTHREEDEPOTNAME", "txtTHREEDESPATCHEDBAGS", "txtTHREEDESPATCHEDQTY", "txtTHREERECEIVEDBAGS", "txtTHREERECEIVEDQTY", "txtTHREEGAMOUNT" };
                 for (int i = 0; i < boxes.Length; i++) Text(f, boxes[i], line[i]);
-                Click(f, "btnTHREEADD_Click");
+                Press(f, "btnTHREEADD");
             }
             Assert.Equal("1600.5", Text(f, "txtTHREETOTAMOUNT"));
-            Click(f, "btnSAVE_Click");
+            Press(f, "btnSAVE");
         }
 
         [Fact]
@@ -112,7 +111,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             var f = Open("FCIPARTY2");
             string no = SaveClaim(f, "FCIPARTY2", "FC2-A");
             Text(f, "txtONECHALLANNO", "FC2-A");
-            Click(f, "txtONECHALLANNO_Leave");
+            Raise(Get<Control>(f, "txtONECHALLANNO"), "Leave", EventArgs.Empty);
             Assert.Contains(Messages, m => m.StartsWith("CHALLAN NO. ALREADY EXIST IN AN INVOICE NO.  -- " + no + " ON FIRM"));
             Assert.Equal("", Text(f, "txtONEVEHICLENO"));
         }
@@ -128,8 +127,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             Assert.Equal(2, grid.Rows.Count);
             Assert.Equal("FCIPARTY3", Text(f, "txtONEBILLTOID"));
             Assert.Equal("1234.5", Text(f, "txtONETOTAMOUNT"));
-            Call(f, "dgvFCIMDMCLAIM_CellContentClick", grid, new DataGridViewCellEventArgs(0, 0));
-            Click(f, "btnSAVE_Click");
+            Raise(grid, "CellContentClick", new DataGridViewCellEventArgs(0, 0));
+            Press(f, "btnSAVE");
             Assert.Contains("CLAIM MEMO UPDATED SUCCESSFULLY", Messages);
             Assert.Equal(new[] { "FC3-B" }, Rows("FCI MDM-CLAIM", "CLAIM", no).Rows.Cast<DataRow>().Select(r => r["TH_BiltyNo"].ToString()));
             Assert.Equal("", Challan("FC3-A"));
@@ -165,11 +164,11 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             Assert.Equal(1600.50m, Convert.ToDecimal(ar["TH_DR"]) - Convert.ToDecimal(ar["TH_TDSROUNDOFF"]) - Convert.ToDecimal(ar["TH_ROUNDOFF"]));
 
             Text(f, "txtTHREEBILLNO", "FS5-1");
-            Click(f, "txtTHREEBILLNO_Leave");
+            Raise(Get<Control>(f, "txtTHREEBILLNO"), "Leave", EventArgs.Empty);
             Assert.True(Get<RadioButton>(f, "rbtnTHREEMODIFY").Checked);
             Assert.Equal(2, Get<DataGridView>(f, "dgvFCISALE").Rows.Count);
             Assert.Equal("FCIPARTY5", Text(f, "txtTHREEBILLTOID"));
-            Click(f, "btnDELETE_Click");
+            Press(f, "btnDELETE");
             Assert.Contains("BILL DELETED SUCCESSFULLY", Messages);
             Assert.All(Query("select TH_THStatus from PCSNP_TRIPHISTORY where TH_No='FS5-1' and TH_BillType='FCI SALE-ENTRY'").Rows.Cast<DataRow>(), r => Assert.Equal("D", r[0].ToString()));
         }

@@ -18,15 +18,13 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             Query("delete from TELRONO_PARTYMASTER where PartyId=@id", "@id", party);
             Query("insert into TELRONO_PARTYMASTER (PartyId,PartyName) values (@id,@id)", "@id", party);
             LOGIN login = LoggedIn();
-            Call(login, "gENERATEBILLIFFCOToolStripMenuItem_Click", login, EventArgs.Empty);
+            Press(login, "gENERATEBILLIFFCOToolStripMenuItem");
             var f = Get<GENERATEBILLIFFCO>(login, "gENERATEBILLIFFCO");
             Assert.True(f.Visible);
             return f;
         }
 
         static void Text(Form f, string box, string text) => Get<Control>(f, box).Text = text;
-
-        static void Click(Form f, string handler) => Call(f, handler, f, EventArgs.Empty);
 
         static string Xlsx(string name, string[] heads, params object[][] rows)
         {
@@ -57,7 +55,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             Text(f, "txtONEBILLTONAME", "IFTPARTY1");
             Text(f, "cmbONEMONTH", "April");
             Text(f, "txtONEPATH", Xlsx("iffco-three", Heads, Challan("IFT1-101", 100, 5, 200), Challan("IFT1-102", 60, 3, 200), Challan("IFT1-103", 40, 2, 250)));
-            Click(f, "btnONEIMPORT_Click");
+            Press(f, "btnONEIMPORT");
             var grid = Get<DataGridView>(f, "dgvIFFCOPCF");
             Assert.Equal(3, grid.Rows.Count);
             Assert.Equal("IFT1-102", grid.Rows[1].Cells[3].FormattedValue);
@@ -66,7 +64,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             Assert.Equal("2100.00", Get<TextBox>(f, "txtONETAMOUNT").Text);
 
             Answer = DialogResult.Yes;
-            string printed = Printed(() => Click(f, "btnSAVE_Click"));
+            string printed = Printed(() => Press(f, "btnSAVE"));
             Assert.Contains("BILL SAVED SUCCESSFULLY", Messages);
             DataTable lines = Rows("IFFCO-SOCIETY", "BILL", "TH_BillToId", "IFTPARTY1");
             Assert.Equal(3, lines.Rows.Count);
@@ -80,9 +78,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             f.PassOneBillNo(no);
             Assert.Equal(3, grid.Rows.Count);
             Assert.Equal("2100.00", Get<TextBox>(f, "txtONETAMOUNT").Text);
-            Call(f, "dgvIFFCOPCF_CellContentClick", grid, new DataGridViewCellEventArgs(0, 0));
+            Raise(grid, "CellContentClick", new DataGridViewCellEventArgs(0, 0));
             Answer = DialogResult.No;
-            Click(f, "btnSAVE_Click");
+            Press(f, "btnSAVE");
             Assert.Contains("BILL UPDATED SUCCESSFULLY", Messages);
             Assert.Equal(2, Rows("IFFCO-SOCIETY", "BILL", "TH_No", no).Rows.Count);
             Assert.Equal(1100m, Convert.ToDecimal(Rows("IFFCO-SOCIETY", "ARBILL", "TH_No", no).Rows[0]["TH_AMOUNT"]));
@@ -94,7 +92,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             var f = Open("IFTPARTY2");
             string[] heads = Array.FindAll(Heads, h => h != "RATE");
             Text(f, "txtONEPATH", Xlsx("iffco-norate", heads, new object[] { "05/04/2026", "IFT2-201", "MH12AB1234", "TRUCK", "GODAM-A", "CENTER-B", "UREA", 50, 10, 1, 12, 100, 100 }));
-            Click(f, "btnONEIMPORT_Click");
+            Press(f, "btnONEIMPORT");
             Assert.Contains("THE FILE HAS NO COLUMN: RATE", Messages);
             Assert.Empty(Get<DataGridView>(f, "dgvIFFCOPCF").Rows);
         }
@@ -108,7 +106,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             Text(f, "txtTWOBAGKG", "50");
             Text(f, "txtTWOWEIGHT", weight);
             Text(f, "txtTWOPMTFAIR", rate);
-            Click(f, "btnTWOADD_Click");
+            Press(f, "btnTWOADD");
         }
 
         static GENERATEBILLIFFCO OpenCash(string party)
@@ -128,7 +126,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             CashLine(f, "IFT3-FROM", "IFT3-TO-A", "10", "100");
             CashLine(f, "IFT3-FROM", "IFT3-TO-B", "5", "200");
             Answer = DialogResult.No;
-            Click(f, "btnSAVE_Click");
+            Press(f, "btnSAVE");
             DataTable saved = Rows("IFFCO-CASH", "BILL", "TH_BillToId", "IFTPARTY3");
             Assert.Equal(2, saved.Rows.Count);
             string no = saved.Rows[0]["TH_No"].ToString();
@@ -141,13 +139,13 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             Assert.Equal("2000.00", Get<TextBox>(f, "txtTWOTAMOUNT").Text);
 
             Text(f, "txtTWOTDSPER", "1");
-            Click(f, "btnSAVE_Click");
+            Press(f, "btnSAVE");
             Assert.Contains("BILL UPDATED SUCCESSFULLY", Messages);
             Assert.Equal(2, Rows("IFFCO-CASH", "BILL", "TH_No", no).Rows.Count);
             Assert.Equal(1980m, Convert.ToDecimal(Rows("IFFCO-CASH", "ARBILL", "TH_No", no).Rows[0]["TH_AMOUNT"]));
 
             f.PassTwoBillNo(no);
-            Click(f, "btnDELETE_Click");
+            Press(f, "btnDELETE");
             Assert.Contains("BILL DELETED SUCCESSFULLY", Messages);
             foreach (DataRow r in Query("select TH_THStatus from TELRONO_TRIPHISTORY where TH_No=@no and TH_BillType='IFFCO-CASH'", "@no", no).Rows)
                 Assert.Equal("D", r[0]);

@@ -15,7 +15,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
         static GENERATEBILLRACK Open(string tab = "tbpPCFRACK")
         {
             LOGIN login = LoggedIn();
-            Call(login, "gENERATEBILLRACKToolStripMenuItem_Click", login, EventArgs.Empty);
+            Press(login, "gENERATEBILLRACKToolStripMenuItem");
             var f = OpenForm<GENERATEBILLRACK>();
             // The bill-to ledger, and the sub-firm's bill header the print joins.
             Query("delete from TELRONO_PARTYMASTER where PartyId=@p", "@p", PARTY);
@@ -45,9 +45,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
         {
             Set(f, "cmb" + tab + "TYPE", "TRIP");
             Set(f, "txt" + tab + "CHALLANNO", challan);
-            Call(f, "txt" + tab + "CHALLANNO_Leave", f, EventArgs.Empty);
+            Raise(Get<Control>(f, "txt" + tab + "CHALLANNO"), "Leave", EventArgs.Empty);
             Set(f, "txt" + tab + "PMTFAIR", rate);
-            Call(f, "btn" + tab + "ADD_Click", f, EventArgs.Empty);
+            Press(f, "btn" + tab + "ADD");
         }
 
         static void Save(GENERATEBILLRACK f, string tab, DialogResult print)
@@ -56,11 +56,14 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             Set(f, "txt" + tab + "BILLTONAME", "RACK PARTY");
             Set(f, "cmb" + tab + "MONTH", "April");
             Answer = print;
-            Call(f, "btnSAVE_Click", f, EventArgs.Empty);
+            Press(f, "btnSAVE");
         }
 
         static DataTable Rows(string challan, string type) =>
             Query("select * from PCSNP_TRIPHISTORY where TH_BiltyNo=@c and TH_Type=@t", "@c", challan, "@t", type);
+
+        static DataTable Receivables(string no) =>
+            Query("select TH_DR from PCSNP_TRIPHISTORY where TH_ARReceiptNo=@n and TH_Type='ARBILL'", "@n", no);
 
         static string BillNo(string challan) => Rows(challan, "BILL").Rows[0]["TH_No"].ToString();
 
@@ -84,7 +87,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             DataRow line = Rows("PCA101", "BILL").Rows[0];
             Assert.Equal("PCF-RACK", line["TH_BillType"].ToString());
             Assert.Equal(2000m, Convert.ToDecimal(line["TH_KattAmt"]));
-            DataTable ar = Query("select * from PCSNP_TRIPHISTORY where TH_ARReceiptNo=@n and TH_Type='ARBILL' and TH_BillType='PCF-RACK'", "@n", no);
+            DataTable ar = Query("select * from PCSNP_TRIPHISTORY where TH_ARReceiptNo=@n and TH_Type='ARBILL'", "@n", no);
             Assert.Single(ar.Rows);
             Assert.Equal(3000m, Convert.ToDecimal(ar.Rows[0]["TH_DR"]));
             Assert.Equal("Y", Ctb("PCA101"));
@@ -119,13 +122,15 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             AddLine(f, "ONE", "PCC301", "100");
             Save(f, "ONE", DialogResult.No);
             string no = BillNo("PCC301");
+            // Another bill type's series may hold the same number, so the receivable rows are counted before.
+            int receivables = Receivables(no).Rows.Count;
 
             Get<RadioButton>(f, "rbtnONEMODIFY").Checked = true;
-            Call(f, "pbONEBILLHELP_Click", f, EventArgs.Empty);
+            Press(f, "pbONEBILLHELP");
             var search = OpenForm<SEARCHFORM>();
             var list = Get<DataGridView>(search, "dgvBILLLIST");
             list.CurrentCell = list.Rows.Cast<DataGridViewRow>().First(r => r.Cells["TH_No"].Value.ToString() == no).Cells["TH_No"];
-            Call(search, "dgvBILLLIST_KeyDown", list, new KeyEventArgs(Keys.Enter));
+            Raise(list, "KeyDown", new KeyEventArgs(Keys.Enter));
             Assert.Equal(no, Get<TextBox>(f, "txtONEINVOICENO").Text);
             Assert.Single(Get<DataGridView>(f, "dgvPCFRACK").Rows.Cast<DataGridViewRow>());
 
@@ -135,8 +140,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             Assert.Equal(no, BillNo("PCC301"));
             Assert.Equal(no, BillNo("PCC302"));
             Assert.Single(Rows("PCC301", "BILL").Rows);
-            DataTable ar = Query("select TH_DR from PCSNP_TRIPHISTORY where TH_ARReceiptNo=@n and TH_Type='ARBILL'", "@n", no);
-            Assert.Single(ar.Rows);
+            DataTable ar = Receivables(no);
+            Assert.Equal(receivables, ar.Rows.Count);
             Assert.Equal(2000m, Convert.ToDecimal(ar.Rows[0][0]));
             Assert.Equal("Y", Ctb("PCC302"));
         }
@@ -152,7 +157,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
 
             Get<RadioButton>(f, "rbtnONEMODIFY").Checked = true;
             f.PassOneBillNo(no);
-            string printed = Printed(() => Call(f, "pbONEPRINT_Click", f, EventArgs.Empty));
+            string printed = Printed(() => Press(f, "pbONEPRINT"));
             Assert.Contains("PCF-RACK.rpt", printed);
             Assert.Contains("PCD401", printed);
             Assert.Contains("PARAM SUBFIRM = " + Get<ComboBox>(f, "cmbONEFIRM").Text, printed);
@@ -165,11 +170,11 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             Challan(f, "TWO", "SMA501", 100, 50);
             Set(f, "cmbTWOTYPE", "TRIP");
             Set(f, "txtTWOCHALLANNO", "SMA501");
-            Call(f, "txtTWOCHALLANNO_Leave", f, EventArgs.Empty);
+            Raise(Get<Control>(f, "txtTWOCHALLANNO"), "Leave", EventArgs.Empty);
             Set(f, "txtTWOPMTFAIR", "10");
             Set(f, "txtTWOLOADINGFAIR", "2");
             Set(f, "txtTWOUNLOADINGFAIR", "1");
-            Call(f, "btnTWOADD_Click", f, EventArgs.Empty);
+            Press(f, "btnTWOADD");
             string printed = Printed(() => Save(f, "TWO", DialogResult.Yes));
 
             DataRow line = Rows("SMA501", "BILL").Rows[0];

@@ -13,16 +13,16 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
         static IMPORTEXPORTMLR Open(string type)
         {
             LOGIN login = LoggedIn();
-            Call(login, "iMPORTEXPORTMATERIALLOCATIONROUTEToolStripMenuItem_Click", login, EventArgs.Empty);
+            Press(login, "iMPORTEXPORTMATERIALLOCATIONROUTEToolStripMenuItem");
             var f = Get<IMPORTEXPORTMLR>(login, "iMPORTEXPORTMLR");
             Get<ComboBox>(f, "cmbIETYPE").Text = type;
             return f;
         }
 
-        static void Click(Form f, string handler, string message)
+        static void Click(Form f, string button, string message)
         {
             Messages.Clear();
-            Call(f, handler, f, EventArgs.Empty);
+            Press(f, button);
             Assert.Contains(message, Messages);
         }
 
@@ -32,11 +32,11 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             var f = Open(type);
             var path = Get<TextBox>(f, "txtFILEPATH");
             Assert.Equal(@"C:\TMSSOFTWAREREPORTS\MENU\", path.Text);
-            Click(f, "btnBLANKFORMAT_Click", "Blank Format(" + name + ") created Successfully");
-            Click(f, "btnEXPORT_Click", "Data(" + (name == "Location(Freight)" ? "Location(FR)" : name) + ") Exported successfully");
+            Click(f, "btnBLANKFORMAT", "Blank Format(" + name + ") created Successfully");
+            Click(f, "btnEXPORT", "Data(" + (name == "Location(Freight)" ? "Location(FR)" : name) + ") Exported successfully");
             foreach (string sql in changes) Query(sql);
             path.Text += file;
-            Click(f, "btnIMPORT_Click", importMessage);
+            Click(f, "btnIMPORT", importMessage);
         }
 
         static DataRow[] Rows(string sql) => Query(sql).Rows.Cast<DataRow>().ToArray();
@@ -111,8 +111,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             var f = Open("LOCATION");
             var path = Get<TextBox>(f, "txtFILEPATH");
             path.Text += "IENOSUCHFILE.xlsx";
-            Click(f, "btnIMPORT_Click", "Not a Valid File or Format");
-            Call(f, "toolStripNew_Click", f, EventArgs.Empty);
+            Click(f, "btnIMPORT", "Not a Valid File or Format");
+            Press(f, "toolStripNew");
             Assert.Equal("MATERIAL", Get<ComboBox>(f, "cmbIETYPE").Text);
             Assert.Equal(@"C:\TMSSOFTWAREREPORTS\MENU\", path.Text);
         }

@@ -61,7 +61,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
         {
             AddUser("OUTUSER", "Admin");
             LOGIN login = LoggedIn("OUTUSER", "secret");
-            Call(login, "lOGOUTToolStripMenuItem_Click", login, EventArgs.Empty);
+            Press(login, "lOGOUTToolStripMenuItem");
             Assert.True(Shown(Get<Panel>(login, "panel1")));
             Assert.False(Shown(Get<Panel>(login, "panel2")));
             Assert.Equal("Sutra TMS-TELRONO TECH", login.Text);
@@ -74,12 +74,12 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             AddUser("KEYUSER", "Admin");
             Query("insert into PCSNP_USERPERMISSION (UserId,MenuName,IsActive,IsTrue) values ('KEYUSER','CHANGE PASSWORD','True','True')");
             LOGIN login = LoggedIn("KEYUSER", "secret");
-            Call(login, "cHANGEPASSWORDToolStripMenuItem_Click", login, EventArgs.Empty);
+            Press(login, "cHANGEPASSWORDToolStripMenuItem");
             var first = Get<CHANGEPASSWORD>(login, "cHANGEPASSWORD");
             Assert.True(first.Visible);
             Assert.Same(login, first.Owner);
             login.ExecuteMainShortcut(Keys.Alt | Keys.P);
-            Call(login, "cHANGEPASSWORDToolStripMenuItem_Click", login, EventArgs.Empty);
+            Press(login, "cHANGEPASSWORDToolStripMenuItem");
             Assert.Same(first, Get<CHANGEPASSWORD>(login, "cHANGEPASSWORD"));
             Assert.Single(Application.OpenForms.OfType<CHANGEPASSWORD>().Where(f => f.Owner == login));
             first.Close();
@@ -92,12 +92,12 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
         {
             LOGIN login = LoggedIn();
             Query("delete from PCSNP_DEFAULTFORM where FormType='PURCHASE ENTRY'");
-            Call(login, "pURCHASEENTRYToolStripMenuItem_Click", login, EventArgs.Empty);
+            Press(login, "pURCHASEENTRYToolStripMenuItem");
             Assert.NotNull(Get<PURCHASEENTRYONE>(login, "pURCHASEENTRYONE"));
             Query("insert into PCSNP_DEFAULTFORM (FormName,FormType) values ('PURCHASEENTRYTWO','PURCHASE ENTRY')");
             try
             {
-                Call(login, "pURCHASEENTRYToolStripMenuItem_Click", login, EventArgs.Empty);
+                Press(login, "pURCHASEENTRYToolStripMenuItem");
                 Assert.NotNull(Get<PURCHASEENTRYTWO>(login, "pURCHASEENTRYTWO"));
             }
             finally { Query("delete from PCSNP_DEFAULTFORM where FormType='PURCHASE ENTRY'"); }

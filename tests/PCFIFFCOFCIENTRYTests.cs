@@ -9,7 +9,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
     {
         static PCFIFFCOFCIENTRY Open(LOGIN login)
         {
-            Call(login, "pCFIFFOCFICENTRYToolStripMenuItem_Click", login, EventArgs.Empty);
+            Press(login, "pCFIFFOCFICENTRYToolStripMenuItem");
             return OpenForm<PCFIFFCOFCIENTRY>();
         }
 
@@ -29,7 +29,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             C<TextBox>(pcf, "txtGRNO").Text = challan;
             C<TextBox>(pcf, "txtBAGS").Text = "400";
             C<TextBox>(pcf, "txtLOADRATE").Text = "2";
-            Call(pcf, "btnSAVE_Click", pcf, EventArgs.Empty);
+            Press(pcf, "btnSAVE");
         }
 
         static int Trips(string challan) =>
@@ -37,7 +37,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
 
         static FINDPCFIFFCOFCIENTRY Find(PCFIFFCOFCIENTRY pcf, string challan)
         {
-            Call(pcf, "pbFINDENTRY_Click", pcf, EventArgs.Empty);
+            Press(pcf, "pbFINDENTRY");
             var find = OpenForm<FINDPCFIFFCOFCIENTRY>();
             C<TextBox>(find, "txtSEARCH").Text = challan;
             return find;
@@ -52,14 +52,14 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             SaveTrip(pcf, "PCFCH1");
             Assert.Contains("ENTRY SAVED SUCCESSFULLY", Messages);
 
-            Call(login, "gENERATEBILLRACKToolStripMenuItem_Click", login, EventArgs.Empty);
+            Press(login, "gENERATEBILLRACKToolStripMenuItem");
             var rack = OpenForm<GENERATEBILLRACK>();
             C<TextBox>(rack, "txtONEINVOICENO").Text = "PCF-1";
             C<ComboBox>(rack, "cmbONEENTRYTYPE").Text = entrytype;
             C<ComboBox>(rack, "cmbONETRIPTYPE").Text = triptype;
             C<ComboBox>(rack, "cmbONETYPE").Text = "TRIP";
             C<TextBox>(rack, "txtONECHALLANNO").Text = "PCFCH1";
-            Call(rack, "txtONECHALLANNO_Leave", rack, EventArgs.Empty);
+            Raise(Get<Control>(rack, "txtONECHALLANNO"), "Leave", EventArgs.Empty);
             Assert.Equal("PCF-VEH-01", C<TextBox>(rack, "txtONEVEHICLENO").Text);
             Assert.Equal("PVT", C<TextBox>(rack, "txtONEVEHICLETYPE").Text);
             Assert.Equal("PCF RACK", C<TextBox>(rack, "txtONEFROMLOCATION").Text);
@@ -76,12 +76,12 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             SaveTrip(pcf, "PCFCH2");
             var find = Find(pcf, "PCFCH2");
             Assert.Equal(1, C<DataGridView>(find, "dgvENTRY").Rows.Count);
-            Call(find, "dgvENTRY_CellDoubleClick", find, new DataGridViewCellEventArgs(0, 0));
+            Raise(Get<DataGridView>(find, "dgvENTRY"), "CellDoubleClick", new DataGridViewCellEventArgs(0, 0));
             Assert.True(C<RadioButton>(pcf, "rbtnMODIFY").Checked);
             Assert.Equal("PCF-VEH-01", C<TextBox>(pcf, "txtVEHICLENO").Text);
             Assert.Equal("800.00", C<TextBox>(pcf, "txtLOADAMOUNT").Text);
             C<TextBox>(pcf, "txtBAGS").Text = "300";
-            Call(pcf, "btnSAVE_Click", pcf, EventArgs.Empty);
+            Press(pcf, "btnSAVE");
             Assert.Contains("ENTRY UPDATED SUCCESSFULLY", Messages);
             var row = Query("select TH_BAG,TH_Weight,TH_LoadingAmount from PCSNP_TRIPHISTORY where TH_ChallanNo='PCFCH2'");
             Assert.Equal(1, row.Rows.Count);
@@ -96,9 +96,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             PCFIFFCOFCIENTRY pcf = Open(LoggedIn());
             SaveTrip(pcf, "PCFCH3");
             var find = Find(pcf, "PCFCH3");
-            Call(find, "dgvENTRY_CellDoubleClick", find, new DataGridViewCellEventArgs(0, 0));
+            Raise(Get<DataGridView>(find, "dgvENTRY"), "CellDoubleClick", new DataGridViewCellEventArgs(0, 0));
             Answer = DialogResult.Yes;
-            Call(pcf, "btnDELETE_Click", pcf, EventArgs.Empty);
+            Press(pcf, "btnDELETE");
             Assert.Contains("ENTRY DELETED SUCCESSFULLY", Messages);
             Assert.Equal(0, Trips("PCFCH3"));
             find = Find(pcf, "PCFCH3");
@@ -112,7 +112,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             PCFIFFCOFCIENTRY pcf = Open(LoggedIn());
             C<TextBox>(pcf, "txtGRNO").Text = "PCFCH4";
             C<TextBox>(pcf, "txtVEHICLENO").Text = "PCF-VEH-04";
-            Call(pcf, "btnSAVE_Click", pcf, EventArgs.Empty);
+            Press(pcf, "btnSAVE");
             Assert.Contains("PARTY SHOULD NOT EMPTY", Messages);
             Assert.Equal(0, Trips("PCFCH4"));
         }

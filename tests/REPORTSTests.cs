@@ -34,10 +34,10 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
         static DateTime D(int day) => new DateTime(2027, 2, day);
 
         // The screen as LOGIN opens it, on the days given.
-        static Form Screen(string handler, int from = 0, int to = 0)
+        static Form Screen(string item, int from = 0, int to = 0)
         {
             LOGIN login = LoggedIn();
-            Call(login, handler, login, EventArgs.Empty);
+            Press(login, item);
             Form f = Application.OpenForms.Cast<Form>().Last(x => x.Owner == login);
             if (from > 0) Dates(f, from, to);
             return f;
@@ -54,10 +54,10 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
         static Form viewer;
 
         // Show pressed, then the report the new viewer holds (null when it shows none).
-        static ReportDocument Show<V>(Form f, string handler = "btnSHOW_Click") where V : Form
+        static ReportDocument Show<V>(Form f, string button = "btnSHOW") where V : Form
         {
             Messages.Clear();
-            Call(f, handler, f, EventArgs.Empty);
+            Press(f, button);
             viewer = OpenForm<V>();
             Assert.True(viewer.Visible);
             Assert.Empty(Messages);
@@ -71,10 +71,10 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
         static string Param(ReportDocument rd, string name) => Convert.ToString(rd.ParameterValues.First(p => p.Key == name).Value);
 
         // Escape asks, and OK closes the viewer.
-        static void Escape(string handler)
+        static void Escape()
         {
             Answer = DialogResult.OK;
-            Call(viewer, handler, viewer, new KeyEventArgs(Keys.Escape));
+            Raise(viewer, "KeyDown", new KeyEventArgs(Keys.Escape));
             Assert.Contains("DO YOU WANT TO CLOSE ?", Messages);
             Assert.True(viewer.IsDisposed);
         }
@@ -85,14 +85,14 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             Row(2, "No", "RS-1", "Type", "BILL", "BillToId", "RPTSALE1");
             Row(3, "No", "RS-2", "Type", "BILL", "BillToId", "RPTSALE1", "THStatus", "D");
             Row(9, "No", "RS-3", "Type", "BILL", "BillToId", "RPTSALE1");
-            Form f = Screen("sALEREPORTToolStripMenuItem_Click", 1, 5);
+            Form f = Screen("sALEREPORTToolStripMenuItem", 1, 5);
             Put(f, "txtBILLTOID", "RPTSALE1");
             Put(f, "cmbSTATUS", "COMPLETED");
             ReportDocument rd = Show<SALEREPORTFORM>(f);
             Assert.EndsWith("SALEREPORT.rpt", rd.FilePath);
             Assert.Equal(new[] { "RS-1" }, Col(rd, "TH_No"));
             Assert.Contains("BILL TO : RPTSALE1", Param(rd, "RPHeader"));
-            Escape("SALEREPORTFORM_KeyDown");
+            Escape();
             Put(f, "txtBILLTOID", "RPTNOSUCH");
             Assert.Null(Show<SALEREPORTFORM>(f));
         }
@@ -103,7 +103,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             Row(10, "No", "RB-1", "Type", "BILL", "BillType", "PCF-RACK", "BillToId", "RPTBH1");
             Row(10, "No", "RB-2", "Type", "BILL", "BillType", "PCF-RACK", "BillToId", "RPTBH1", "THStatus", "D");
             Row(10, "No", "RB-4", "Type", "CLAIM", "BillType", "FCI MDM-CLAIM", "BillToId", "RPTBH1");
-            Form f = Screen("bILLHISTORYREPORTToolStripMenuItem_Click", 10, 10);
+            Form f = Screen("bILLHISTORYREPORTToolStripMenuItem", 10, 10);
             Put(f, "txtBILLTOID", "RPTBH1");
             Put(f, "cmbBILLTYPE", "PCF-RACK");
             Put(f, "cmbSTATUS", "ALL");
@@ -124,7 +124,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             Row(12, "No", "RD-1", "Type", "RECEIPT", "TripType", "RPTHEAD", "BillToId", "RPTDB1");
             Row(12, "No", "RD-2", "Type", "PAYMENT", "TripType", "RPTHEAD", "BillToId", "RPTDB1");
             Row(20, "No", "RD-3", "Type", "RECEIPT", "TripType", "RPTHEAD", "BillToId", "RPTDB1");
-            Form f = Screen("dAYBOOKHEADREPORTToolStripMenuItem_Click", 11, 13);
+            Form f = Screen("dAYBOOKHEADREPORTToolStripMenuItem", 11, 13);
             Put(f, "txtLEDGERID", "RPTDB1");
             Put(f, "cmbDBHEAD", "RPTHEAD");
             Put(f, "cmbDATATYPE", "RECEIPT");
@@ -143,7 +143,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             Sett("RST10", 14, "DB SETTLEMENT", "RPTRECEIPT");
             Sett("RST9", 14, "AR SETTLEMENT", "RPTRECEIPT");
             Sett("RST8", 14, "OTHER", "RPTRECEIPT");
-            Form f = Screen("sETTLEMENTREPORTToolStripMenuItem_Click", 14, 15);
+            Form f = Screen("sETTLEMENTREPORTToolStripMenuItem", 14, 15);
             ReportDocument rd = Show<SETTLEMENTREPORTFORM>(f);
             Assert.EndsWith("\\SETTLEMENTREPORT.rpt", rd.FilePath);
             Assert.Equal(new[] { "RST9", "RST10" }, Col(rd, "SETTBILLNO"));
@@ -160,7 +160,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             Row(16, "ChallanNo", "PC-1", "Type", "Trip", "Trip", "Y", "CTB", "", "CLocation", "RPTPC");
             Row(16, "ChallanNo", "PC-2", "Type", "Trip", "Trip", "Y", "CTB", "Y", "CLocation", "RPTPC");
             Row(16, "ChallanNo", "PC-3", "Type", "RR Trip", "Match", "Y", "CLocation", "RPTPC");
-            Form f = Screen("tRIPNCTBPENDINGToolStripMenuItem_Click", 16, 16);
+            Form f = Screen("tRIPNCTBPENDINGToolStripMenuItem", 16, 16);
             Put(f, "txtCENTER", "RPTPC");
             ReportDocument rd = Show<PENDINGTRIPNCTBFORM>(f);
             Assert.Equal(new[] { "PC-1", "PC-3" }, Sorted(rd, "TH_ChallanNo"));
@@ -175,7 +175,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
         {
             Row(18, "No", "RE-1", "Type", "Trip", "VehicleNo", "RPTVEH1", "CLocation", "RPTEC", "Fooding", 100m, "SubFirm", Unit2);
             Row(18, "No", "RE-2", "Type", "Trip", "VehicleNo", "RPTVEH2", "CLocation", "RPTEC", "Fooding", 50m);
-            Form f = Screen("tRIPEXPENSESBILLINGToolStripMenuItem_Click", 18, 18);
+            Form f = Screen("tRIPEXPENSESBILLINGToolStripMenuItem", 18, 18);
             Put(f, "cmbSUBFIRM", Unit2);
             Put(f, "txtCENTER", "RPTEC");
             ReportDocument rd = Show<TRIPEXPENSESFORM>(f);
@@ -211,10 +211,10 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             .Select(r => string.Join(" ", new[] { "TH_BAG", "TH_" + col + "Rate", "TH_" + col + "Amount" }.Select(c => Convert.ToDecimal(r[c]).ToString("0.##")))).OrderBy(x => x).ToArray();
 
         [Fact]
-        public void LoadingLabourByCentreOrRoute() => LabourReport<TRIPLOADINGLABOURFORM>("tRIPLOADINGLABOURToolStripMenuItem_Click", "RPTLC", "LOADING", "Loading");
+        public void LoadingLabourByCentreOrRoute() => LabourReport<TRIPLOADINGLABOURFORM>("tRIPLOADINGLABOURToolStripMenuItem", "RPTLC", "LOADING", "Loading");
 
         [Fact]
-        public void UnloadingLabourByCentreOrRoute() => LabourReport<TRIPUNLOADINGLABOURFORM>("tRIPUNLOADINGLABOURToolStripMenuItem_Click", "RPTUC", "UNLOADING", "Unloading");
+        public void UnloadingLabourByCentreOrRoute() => LabourReport<TRIPUNLOADINGLABOURFORM>("tRIPUNLOADINGLABOURToolStripMenuItem", "RPTUC", "UNLOADING", "Unloading");
 
         [Fact]
         public void ReceiptVouchersOfSubFirmInNumberOrder()
@@ -222,7 +222,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             Row(22, "ARReceiptNo", "RRV10", "Prefix", "RRV", "Type", "AR", "TripType", "RECEIPT", "SubFirm", Unit2);
             Row(22, "ARReceiptNo", "RRV9", "Prefix", "RRV", "Type", "AR", "TripType", "RECEIPT", "SubFirm", Unit2);
             Row(22, "ARReceiptNo", "RRV8", "Prefix", "RRV", "Type", "AR", "TripType", "RECEIPT");
-            Form f = Screen("rECEIPTVOUCHERREPORTToolStripMenuItem_Click", 22, 22);
+            Form f = Screen("rECEIPTVOUCHERREPORTToolStripMenuItem", 22, 22);
             Put(f, "cmbSUBFIRM", Unit2);
             ReportDocument rd = Show<RECEIPTVOUCHERREPORTFORM>(f);
             Assert.Equal(new[] { "RRV9", "RRV10" }, Col(rd, "TH_ARReceiptNo"));
@@ -239,7 +239,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
         {
             Row(24, "ARReceiptNo", "RPV2", "Prefix", "RPV", "Type", "PAYMENT", "SubFirm", Unit2);
             Row(24, "ARReceiptNo", "RPV1", "Prefix", "RPV", "Type", "AS", "SubFirm", Unit2);
-            Form f = Screen("pAYMENTVOUCHERREPORTToolStripMenuItem_Click", 24, 25);
+            Form f = Screen("pAYMENTVOUCHERREPORTToolStripMenuItem", 24, 25);
             Put(f, "cmbSUBFIRM", Unit2);
             ReportDocument rd = Show<PAYMENTVOUCHERREPORTFORM>(f);
             Assert.Equal(new[] { "RPV1", "RPV2" }, Col(rd, "TH_ARReceiptNo"));
@@ -254,16 +254,16 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             Query("insert into TELRONO_PARTYMASTER (PartyId,PartyName) values ('RPTRP1','RPT REPRINT PARTY')");
             Row(27, "ARReceiptNo", "RRP1", "Type", "RECEIPT", "BillToId", "RPTRP1", "AMOUNT", 300m);
             Sett("RRP1", 27, "DB SETTLEMENT", "RECEIPT");
-            Form f = Screen("btnRECEIPTENTRY_Click");
+            Form f = Screen("btnRECEIPTENTRY");
             Put(f, "txtVOUCHERNO", "RRP1");
-            ReportDocument rd = Show<REPRINTRECEIPTPAYMENTFORM>(f, "btnREPRINT_Click");
+            ReportDocument rd = Show<REPRINTRECEIPTPAYMENTFORM>(f, "btnREPRINT");
             Assert.EndsWith("GA5-AR1-RECEIPT.rpt", rd.FilePath);
             Assert.Equal(new[] { "RPT REPRINT PARTY" }, Col(rd, "PartyName"));
             Assert.Equal(new[] { "CASH" }, Col(rd.Subreports[0], "SETTBILLMODE"));
             Assert.Equal("False", Param(rd, "PRINTIMAGE"));
-            Escape("REPRINTRECEIPTPAYMENTFORM_KeyDown");
+            Escape();
             Put(f, "txtVOUCHERNO", "RRPNONE");
-            Assert.Null(Show<REPRINTRECEIPTPAYMENTFORM>(f, "btnREPRINT_Click"));
+            Assert.Null(Show<REPRINTRECEIPTPAYMENTFORM>(f, "btnREPRINT"));
         }
     }
 }

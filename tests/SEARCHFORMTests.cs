@@ -26,7 +26,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
                 Exec("insert into PCSNP_TRIPHISTORY(TH_Prefix,TH_No,TH_Date,TH_BillToId,TH_BillToName,TH_BiltyDate,TH_BiltyNo,TH_VehicleNo,TH_TMaterial,TH_BAGKG,TH_BAG,TH_Weight,TH_KMDIST,TH_KattRate,TH_KattAmt,TH_GROSSAMOUNT,TH_AMOUNT," +
                      "TH_EntryType,TH_TripType,TH_GenType,TH_BillType,TH_Type,TH_THStatus,Session,SubFirm,Firm) values('',@no,@d,@id,'SEARCH PARTY',@d,@ch,'MH31AB1234','UREA',50,100,5,10,200,1000,1000,2000," +
                      "'','','','PCF-RACK','BILL','C',@ss,@sf,@f)", "@no", billno, "@d", new DateTime(2026, 5, 4), "@id", billno + "P", "@ch", challan, "@ss", session, "@sf", subfirm, "@f", firm);
-            Call(login, "gENERATEBILLRACKToolStripMenuItem_Click", login, EventArgs.Empty);
+            Press(login, "gENERATEBILLRACKToolStripMenuItem");
             GENERATEBILLRACK rack = OpenForm<GENERATEBILLRACK>();
             Get<RadioButton>(rack, "rbtnONEMODIFY").Checked = true;
             Get<RadioButton>(rack, "rbtnTWOMODIFY").Checked = true;
@@ -42,12 +42,12 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
         public void PickingABillLoadsItIntoTheTabThatAskedForIt()
         {
             GENERATEBILLRACK rack = RackWithBill("SEARCH SUBFIRM A", "SRCH-A1");
-            Call(rack, "pbONEBILLHELP_Click", rack, EventArgs.Empty);
+            Press(rack, "pbONEBILLHELP");
             SEARCHFORM search = OpenForm<SEARCHFORM>();
             DataGridView list = Get<DataGridView>(search, "dgvBILLLIST");
             Assert.Equal(new[] { "SRCH-A1" }, list.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["TH_No"].Value.ToString()));
             list.CurrentCell = list.Rows[0].Cells[0];
-            Call(search, "dgvBILLLIST_KeyDown", list, new KeyEventArgs(Keys.Enter));
+            Raise(list, "KeyDown", new KeyEventArgs(Keys.Enter));
             Assert.True(search.IsDisposed);
             Assert.Equal("SRCH-A1", Get<TextBox>(rack, "txtONEINVOICENO").Text);
             Assert.Equal(2, Get<DataGridView>(rack, "dgvPCFRACK").Rows.Count);
@@ -58,7 +58,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
         {
             GENERATEBILLRACK rack = RackWithBill("SEARCH SUBFIRM B", "SRCH-B1");
             Get<TextBox>(rack, "txtONEINVOICENO").Text = "SRCH-B1";
-            Call(rack, "pbONESHOW_Click", rack, EventArgs.Empty);
+            Press(rack, "pbONESHOW");
             BILLPRINTFORM preview = OpenForm<BILLPRINTFORM>();
             CrystalReportViewer viewer = Get<CrystalReportViewer>(preview, "crystalReportViewer1");
             DataGridView rows = (DataGridView)viewer.Controls["rowsGrid"], param = (DataGridView)viewer.Controls["paramGrid"];
@@ -74,7 +74,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
         public void ABillTypeWithNoSavedBillsListsNothing()
         {
             GENERATEBILLRACK rack = RackWithBill("SEARCH SUBFIRM C", "SRCH-C1");
-            Call(rack, "pbTWOBILLHELP_Click", rack, EventArgs.Empty);
+            Press(rack, "pbTWOBILLHELP");
             SEARCHFORM search = OpenForm<SEARCHFORM>();
             Assert.Equal(0, Get<DataGridView>(search, "dgvBILLLIST").Rows.Count);
             search.Close();

@@ -13,7 +13,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
     {
         static SHOWPCFIFFCOFCIDATA Open(LOGIN login)
         {
-            Call(login, "pCFIFFCOFCIDETAILToolStripMenuItem_Click", login, EventArgs.Empty);
+            Press(login, "pCFIFFCOFCIDETAILToolStripMenuItem");
             return OpenForm<SHOWPCFIFFCOFCIDATA>();
         }
 
@@ -33,7 +33,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
 
         static DataGridView Search(SHOWPCFIFFCOFCIDATA spd)
         {
-            Call(spd, "btnSEARCH_Click", spd, EventArgs.Empty);
+            Press(spd, "btnSEARCH");
             return C<DataGridView>(spd, "dgvPCFIFFCOENTRY");
         }
 
@@ -58,8 +58,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             C<MaskedTextBox>(spd, "maskedTBToDate").Text = "";
             var name = C<TextBox>(spd, "txtPARTYNAME");
             name.Text = "SPDP1 NAME";
-            Call(spd, "txtPARTYNAME_KeyUp", name, new KeyEventArgs(Keys.E));
-            Call(spd, "txtPARTYNAME_KeyDown", name, new KeyEventArgs(Keys.Return));
+            Raise(name, "KeyUp", new KeyEventArgs(Keys.E));
+            Raise(name, "KeyDown", new KeyEventArgs(Keys.Return));
             Assert.Equal("SPDP1", C<TextBox>(spd, "txtPARTYID").Text);
             DataGridView grid = Search(spd);
             Assert.Equal(new[] { "SPDC1", "SPDC2" }, Column(grid, "TH_ChallanNo"));
@@ -68,8 +68,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
 
             // A name typed over the picked one, not picked from its list, takes the party out of the filter.
             name.Text = "NO SUCH PARTY";
-            Call(spd, "txtPARTYNAME_KeyUp", name, new KeyEventArgs(Keys.Y));
-            Call(spd, "txtPARTYNAME_Leave", name, EventArgs.Empty);
+            Raise(name, "KeyUp", new KeyEventArgs(Keys.Y));
+            Raise(name, "Leave", EventArgs.Empty);
             Assert.Equal("", C<TextBox>(spd, "txtPARTYID").Text);
         }
 
@@ -100,7 +100,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             string path = Get<string>(spd, "gridoneexcelpath").Replace('\\', '/');
             File.Delete(path);
             // Opening the workbook needs a desktop handler; under Mono here there is none.
-            try { Call(spd, "btnEXCEL_Click", spd, EventArgs.Empty); } catch (Win32Exception) { }
+            try { Press(spd, "btnEXCEL"); } catch (Win32Exception) { }
 
             using (var wb = new XLWorkbook(path))
             {

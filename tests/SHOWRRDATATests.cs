@@ -33,13 +33,13 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
         // The screen as LOGIN opens it, with the RR picked in its find screen.
         static SHOWRRDATA Found(LOGIN login, string rr)
         {
-            Call(login, "rRDETAILToolStripMenuItem_Click", login, EventArgs.Empty);
+            Press(login, "rRDETAILToolStripMenuItem");
             SHOWRRDATA srr = OpenForm<SHOWRRDATA>();
-            Call(srr, "pbFINDENTRY_Click", srr, EventArgs.Empty);
+            Press(srr, "pbFINDENTRY");
             FINDRRENTRY find = OpenForm<FINDRRENTRY>();
             Get<TextBox>(find, "txtSEARCH").Text = rr;
             Assert.Equal(1, Get<DataGridView>(find, "dgvENTRY").Rows.Count);
-            Call(find, "PICKENTRY", 0);
+            Raise(Get<DataGridView>(find, "dgvENTRY"), "CellDoubleClick", new DataGridViewCellEventArgs(0, 0));
             return srr;
         }
 
@@ -48,7 +48,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
         {
             string path = Get<string>(srr, pathfield).Replace('\\', '/');
             File.Delete(path);
-            try { Call(srr, button, srr, EventArgs.Empty); } catch (Win32Exception) { }
+            try { Press(srr, button); } catch (Win32Exception) { }
             return new XLWorkbook(path);
         }
 
@@ -72,7 +72,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             LOGIN login = LoggedIn();
             RR(login, "SRR-2", true);
             SHOWRRDATA srr = Found(login, "SRR-2");
-            using (XLWorkbook wb = Export(srr, "btnEXCELRRDETAIL_Click", "rrdetailexcelpath"))
+            using (XLWorkbook wb = Export(srr, "btnEXCELRRDETAIL", "rrdetailexcelpath"))
             {
                 IXLWorksheet ws = wb.Worksheet("RR");
                 Assert.Equal("SRR RACK", ws.Cell("B2").GetString());
@@ -103,7 +103,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             LOGIN login = LoggedIn();
             RR(login, "SRR-3", true);
             SHOWRRDATA srr = Found(login, "SRR-3");
-            using (XLWorkbook wb = Export(srr, "btnEXCELRRPAYMENT_Click", "rrpaymentexcelpath"))
+            using (XLWorkbook wb = Export(srr, "btnEXCELRRPAYMENT", "rrpaymentexcelpath"))
             {
                 IXLWorksheet ws = wb.Worksheet("RR VEHICLE PAYMENT");
                 Assert.Equal("SRR RACK", ws.Cell("A1").GetString());
@@ -124,7 +124,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             Assert.Equal(0, Get<DataGridView>(srr, "dgvRRONE").Rows.Count);
             string path = Get<string>(srr, "rrdetailexcelpath").Replace('\\', '/');
             File.Delete(path);
-            Call(srr, "btnEXCELRRDETAIL_Click", srr, EventArgs.Empty);
+            Press(srr, "btnEXCELRRDETAIL");
             Assert.Contains("NO RR TRIP TO EXPORT", Messages);
             Assert.False(File.Exists(path));
         }

@@ -26,7 +26,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             Call(login, "LOGINLOAD");
             Get<TextBox>(login, "txtUID").Text = user;
             Get<TextBox>(login, "txtPWD").Text = password;
-            Call(login, "btnLogin_Click", login, EventArgs.Empty);
+            Press(login, "btnLogin");
             return login;
         }
 
@@ -38,13 +38,11 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             AnswerMessageBoxes();
             Answer = DialogResult.Yes;
             Messages.Clear();
+            // Shown as Program.Main shows it: Form1_Load reads SETTING.ini and runs the licence check,
+            // which on this unenrolled machine opens CONFIGUREDATABASE and loads no session.
             var login = new LOGIN();
-            // Its window handle, without showing it (which would run Form1_Load): child screens call back on it.
-            login.Handle.ToString();
-            // The switches Form1_Load reads from SETTING.ini before its licence check.
-            var ini = new IniFile(@"C:\TMSSOFTWAREREPORTS\SETTING.ini");
-            Set(login, "askclosemain", ini.IniReadValue("SP", "ASKCLOSEMAIN"));
-            Set(login, "mfctrlexec", ini.IniReadValue("SP", "MFCTRLEXEC"));
+            login.Show();
+            Application.DoEvents();
             return login;
         }
 
@@ -68,6 +66,19 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             };
             answerer.Start();
         }
+
+        // A user's press of the named button, menu item or picture, through the control, so that it
+        // does nothing when the control's Click is not joined (a button only while it can be pressed).
+        public static void Press(object form, string control)
+        {
+            object c = Get<object>(form, control);
+            if (c is ToolStripItem item) item.PerformClick();
+            else if (c is Button button) button.PerformClick();
+            else Raise((Control)c, "Click", EventArgs.Empty);
+        }
+
+        // An event raised by the control itself, as a key, a leave or a cell click raises it.
+        public static void Raise(Control control, string name, EventArgs e) => Call(control, "On" + name, e);
 
         public static object Call(object target, string method, params object[] args)
         {
