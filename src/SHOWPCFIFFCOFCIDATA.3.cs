@@ -555,10 +555,10 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     {
                         txtPARTYID.Text = dgvBillToList.Rows[0].Cells[0].FormattedValue.ToString();
                         txtPARTYNAME.Text = dgvBillToList.Rows[0].Cells[1].FormattedValue.ToString();
-                        dgvBillToList.Focus();
+                        // The list is hidden before focus moves, so the box's Leave keeps the id
+                        // picked here; focus ends on the from-location box.
                         dgvBillToList.Visible = false;
-                        // Focus ends on the from-location box whatever the hide above did with
-                        // focus.
+                        dgvBillToList.Focus();
                         txtFROMLOCATION.Focus();
                     }
                 }

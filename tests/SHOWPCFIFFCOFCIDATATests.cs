@@ -57,6 +57,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             C<MaskedTextBox>(spd, "maskedTBFromDate").Text = "";
             C<MaskedTextBox>(spd, "maskedTBToDate").Text = "";
             var name = C<TextBox>(spd, "txtPARTYNAME");
+            // Typed into the box, and its first listed party taken with Enter there.
+            name.Focus();
             name.Text = "SPDP1 NAME";
             Raise(name, "KeyUp", new KeyEventArgs(Keys.E));
             Raise(name, "KeyDown", new KeyEventArgs(Keys.Return));
