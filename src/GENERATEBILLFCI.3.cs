@@ -325,7 +325,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 txtONEDISTKM.Text = dgvFCIMDMCLAIM.Rows[ex.RowIndex].Cells[13].FormattedValue.ToString();
                 txtONEPMTFAIR.Text = dgvFCIMDMCLAIM.Rows[ex.RowIndex].Cells[14].FormattedValue.ToString();
                 txtONEPMTAMOUNT.Text = dgvFCIMDMCLAIM.Rows[ex.RowIndex].Cells[15].FormattedValue.ToString();
-                txtONEGAMOUNT.Text = dgvFCIMDMCLAIM.Rows[ex.RowIndex].Cells[16].FormattedValue.ToString();
+                txtONEGAMOUNT.Text = dgvFCIMDMCLAIM.Rows[ex.RowIndex].Cells[20].FormattedValue.ToString();
                 
                 txtONEPMTFAIR.Focus();
             }

@@ -35,6 +35,16 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
         // Two challans of the firm (100 bags of 50 kg each) claimed on the first tab at a fare of 123.45; returns the claim number.
         static string SaveClaim(GENERATEBILLFCI f, string party, params string[] challans)
         {
+            AddClaimLines(f, challans);
+            Text(f, "txtONEBILLTOID", party);
+            Text(f, "txtONEBILLTONAME", party);
+            Text(f, "cmbONEFROMMONTH", "April");
+            Press(f, "btnSAVE");
+            return Query("select TH_No from PCSNP_TRIPHISTORY where TH_BiltyNo=@ch and TH_Type='CLAIM' and TH_THStatus='C'", "@ch", challans[0]).Rows[0][0].ToString();
+        }
+
+        static void AddClaimLines(GENERATEBILLFCI f, params string[] challans)
+        {
             string firm = Get<string>(f, "organization"), session = Get<string>(f, "session");
             foreach (string ch in challans)
             {
@@ -47,11 +57,6 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
                 Text(f, "txtONEPMTFAIR", "123.45");
                 Press(f, "btnONEADD");
             }
-            Text(f, "txtONEBILLTOID", party);
-            Text(f, "txtONEBILLTONAME", party);
-            Text(f, "cmbONEFROMMONTH", "April");
-            Press(f, "btnSAVE");
-            return Query("select TH_No from PCSNP_TRIPHISTORY where TH_BiltyNo=@ch and TH_Type='CLAIM' and TH_THStatus='C'", "@ch", challans[0]).Rows[0][0].ToString();
         }
 
         // A Form-A bill raised from the claim with a charge of +2.5 %.
@@ -103,6 +108,20 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             Assert.Equal("Y", Challan("FC1-B"));
             Assert.NotEqual("", Text(f, "txtONECLAIMNO"));
             Assert.NotEqual(shown, Text(f, "txtONECLAIMNO"));
+        }
+
+        [Fact]
+        public void ClaimLineDoubleClickedAndAddedAgainKeepsItsGross()
+        {
+            var f = Open("FCIPARTY7");
+            AddClaimLines(f, "FC7-A", "FC7-B");
+            var grid = Get<DataGridView>(f, "dgvFCIMDMCLAIM");
+            Raise(grid, "CellDoubleClick", new DataGridViewCellEventArgs(3, 1));
+            Assert.Equal("FC7-B", Text(f, "txtONECHALLANNO"));
+            Press(f, "btnONEADD");
+            Assert.Equal(2, grid.Rows.Count);
+            Assert.Equal(617.25m, decimal.Parse(grid.Rows[1].Cells[20].FormattedValue.ToString()));
+            Assert.Equal("1234.5", Text(f, "txtONETOTAMOUNT"));
         }
 
         [Fact]
