@@ -20,8 +20,6 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
         public void StartWithoutEnrolmentOpensConfigureDatabase()
         {
             LOGIN login = Started();
-            login.Show();
-            Application.DoEvents();
             Assert.NotNull(OpenForm<CONFIGUREDATABASE>());
             Assert.Equal(0, Get<ComboBox>(login, "cmbSession").Items.Count);
             login.Dispose();
