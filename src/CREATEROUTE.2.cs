@@ -839,9 +839,10 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             // Here txtPATH must name the workbook file itself, not the directory used by the
             // blank-format and export buttons. With Excel 12.0 and no HDR setting, the provider
             // treats the first row as column headers, so it is not read as data.
-            OleDbConnection selcon = new OleDbConnection(@"Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + Path.GetFullPath(this.txtPATH.Text.Trim()) + ";Extended Properties=Excel 12.0");
+            OleDbConnection selcon = new OleDbConnection();
             try
             {
+                selcon.ConnectionString = @"Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + Path.GetFullPath(this.txtPATH.Text.Trim()) + ";Extended Properties=Excel 12.0";
                 // The sheet must be named ROUTE. Otherwise the select fails and the catch shows
                 // the invalid-file message.
                 OleDbCommand sel = new OleDbCommand("select * from [ROUTE$]", selcon);

@@ -14,13 +14,20 @@ namespace System.Data.OleDb
 {
     public class OleDbConnection
     {
-        private readonly string dataSource;
+        private string dataSource = "";
         private bool open;
 
-        public OleDbConnection(string connectionString)
+        public OleDbConnection() { }
+
+        public OleDbConnection(string connectionString) { ConnectionString = connectionString; }
+
+        public string ConnectionString
         {
-            var builder = new DbConnectionStringBuilder { ConnectionString = connectionString };
-            dataSource = builder.TryGetValue("Data Source", out object ds) ? Convert.ToString(ds) : "";
+            set
+            {
+                var builder = new DbConnectionStringBuilder { ConnectionString = value };
+                dataSource = builder.TryGetValue("Data Source", out object ds) ? Convert.ToString(ds) : "";
+            }
         }
 
         public void Open()
