@@ -181,14 +181,13 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 gbagONE = 0; gweightONE = 0; grentONE = 0; gloadingONE = 0; gamountONE = 0;
                 for (int i = 0; i < dgvCASHRENT.Rows.Count; i++)
                 {
-                    // Bags may carry a fraction (a challan's 12.50 bags). A blank cell throws, and
-                    // the catch then stops the loop part way, leaving the totals and the dependent
-                    // boxes from the earlier run.
-                    gbagONE = gbagONE + Convert.ToDouble(dgvCASHRENT.Rows[i].Cells[10].FormattedValue.ToString());
-                    gweightONE = gweightONE + Convert.ToDouble(dgvCASHRENT.Rows[i].Cells[11].FormattedValue.ToString());
-                    grentONE = grentONE + Convert.ToDouble(dgvCASHRENT.Rows[i].Cells[14].FormattedValue.ToString());
-                    gloadingONE = gloadingONE + Convert.ToDouble(dgvCASHRENT.Rows[i].Cells[16].FormattedValue.ToString());
-                    gamountONE = gamountONE + Convert.ToDouble(dgvCASHRENT.Rows[i].Cells[19].FormattedValue.ToString());
+                    // Bags may carry a fraction (a challan's 12.50 bags). A blank or non-numeric
+                    // cell counts as 0, so the loop always covers every row.
+                    gbagONE = gbagONE + CellToDouble(dgvCASHRENT.Rows[i].Cells[10].FormattedValue);
+                    gweightONE = gweightONE + CellToDouble(dgvCASHRENT.Rows[i].Cells[11].FormattedValue);
+                    grentONE = grentONE + CellToDouble(dgvCASHRENT.Rows[i].Cells[14].FormattedValue);
+                    gloadingONE = gloadingONE + CellToDouble(dgvCASHRENT.Rows[i].Cells[16].FormattedValue);
+                    gamountONE = gamountONE + CellToDouble(dgvCASHRENT.Rows[i].Cells[19].FormattedValue);
                 }
                 txtONETOTBAG.Text = gbagONE.ToString();
                 txtONETOTWEIGHT.Text = gweightONE.ToString();
@@ -204,6 +203,11 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             }
             catch (Exception ex)
             { ex.ToString(); }
+        }
+        private static double CellToDouble(object value)
+        {
+            double result;
+            return double.TryParse(Convert.ToString(value), out result) ? result : 0;
         }
         /// <summary>
         /// The challan count is the number of distinct values in column 3, so several lines from
