@@ -83,9 +83,11 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             #region INSERTPARTIAL
 
                             // Each grid row becomes one BILL line and then marks its source
-                            // challan as billed. Every command opens and closes the connection
-                            // itself, and no transaction covers the loop. If row n fails, rows 0
-                            // to n-1 and their challan flags stay in the database.
+                            // challan as billed. Every command runs on one open connection
+                            // inside a transaction that is committed after the ARBILL row. If row
+                            // n fails, nothing of this bill stays in the database.
+                            con.Open();
+                            SqlTransaction tranone = con.BeginTransaction();
                             for (int i = 0; i < dgvCASHRENT.Rows.Count; i++)
                             {
                                 // A BILL line repeats the invoice-level totals (extra charges,
@@ -101,7 +103,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                        "TH_THStatus,TH_AddDate,TH_Uid,Session,SubFirm,Firm)values(@TH_Prefix,@TH_No,@TH_Date,@TH_BillToId,@TH_BillToName," +
                                        "@TH_PType,@TH_Month,@TH_Year,@TH_FromWP,@TH_ToWP,@TH_BiltyDate,@TH_BiltyNo,@TH_VehicleNo,@TH_VehicleType,@TH_FPartyId,@TH_FPartyName,@TH_TPartyId,@TH_TPartyName,@TH_FLocation,@TH_TLocation,@TH_TMaterial,@TH_BAGKG,@TH_BAG,@TH_Weight,@TH_KMDIST,@TH_KattRate,@TH_KattAmt,@TH_LoadingRate,@TH_LoadingAmount,@TH_UnLoadingRate,@TH_UnLoadingAmount,@TH_GROSSAMOUNT,@TH_EXTRAAL,@TH_EXTRALABEL3,@TH_EXTRA,@TH_ROUNDOFF,@TH_GROSSAMOUNTDISC,@TH_TDSPER,@TH_TDSAMT,@TH_TDSROUNDOFF,@TH_AMOUNT," +
                                        "@TH_EntryType,@TH_TripType,@TH_GenType,@TH_BillType,@TH_Type,@TH_THStatus,@TH_AddDate,@TH_Uid,@Session,@SubFirm,@Firm)";
-                                cmd = new SqlCommand(insertpartial, con);
+                                cmd = new SqlCommand(insertpartial, con, tranone);
                                 cmd.Parameters.AddWithValue("@TH_Prefix", seriesprefixone);
                                 cmd.Parameters.AddWithValue("@TH_No", txtONEINVOICENO.Text.Trim());
                                 // Convert.ToDateTime parses the picker text with the current
@@ -175,12 +177,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 // Every line is written with status "C", both on first save and on
                                 // re-save in modify mode.
                                 cmd.Parameters.AddWithValue("@TH_THStatus", "C");
-                                // Formatting as dd/MM/yyyy and parsing back removes the time of
-                                // day. The parse uses the current culture, so on a month-first
-                                // culture a day above 12 fails and a day of 12 or less swaps day
-                                // and month. For example, 5 March becomes "05/03/2024", which a
-                                // month-first culture reads as 3 May.
-                                cmd.Parameters.AddWithValue("@TH_AddDate", System.Convert.ToDateTime(System.DateTime.Now.ToString("dd/MM/yyyy")));//ADDDATE
+                                // Taking the date part removes the time of day. No text is
+                                // parsed, so the current culture cannot change the date.
+                                cmd.Parameters.AddWithValue("@TH_AddDate", System.DateTime.Now.Date);//ADDDATE
                                 cmd.Parameters.AddWithValue("@TH_Uid", buid);
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 // SubFirm on bill rows is the firm chosen in the combo. Challan
@@ -188,9 +187,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 // instead.
                                 cmd.Parameters.AddWithValue("@SubFirm", cmbONEFIRM.Text.Trim());
                                 cmd.Parameters.AddWithValue("@Firm", organization);
-                                con.Open();
                                 cmd.ExecuteNonQuery();
-                                con.Close();
 
                                 #region MODIFYCHALLANONEFLAG
 
@@ -200,7 +197,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 // on.
                                 string modifychallanoneflag = "update PCSNP_TRIPHISTORY set TH_CTB=@TH_CTB,TH_CTBNO=@TH_CTBNO,TH_CTBDate=@TH_CTBDate where TH_ChallanNo=@TH_ChallanNo" +
                                  " and TH_EntryType=@TH_EntryType and TH_TripType=@TH_TripType and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
-                                cmd = new SqlCommand(modifychallanoneflag, con);
+                                cmd = new SqlCommand(modifychallanoneflag, con, tranone);
                                 cmd.Parameters.AddWithValue("@TH_CTB", "Y");
                                 cmd.Parameters.AddWithValue("@TH_CTBNO", txtONEINVOICENO.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_CTBDate", System.Convert.ToDateTime(dateOneBill.Text));
@@ -218,9 +215,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 // find challans.
                                 cmd.Parameters.AddWithValue("@SubFirm", organization);
                                 cmd.Parameters.AddWithValue("@Firm", organization);
-                                con.Open();
                                 cmd.ExecuteNonQuery();
-                                con.Close();
 
                                 #endregion MODIFYCHALLANONEFLAG
                             }
@@ -238,7 +233,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                  "TH_EntryType,TH_TripType,TH_GenType,TH_BillType,TH_Type,TH_THStatus,TH_AddDate,TH_UId,Session,SubFirm,Firm)values(@TH_Prefix,@TH_No,@TH_ARRECEIPTNO,@TH_Date,@TH_BillToId,@TH_BillToName," +
                                 "@TH_ROUNDOFF,@TH_TDSPER,@TH_TDSAMT,@TH_GROSSAMOUNTDISC,@TH_TDSROUNDOFF,@TH_AMOUNT,@TH_DR,@TH_CR," +
                                  "@TH_EntryType,@TH_TripType,@TH_GenType,@TH_BillType,@TH_Type,@TH_THStatus,@TH_AddDate,@TH_Uid,@Session,@SubFirm,@Firm)";
-                            cmd = new SqlCommand(insertfull, con);
+                            cmd = new SqlCommand(insertfull, con, tranone);
                             cmd.Parameters.AddWithValue("@TH_Prefix", seriesprefixone);
                             cmd.Parameters.AddWithValue("@TH_No", txtONEINVOICENO.Text.Trim());
                             // SQL Server matches parameter names without regard to case, so
@@ -265,13 +260,13 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             cmd.Parameters.AddWithValue("@TH_BillType", "CASH RENT-BILL");//BILLENTRY
                             cmd.Parameters.AddWithValue("@TH_Type", "ARBILL");//TYPE
                             cmd.Parameters.AddWithValue("@TH_THStatus", "C");
-                            cmd.Parameters.AddWithValue("@TH_AddDate", System.Convert.ToDateTime(System.DateTime.Now.ToString("dd/MM/yyyy")));//ADDDATE
+                            cmd.Parameters.AddWithValue("@TH_AddDate", System.DateTime.Now.Date);//ADDDATE
                             cmd.Parameters.AddWithValue("@TH_Uid", buid);
                             cmd.Parameters.AddWithValue("@Session", session);
                             cmd.Parameters.AddWithValue("@SubFirm", cmbONEFIRM.Text.Trim());
                             cmd.Parameters.AddWithValue("@Firm", organization);
-                            con.Open();
                             cmd.ExecuteNonQuery();
+                            tranone.Commit();
                             con.Close();
 
                             #endregion INSERTFULL
@@ -341,10 +336,13 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
 
                         // Modify rebuilds the bill. It unflags the old challans, deletes the old
                         // BILL lines, inserts the current grid rows, flags their challans again,
-                        // and then updates or creates the ARBILL row. Nothing runs inside a
-                        // transaction, so a failure partway leaves the bill in a partial state.
+                        // and then updates or creates the ARBILL row. All of it runs inside one
+                        // transaction, so a failure partway leaves the bill as it was.
                         if (rbtnONEMODIFY.Checked == true)//MODIFY
                         {
+                            con.Open();
+                            SqlTransaction tranone = con.BeginTransaction();
+
                             #region MODIFYCHALLANONEFALSE
 
                             // This must run before the delete below. The subquery reads the
@@ -352,7 +350,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             // lines are deleted there is nothing left to find the old challans by.
                             string modifychallanonefalse = "UPDATE PCSNP_TRIPHISTORY SET TH_CTB=@TH_CTB,TH_CTBNo=@TH_CTBNo,TH_CTBDate=@TH_CTBDate WHERE TH_ChallanNo IN (SELECT TH_BiltyNo FROM PCSNP_TRIPHISTORY where TH_No=@TH_No and TH_EntryType=@TH_EntryType and TH_TripType=@TH_TripType and TH_GenType=@TH_GenType and TH_BillType=@TH_BillType and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm)" +
                                 " and TH_EntryType=@TH_EntryType and TH_TripType=@TH_TripType and TH_Type=@TH_ChallanType and Session=@Session and SubFirm=@ChallanSubFirm and Firm=@Firm";
-                            cmd = new SqlCommand(modifychallanonefalse, con);
+                            cmd = new SqlCommand(modifychallanonefalse, con, tranone);
                             // The billed flag and the invoice number are cleared to empty strings,
                             // while the billed date is set to NULL.
                             cmd.Parameters.AddWithValue("@TH_CTB", "");
@@ -371,9 +369,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             cmd.Parameters.AddWithValue("@SubFirm", cmbONEFIRM.Text.Trim());
                             cmd.Parameters.AddWithValue("@ChallanSubFirm", organization);
                             cmd.Parameters.AddWithValue("@Firm", organization);
-                            con.Open();
                             cmd.ExecuteNonQuery();
-                            con.Close();
 
                             #endregion MODIFYCHALLANONEFALSE
 
@@ -383,7 +379,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             // row survives, so it keeps its identity and is updated in place
                             // further down.
                             string modifydel = "delete from PCSNP_TRIPHISTORY where TH_No=@TH_No and TH_EntryType=@TH_EntryType and TH_TripType=@TH_TripType and TH_GenType=@TH_GenType and TH_BillType=@TH_BillType and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
-                            cmd = new SqlCommand(modifydel, con);
+                            cmd = new SqlCommand(modifydel, con, tranone);
                             cmd.Parameters.AddWithValue("@TH_No", txtONEINVOICENO.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_EntryType", cmbONEENTRYTYPE.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_TripType", cmbONETRIPTYPE.Text.Trim());
@@ -393,9 +389,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             cmd.Parameters.AddWithValue("@Session", session);
                             cmd.Parameters.AddWithValue("@SubFirm", cmbONEFIRM.Text.Trim());
                             cmd.Parameters.AddWithValue("@Firm", organization);
-                            con.Open();
                             cmd.ExecuteNonQuery();
-                            con.Close();
 
                             #endregion DELETEONE
 
@@ -414,7 +408,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                        "TH_THStatus,TH_AddDate,TH_Uid,Session,SubFirm,Firm)values(@TH_Prefix,@TH_No,@TH_Date,@TH_BillToId,@TH_BillToName," +
                                        "@TH_PType,@TH_Month,@TH_Year,@TH_FromWP,@TH_ToWP,@TH_BiltyDate,@TH_BiltyNo,@TH_VehicleNo,@TH_VehicleType,@TH_FPartyId,@TH_FPartyName,@TH_TPartyId,@TH_TPartyName,@TH_FLocation,@TH_TLocation,@TH_TMaterial,@TH_BAGKG,@TH_BAG,@TH_Weight,@TH_KMDIST,@TH_KattRate,@TH_KattAmt,@TH_LoadingRate,@TH_LoadingAmount,@TH_UnLoadingRate,@TH_UnLoadingAmount,@TH_GROSSAMOUNT,@TH_EXTRAAL,@TH_EXTRALABEL3,@TH_EXTRA,@TH_ROUNDOFF,@TH_GROSSAMOUNTDISC,@TH_TDSPER,@TH_TDSAMT,@TH_TDSROUNDOFF,@TH_AMOUNT," +
                                        "@TH_EntryType,@TH_TripType,@TH_GenType,@TH_BillType,@TH_Type,@TH_THStatus,@TH_AddDate,@TH_Uid,@Session,@SubFirm,@Firm)";
-                                cmd = new SqlCommand(modifyinsertpartial, con);
+                                cmd = new SqlCommand(modifyinsertpartial, con, tranone);
                                 // seriesprefixone is not refreshed in modify mode. The prefix
                                 // written is whatever the field holds at this moment.
                                 cmd.Parameters.AddWithValue("@TH_Prefix", seriesprefixone);
@@ -472,15 +466,13 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 cmd.Parameters.AddWithValue("@SubFirm", cmbONEFIRM.Text.Trim());
                                 cmd.Parameters.AddWithValue("@Firm", organization);
-                                con.Open();
                                 cmd.ExecuteNonQuery();
-                                con.Close();
 
                                 #region MODIFYCHALLANONETRUE
 
                                 string modifychallanonetrue = "update PCSNP_TRIPHISTORY set TH_CTB=@TH_CTB,TH_CTBNO=@TH_CTBNO,TH_CTBDate=@TH_CTBDate where TH_ChallanNo=@TH_ChallanNo" +
                                 " and TH_EntryType=@TH_EntryType and TH_TripType=@TH_TripType and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
-                                cmd = new SqlCommand(modifychallanonetrue, con);
+                                cmd = new SqlCommand(modifychallanonetrue, con, tranone);
                                 cmd.Parameters.AddWithValue("@TH_CTB", "Y");
                                 cmd.Parameters.AddWithValue("@TH_CTBNO", txtONEINVOICENO.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_CTBDate", System.Convert.ToDateTime(dateOneBill.Text));
@@ -491,9 +483,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 cmd.Parameters.AddWithValue("@SubFirm", organization);
                                 cmd.Parameters.AddWithValue("@Firm", organization);
-                                con.Open();
                                 cmd.ExecuteNonQuery();
-                                con.Close();
 
                                 #endregion MODIFYCHALLANONETRUE
                             }
@@ -502,22 +492,21 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
 
                             #region MODIFYFULLINSERT
 
-                            // The connection is opened before the command is built, so that the
+                            // The connection is already open inside the transaction, so the
                             // reader can run immediately.
-                            con.Open();
                             string modifyselect = "select TH_ARReceiptNo from PCSNP_TRIPHISTORY where TH_ARReceiptNo=@TH_ARReceiptNo and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
-                            cmd = new SqlCommand(modifyselect, con);
+                            cmd = new SqlCommand(modifyselect, con, tranone);
                             cmd.Parameters.AddWithValue("@TH_ARReceiptNo", txtONEINVOICENO.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_Type", "ARBILL");
                             cmd.Parameters.AddWithValue("@Session", session);
                             cmd.Parameters.AddWithValue("@SubFirm", cmbONEFIRM.Text.Trim());
                             cmd.Parameters.AddWithValue("@Firm", organization);
                             SqlDataReader dr1 = cmd.ExecuteReader();
-                            // HasRows must be read before the connection closes. Closing the
-                            // connection also closes the reader, after which HasRows can no longer
-                            // be read.
+                            // HasRows must be read before the reader closes, after which HasRows
+                            // can no longer be read. The reader is closed before the next command
+                            // runs on the connection.
                             bool verify1 = (dr1 == null) ? false : dr1.HasRows;
-                            con.Close();
+                            dr1.Close();
 
                             // The ARBILL row is updated if it exists and inserted otherwise. This
                             // keeps exactly one receivable row for the invoice, even when the
@@ -531,7 +520,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                  "TH_ROUNDOFF=@TH_ROUNDOFF,TH_TDSPER=@TH_TDSPER,TH_TDSAMT=@TH_TDSAMT,TH_GROSSAMOUNTDISC=@TH_GROSSAMOUNTDISC,TH_TDSROUNDOFF=@TH_TDSROUNDOFF,TH_AMOUNT=@TH_AMOUNT,TH_DR=@TH_DR,TH_CR=@TH_CR," +
                                 "TH_EntryType=@TH_EntryType,TH_TripType=@TH_TripType,TH_GenType=@TH_GenType,TH_BillType=@TH_BillType,TH_Type=@TH_Type,TH_THStatus=@TH_THStatus,TH_ModifyDate=@TH_ModifyDate,TH_MUid=@TH_MUid where TH_ARReceiptNo=@TH_ARReceiptNo" +
                                 " and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
-                                cmd = new SqlCommand(modifyupdate, con);
+                                cmd = new SqlCommand(modifyupdate, con, tranone);
                                 cmd.Parameters.AddWithValue("@TH_No", txtONEINVOICENO.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_Date", System.Convert.ToDateTime(dateOneBill.Text));
                                 cmd.Parameters.AddWithValue("@TH_BillToId", txtONEBILLTOID.Text.Trim());
@@ -558,9 +547,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 cmd.Parameters.AddWithValue("@SubFirm", cmbONEFIRM.Text.Trim());
                                 cmd.Parameters.AddWithValue("@Firm", organization);
-                                con.Open();
                                 cmd.ExecuteNonQuery();
-                                con.Close();
                             }
                             else
                             {
@@ -571,7 +558,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                  "TH_EntryType,TH_TripType,TH_GenType,TH_BillType,TH_Type,TH_THStatus,TH_AddDate,TH_UId,Session,SubFirm,Firm)values(@TH_Prefix,@TH_No,@TH_ARRECEIPTNO,@TH_Date,@TH_BillToId,@TH_BillToName," +
                                  "@TH_ROUNDOFF,@TH_TDSPER,@TH_TDSAMT,@TH_GROSSAMOUNTDISC,@TH_TDSROUNDOFF,@TH_AMOUNT,@TH_DR,@TH_CR," +
                                  "@TH_EntryType,@TH_TripType,@TH_GenType,@TH_BillType,@TH_Type,@TH_THStatus,@TH_AddDate,@TH_Uid,@Session,@SubFirm,@Firm)";
-                                cmd = new SqlCommand(modifyisnert, con);
+                                cmd = new SqlCommand(modifyisnert, con, tranone);
                                 cmd.Parameters.AddWithValue("@TH_Prefix", seriesprefixone);
                                 cmd.Parameters.AddWithValue("@TH_No", txtONEINVOICENO.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_ARReceiptNo", txtONEINVOICENO.Text.Trim());
@@ -597,10 +584,10 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 cmd.Parameters.AddWithValue("@SubFirm", cmbONEFIRM.Text.Trim());
                                 cmd.Parameters.AddWithValue("@Firm", organization);
-                                con.Open();
                                 cmd.ExecuteNonQuery();
-                                con.Close();
                             }
+                            tranone.Commit();
+                            con.Close();
 
                             #endregion MODIFYFULLINSERT
 
@@ -1135,8 +1122,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             catch (SqlException show)
             {
                 // A SqlException is caught first so that database errors are reported. Both
-                // handlers show the full exception text, including its stack trace. Anything
-                // already written before the failure stays in the database.
+                // handlers show the full exception text, including its stack trace. On the
+                // challan tab, closing the connection rolls back the uncommitted transaction; on
+                // the other tab anything already written stays in the database.
                 System.Windows.Forms.MessageBox.Show(show.ToString());
             }
             catch (Exception show)

@@ -115,7 +115,27 @@ END",
 
         public void Close() { Inner.Close(); }
 
+        public SqlTransaction BeginTransaction()
+        {
+            try { return new SqlTransaction(Inner.BeginTransaction()); }
+            catch (MySqlException e) { throw new SqlException(e); }
+        }
+
         public void Dispose() { Inner.Dispose(); }
+    }
+
+    // A transaction on an open connection; closing the connection before Commit rolls it back.
+    public class SqlTransaction
+    {
+        internal SqlTransaction(MySqlTransaction inner) { Inner = inner; }
+
+        internal MySqlTransaction Inner { get; }
+
+        public void Commit()
+        {
+            try { Inner.Commit(); }
+            catch (MySqlException e) { throw new SqlException(e); }
+        }
     }
 
     public class SqlParameter
@@ -187,14 +207,22 @@ END",
             Connection = connection;
         }
 
+        public SqlCommand(string cmdText, SqlConnection connection, SqlTransaction transaction) : this(cmdText, connection)
+        {
+            Transaction = transaction;
+        }
+
         public string CommandText { get; set; }
         public SqlConnection Connection { get; set; }
         public CommandType CommandType { get; set; } = CommandType.Text;
+        public SqlTransaction Transaction { get; set; }
         public SqlParameterCollection Parameters { get; } = new SqlParameterCollection();
 
         public int ExecuteNonQuery() { return Run(c => c.ExecuteNonQuery()); }
 
         public SqlDataReader ExecuteReader() { return Run(c => new SqlDataReader(c.ExecuteReader())); }
+
+        public object ExecuteScalar() { return Run(c => c.ExecuteScalar()); }
 
         public void Dispose() { }
 
@@ -203,7 +231,7 @@ END",
         {
             try
             {
-                var c = new MySqlCommand { Connection = Connection?.Inner };
+                var c = new MySqlCommand { Connection = Connection?.Inner, Transaction = Transaction?.Inner };
                 var sent = new List<KeyValuePair<SqlParameter, MySqlParameter>>();
                 foreach (SqlParameter p in Parameters.Items)
                 {
@@ -261,6 +289,8 @@ END",
             try { return reader.Read(); }
             catch (MySqlException e) { throw new SqlException(e); }
         }
+
+        public void Close() { reader.Dispose(); }
 
         public void Dispose() { reader.Dispose(); }
     }
