@@ -152,11 +152,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@TH_Type", "CLAIM");
                                 // Status "C" is written on every row this screen creates.
                                 cmd.Parameters.AddWithValue("@TH_THStatus", "C");
-                                // Today's date is formatted as dd/MM/yyyy and then parsed back
-                                // with the current culture. This strips the time only if that
-                                // culture reads day-first text. Under a month-first culture, a day
-                                // above 12 throws.
-                                cmd.Parameters.AddWithValue("@TH_AddDate", Convert.ToDateTime(DateTime.Now.ToString("dd/MM/yyyy")));
+                                // Today's date is stored with its time part removed.
+                                cmd.Parameters.AddWithValue("@TH_AddDate", DateTime.Now.Date);
                                 cmd.Parameters.AddWithValue("@TH_Uid", buid);
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 cmd.Parameters.AddWithValue("@SubFirm", cmbONEFIRM.Text.Trim());
@@ -205,6 +202,12 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                         }
                         if (rbtnONEMODIFY.Checked)
                         {
+                            // Every bilty date cell is read before anything is released or
+                            // deleted, so a bad cell stops the save while the claim is still whole.
+                            for (int i = 0; i < dgvFCIMDMCLAIM.Rows.Count; i++)
+                            {
+                                Convert.ToDateTime(dgvFCIMDMCLAIM.Rows[i].Cells[2].FormattedValue.ToString());
+                            }
                             // Modify mode on the claim tab first releases the challans the saved
                             // claim points at. The subquery reads the claim rows' TH_BiltyNo
                             // values, so this must run before the delete below removes those rows.
@@ -232,6 +235,17 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             // rule the billing update in the insert loop uses.
                             cmd.Parameters.AddWithValue("@ChallanSubFirm", organization);
                             cmd.Parameters.AddWithValue("@Firm", organization); con.Open(); cmd.ExecuteNonQuery(); con.Close();
+                            // Keeps the billed mark of a claim already raised on a claim form so
+                            // it can be set again on the rewritten rows.
+                            string billedcheck = "select TH_CTBDate from PCSNP_TRIPHISTORY where TH_No=@TH_No and TH_BillType=@TH_BillType and TH_Type=@TH_Type and TH_CTB=@TH_CTB and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
+                            cmd = new SqlCommand(billedcheck, con);
+                            cmd.Parameters.AddWithValue("@TH_No", txtONECLAIMNO.Text.Trim());
+                            cmd.Parameters.AddWithValue("@TH_BillType", "FCI MDM-CLAIM");
+                            cmd.Parameters.AddWithValue("@TH_Type", "CLAIM");
+                            cmd.Parameters.AddWithValue("@TH_CTB", "Y");
+                            cmd.Parameters.AddWithValue("@Session", session);
+                            cmd.Parameters.AddWithValue("@SubFirm", cmbONEFIRM.Text.Trim());
+                            cmd.Parameters.AddWithValue("@Firm", organization); con.Open(); object billeddate = cmd.ExecuteScalar(); con.Close();
                             // The claim is rewritten by deleting all its rows and inserting one
                             // per grid row. A challan dropped from the grid stays released,
                             // because the update above already cleared it and only the rows still
@@ -325,6 +339,19 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@TH_Type", cmbONETYPE.Text.Trim());
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 cmd.Parameters.AddWithValue("@SubFirm", organization);
+                                cmd.Parameters.AddWithValue("@Firm", organization); con.Open(); cmd.ExecuteNonQuery(); con.Close();
+                            }
+                            if (billeddate != null)
+                            {
+                                string rebill = "update PCSNP_TRIPHISTORY set TH_CTB=@TH_CTB,TH_CTBDate=@TH_CTBDate where TH_No=@TH_No and TH_BillType=@TH_BillType and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
+                                cmd = new SqlCommand(rebill, con);
+                                cmd.Parameters.AddWithValue("@TH_CTB", "Y");
+                                cmd.Parameters.AddWithValue("@TH_CTBDate", billeddate);
+                                cmd.Parameters.AddWithValue("@TH_No", txtONECLAIMNO.Text.Trim());
+                                cmd.Parameters.AddWithValue("@TH_BillType", "FCI MDM-CLAIM");
+                                cmd.Parameters.AddWithValue("@TH_Type", "CLAIM");
+                                cmd.Parameters.AddWithValue("@Session", session);
+                                cmd.Parameters.AddWithValue("@SubFirm", cmbONEFIRM.Text.Trim());
                                 cmd.Parameters.AddWithValue("@Firm", organization); con.Open(); cmd.ExecuteNonQuery(); con.Close();
                             }
                             MessageBox.Show("CLAIM MEMO UPDATED SUCCESSFULLY");
@@ -547,9 +574,10 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             // carries the bill number. If one exists it is updated, otherwise it
                             // is inserted. Saving a modified bill repeatedly therefore leaves
                             // exactly one ARBILL row per bill number, sub-firm and session.
-                            string arentry = "select TH_ARReceiptNo from PCSNP_TRIPHISTORY where TH_ARReceiptNo=@TH_ARReceiptNo and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
+                            string arentry = "select TH_ARReceiptNo from PCSNP_TRIPHISTORY where TH_ARReceiptNo=@TH_ARReceiptNo and TH_Type=@TH_Type and TH_BillType=@TH_BillType and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
                             cmd = new SqlCommand(arentry, con);
                             cmd.Parameters.AddWithValue("@TH_ARReceiptNo", txtTWOCLAIMNO.Text.Trim());
+                            cmd.Parameters.AddWithValue("@TH_BillType", "FCI CLAIM-FORMA");
                             cmd.Parameters.AddWithValue("@TH_Type", "ARBILL");
                             cmd.Parameters.AddWithValue("@Session", session);
                             cmd.Parameters.AddWithValue("@SubFirm", cmbTWOFIRM.Text.Trim());
@@ -564,7 +592,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             {
                                 // @TH_Type appears both in SET and in WHERE with the single value
                                 // "ARBILL". The row keeps its type while being matched on it.
-                                string updatear = "update PCSNP_TRIPHISTORY set TH_No=@TH_No,TH_Date=@TH_Date,TH_BillToId=@TH_BillToId,TH_BillToName=@TH_BillToName,TH_ROUNDOFF=@TH_ROUNDOFF,TH_TDSPER=@TH_TDSPER,TH_TDSAMT=@TH_TDSAMT,TH_GROSSAMOUNTDISC=@TH_GROSSAMOUNTDISC,TH_TDSROUNDOFF=@TH_TDSROUNDOFF,TH_AMOUNT=@TH_AMOUNT,TH_DR=@TH_DR,TH_CR=@TH_CR,TH_EntryType=@TH_EntryType,TH_TripType=@TH_TripType,TH_GenType=@TH_GenType,TH_BillType=@TH_BillType,TH_Type=@TH_Type,TH_THStatus=@TH_THStatus,TH_ModifyDate=@TH_ModifyDate,TH_MUid=@TH_MUid where TH_ARReceiptNo=@TH_ARReceiptNo and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
+                                string updatear = "update PCSNP_TRIPHISTORY set TH_No=@TH_No,TH_Date=@TH_Date,TH_BillToId=@TH_BillToId,TH_BillToName=@TH_BillToName,TH_ROUNDOFF=@TH_ROUNDOFF,TH_TDSPER=@TH_TDSPER,TH_TDSAMT=@TH_TDSAMT,TH_GROSSAMOUNTDISC=@TH_GROSSAMOUNTDISC,TH_TDSROUNDOFF=@TH_TDSROUNDOFF,TH_AMOUNT=@TH_AMOUNT,TH_DR=@TH_DR,TH_CR=@TH_CR,TH_EntryType=@TH_EntryType,TH_TripType=@TH_TripType,TH_GenType=@TH_GenType,TH_BillType=@TH_BillType,TH_Type=@TH_Type,TH_THStatus=@TH_THStatus,TH_ModifyDate=@TH_ModifyDate,TH_MUid=@TH_MUid where TH_ARReceiptNo=@TH_ARReceiptNo and TH_Type=@TH_Type and TH_BillType=@TH_BillType and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
                                 cmd = new SqlCommand(updatear, con);
                                 cmd.Parameters.AddWithValue("@TH_No", txtTWOCLAIMNO.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_Date", Convert.ToDateTime(dateTwoEntry.Text));
@@ -792,6 +820,13 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                         }
                         if (rbtnTHREEMODIFY.Checked)
                         {
+                            // The bill date and every amount box are read before the old rows are
+                            // deleted, so bad text stops the save while the bill is still whole.
+                            Convert.ToDateTime(dateThreeBill.Text);
+                            foreach (Control amountbox in new Control[] { txtTHREEEXTRALABEL1, txtTHREEOTHCHG, txtTHREEGROUNDOFF, txtTHREEGTOTAL, txtTHREETDSPER, txtTHREETDSAMT, txtTHREETROUNDOFF, txtTHREETAMOUNT })
+                            {
+                                if (amountbox.Text.Trim().Length > 0) Convert.ToDecimal(amountbox.Text.Trim());
+                            }
                             // Sale-entry rows are always written with TH_TripType "FCI BILL", so
                             // the delete matches that value.
                             string delete = "delete from PCSNP_TRIPHISTORY where TH_No=@TH_No and TH_EntryType=@TH_EntryType and TH_TripType=@TH_TripType and TH_GenType=@TH_GenType and TH_BillType=@TH_BillType and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
@@ -872,9 +907,10 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             con.Open();
                             // Same existence check as on the claim-form tab. A sale bill has one
                             // ARBILL row regardless of how many grid rows it has.
-                            string arentry = "select TH_ARReceiptNo from PCSNP_TRIPHISTORY where TH_ARReceiptNo=@TH_ARReceiptNo and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
+                            string arentry = "select TH_ARReceiptNo from PCSNP_TRIPHISTORY where TH_ARReceiptNo=@TH_ARReceiptNo and TH_Type=@TH_Type and TH_BillType=@TH_BillType and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
                             cmd = new SqlCommand(arentry, con);
                             cmd.Parameters.AddWithValue("@TH_ARReceiptNo", txtTHREEBILLNO.Text.Trim());
+                            cmd.Parameters.AddWithValue("@TH_BillType", "FCI SALE-ENTRY");
                             cmd.Parameters.AddWithValue("@TH_Type", "ARBILL");
                             cmd.Parameters.AddWithValue("@Session", session);
                             cmd.Parameters.AddWithValue("@SubFirm", cmbTHREEFIRM.Text.Trim());
@@ -884,7 +920,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             con.Close();
                             if (arexists)
                             {
-                                string updatear = "update PCSNP_TRIPHISTORY set TH_No=@TH_No,TH_Date=@TH_Date,TH_BillToId=@TH_BillToId,TH_BillToName=@TH_BillToName,TH_ROUNDOFF=@TH_ROUNDOFF,TH_TDSPER=@TH_TDSPER,TH_TDSAMT=@TH_TDSAMT,TH_GROSSAMOUNTDISC=@TH_GROSSAMOUNTDISC,TH_TDSROUNDOFF=@TH_TDSROUNDOFF,TH_AMOUNT=@TH_AMOUNT,TH_DR=@TH_DR,TH_CR=@TH_CR,TH_EntryType=@TH_EntryType,TH_TripType=@TH_TripType,TH_GenType=@TH_GenType,TH_BillType=@TH_BillType,TH_Type=@TH_Type,TH_THStatus=@TH_THStatus,TH_ModifyDate=@TH_ModifyDate,TH_MUid=@TH_MUid where TH_ARReceiptNo=@TH_ARReceiptNo and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
+                                string updatear = "update PCSNP_TRIPHISTORY set TH_No=@TH_No,TH_Date=@TH_Date,TH_BillToId=@TH_BillToId,TH_BillToName=@TH_BillToName,TH_ROUNDOFF=@TH_ROUNDOFF,TH_TDSPER=@TH_TDSPER,TH_TDSAMT=@TH_TDSAMT,TH_GROSSAMOUNTDISC=@TH_GROSSAMOUNTDISC,TH_TDSROUNDOFF=@TH_TDSROUNDOFF,TH_AMOUNT=@TH_AMOUNT,TH_DR=@TH_DR,TH_CR=@TH_CR,TH_EntryType=@TH_EntryType,TH_TripType=@TH_TripType,TH_GenType=@TH_GenType,TH_BillType=@TH_BillType,TH_Type=@TH_Type,TH_THStatus=@TH_THStatus,TH_ModifyDate=@TH_ModifyDate,TH_MUid=@TH_MUid where TH_ARReceiptNo=@TH_ARReceiptNo and TH_Type=@TH_Type and TH_BillType=@TH_BillType and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
                                 cmd = new SqlCommand(updatear, con);
                                 cmd.Parameters.AddWithValue("@TH_No", txtTHREEBILLNO.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_Date", Convert.ToDateTime(dateThreeBill.Text));
