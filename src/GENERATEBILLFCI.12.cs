@@ -80,6 +80,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     txtONEDISTRICT.Text = r["TH_DropLocation"].ToString();
                     cmbONEENTRYTYPE.Text = r["TH_EntryType"].ToString(); cmbONETRIPTYPE.Text = r["TH_TripType"].ToString(); cmbONETYPE.Text = r["TH_GenType"].ToString();
                     obuid = r["TH_Uid"].ToString();
+                    dgvFCIMDMCLAIM.Rows.Clear();
                     foreach (DataRow line in dtBILLDETAIL.Rows)
                     {
                         rowONE = dgvFCIMDMCLAIM.Rows.Add();
