@@ -292,7 +292,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
         /// </summary>
         private void dgvFCIMDMCLAIM_CellContentClick(object sender, DataGridViewCellEventArgs ex)
         {
-            if (ex.ColumnIndex == 0)
+            if (ex.ColumnIndex == 0 && ex.RowIndex >= 0)
             {
                 dgvFCIMDMCLAIM.Rows.RemoveAt(ex.RowIndex);
                 GETTOTALONE();
@@ -307,6 +307,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
         /// </summary>
         private void dgvFCIMDMCLAIM_CellDoubleClick(object sender, DataGridViewCellEventArgs ex)
         {
+            if (ex.RowIndex < 0) return;
             if (ex.ColumnIndex == 2 || ex.ColumnIndex == 3 || ex.ColumnIndex == 4 ||
                 ex.ColumnIndex == 5 || ex.ColumnIndex == 6 || ex.ColumnIndex == 7 || 
                 ex.ColumnIndex == 8 || ex.ColumnIndex == 9)
