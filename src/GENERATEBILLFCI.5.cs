@@ -48,8 +48,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 da.SelectCommand.Parameters.AddWithValue("@Organization_Name", cmbTWOFIRM.Text.Trim());
                 ds = new DataSet();
                 da.Fill(ds, "TELRONO_ORGANIZATION");
-                // With no firm row, the phone, email and tax numbers keep the values from any
-                // previous print.
+                // With no firm row, the phone, email and tax numbers are left blank.
                 if (ds.Tables["TELRONO_ORGANIZATION"].Rows.Count > 0)
                 {
                     phno = ds.Tables["TELRONO_ORGANIZATION"].Rows[0]["Phone_No"].ToString();
@@ -59,6 +58,16 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     cstno = ds.Tables["TELRONO_ORGANIZATION"].Rows[0]["CST_No"].ToString();
                     msmeno = ds.Tables["TELRONO_ORGANIZATION"].Rows[0]["MSME_No"].ToString();
                     panno = ds.Tables["TELRONO_ORGANIZATION"].Rows[0]["PAN_No"].ToString();
+                }
+                else
+                {
+                    phno = "";
+                    mobno = "";
+                    emailid = "";
+                    gstinno = "";
+                    cstno = "";
+                    msmeno = "";
+                    panno = "";
                 }
                 // The inner join to the letterhead table means a bill whose sub-firm has no
                 // letterhead row returns no rows, and so nothing is printed.
