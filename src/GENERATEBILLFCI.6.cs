@@ -74,8 +74,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
 
                 da.Fill(ds, "TELRONO_ORGANIZATION");
 
-                // If no organisation row is found, the contact fields keep their earlier values
-                // and those are printed.
+                // If no organisation row is found, the contact fields are printed blank.
                 if (ds.Tables["TELRONO_ORGANIZATION"].Rows.Count > 0)
                 {
 
@@ -92,6 +91,10 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     msmeno = ds.Tables["TELRONO_ORGANIZATION"].Rows[0]["MSME_No"].ToString();
 
                     panno = ds.Tables["TELRONO_ORGANIZATION"].Rows[0]["PAN_No"].ToString();
+                }
+                else
+                {
+                    phno = ""; mobno = ""; emailid = ""; gstinno = ""; cstno = ""; msmeno = ""; panno = "";
                 }
 
 
@@ -116,7 +119,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     "TELRONO_TRIPHISTORY.TH_AMOUNT,TELRONO_TRIPHISTORY.TH_EntryType,TELRONO_TRIPHISTORY.TH_TripType,TELRONO_TRIPHISTORY.TH_GenType,TELRONO_TRIPHISTORY.TH_BillType,TELRONO_TRIPHISTORY.TH_Type," +
                     "TELRONO_PARTYMASTER.PartyName,TELRONO_PARTYMASTER.Address,TELRONO_PARTYMASTER.Area,TELRONO_PARTYMASTER.City,TELRONO_PARTYMASTER.State,TELRONO_PARTYMASTER.StateCode,TELRONO_PARTYMASTER.Pincode,TELRONO_PARTYMASTER.PanNo," +
                     "TELRONO_PARTYMASTER.GSTIN,TELRONO_PARTYMASTER.CustomerType,TELRONO_HEADERFOOTER.PRINTIMAGE,TELRONO_HEADERFOOTER.LOGOIMAGE FROM TELRONO_TRIPHISTORY INNER JOIN TELRONO_PARTYMASTER ON " +
-                    "TELRONO_TRIPHISTORY.TH_BillToId=TELRONO_PARTYMASTER.PartyId INNER JOIN TELRONO_HEADERFOOTER ON TELRONO_TRIPHISTORY.SubFirm=TELRONO_HEADERFOOTER.SUBFIRM where " +
+                    "TELRONO_TRIPHISTORY.TH_BillToId=TELRONO_PARTYMASTER.PartyId LEFT JOIN TELRONO_HEADERFOOTER ON TELRONO_TRIPHISTORY.SubFirm=TELRONO_HEADERFOOTER.SUBFIRM where " +
                     "TELRONO_TRIPHISTORY.TH_No=@TH_No and TELRONO_TRIPHISTORY.TH_BillType=@TH_BillType and TELRONO_TRIPHISTORY.TH_Type=@TH_Type and TELRONO_TRIPHISTORY.Session=@Session and TELRONO_TRIPHISTORY.SubFirm=@SubFirm and TELRONO_TRIPHISTORY.Firm=@Firm";
 
                 da = new SqlDataAdapter(query, con);
