@@ -482,6 +482,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             }
             catch (Exception ex)
             {
+                int num = (int)MessageBox.Show(ex.Message, "TOTAL", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
 
