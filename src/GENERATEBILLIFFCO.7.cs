@@ -19,8 +19,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
         /// Saves the bill on whichever tab is selected: the society form (tbpIFFCO) or the cash
         /// form (tbpIFFCOCASH). Each tab checks its fields in a fixed order and stops at the first
         /// failure, then writes in new or modify mode. Every statement opens and closes the shared
-        /// connection on its own. The finally block closes it again when an exception leaves it
-        /// open partway through.
+        /// connection on its own, except in society modify mode, where the statements share one
+        /// open connection and one transaction. The finally block closes it again when an
+        /// exception leaves it open partway through.
         /// </summary>
         private void btnSAVE_Click(object sender, EventArgs e)
         {
@@ -158,11 +159,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@TH_BillType", "IFFCO-SOCIETY");
                                 cmd.Parameters.AddWithValue("@TH_Type", "BILL");
                                 cmd.Parameters.AddWithValue("@TH_THStatus", "C");
-                                // Formatting then parsing strips the time, so only today's date is
-                                // stored. The round trip relies on the current culture reading
-                                // dd/MM/yyyy. For example, "05/03/2024" parses as 5 March only
-                                // under a day-first culture.
-                                cmd.Parameters.AddWithValue("@TH_AddDate", Convert.ToDateTime(DateTime.Now.ToString("dd/MM/yyyy")));
+                                // DateTime.Today carries no time, so only today's date is stored,
+                                // whatever the current culture.
+                                cmd.Parameters.AddWithValue("@TH_AddDate", DateTime.Today);
                                 // Stored under the user id, with the session and the selected
                                 // sub-firm (cmbONEFIRM) as the scope.
                                 cmd.Parameters.AddWithValue("@TH_Uid", buid);
@@ -236,7 +235,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             cmd.Parameters.AddWithValue("@TH_BillType", "IFFCO-SOCIETY");
                             cmd.Parameters.AddWithValue("@TH_Type", "ARBILL");
                             cmd.Parameters.AddWithValue("@TH_THStatus", "C");
-                            cmd.Parameters.AddWithValue("@TH_AddDate", Convert.ToDateTime(DateTime.Now.ToString("dd/MM/yyyy")));
+                            cmd.Parameters.AddWithValue("@TH_AddDate", DateTime.Today);
                             cmd.Parameters.AddWithValue("@TH_Uid", buid);
                             cmd.Parameters.AddWithValue("@Session", session);
                             cmd.Parameters.AddWithValue("@SubFirm", cmbONEFIRM.Text.Trim());
@@ -296,7 +295,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             // therefore end up unmarked.
                             string dataspvbills = "UPDATE TELRONO_TRIPHISTORY SET TH_CTB=@TH_CTB,TH_CTBNo=@TH_CTBNo,TH_CTBDate=@TH_CTBDate " +
                                 "WHERE TH_ChallanNo IN (SELECT TH_BiltyNo FROM TELRONO_TRIPHISTORY where TH_No=@TH_No and TH_EntryType=@TH_EntryType and TH_TripType=@TH_TripType and TH_GenType=@TH_GenType and TH_BillType=@TH_BillType and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm) and TH_EntryType=@TH_EntryType and TH_TripType=@TH_TripType and TH_Type=@TH_ChallanType and Session=@Session and SubFirm=@ChallanSubFirm and Firm=@Firm";
-                            cmd = new SqlCommand(dataspvbills, con);
+                            con.Open();
+                            SqlTransaction tran = con.BeginTransaction();
+                            cmd = new SqlCommand(dataspvbills, con, tran);
                             cmd.Parameters.AddWithValue("@TH_CTB", "");
                             cmd.Parameters.AddWithValue("@TH_CTBNO", "");
                             // A null date together with empty flags leaves the challan as never
@@ -318,15 +319,13 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             cmd.Parameters.AddWithValue("@SubFirm", cmbONEFIRM.Text.Trim());
                             cmd.Parameters.AddWithValue("@ChallanSubFirm", organization);
                             cmd.Parameters.AddWithValue("@Firm", organization);
-                            con.Open();
                             cmd.ExecuteNonQuery();
-                            con.Close();
 
 
                             // Only the BILL line rows of this invoice are deleted. The ARBILL
                             // receivable row stays, and is updated in place below.
                             string datadelete = "delete from TELRONO_TRIPHISTORY where TH_No=@TH_No  and TH_EntryType=@TH_EntryType and TH_TripType=@TH_TripType and TH_GenType=@TH_GenType and TH_BillType=@TH_BillType and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
-                            cmd = new SqlCommand(datadelete, con);
+                            cmd = new SqlCommand(datadelete, con, tran);
                             cmd.Parameters.AddWithValue("@TH_No", txtONEINVOICENO.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_EntryType", cmbONEENTRYTYPE.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_TripType", cmbONETRIPTYPE.Text.Trim());
@@ -336,9 +335,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             cmd.Parameters.AddWithValue("@Session", session);
                             cmd.Parameters.AddWithValue("@SubFirm", cmbONEFIRM.Text.Trim());
                             cmd.Parameters.AddWithValue("@Firm", organization);
-                            con.Open();
                             cmd.ExecuteNonQuery();
-                            con.Close();
 
 
                             // The lines are re-inserted from the grid as it stands now, so added
@@ -358,7 +355,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 "@TH_LoadingAmount,@TH_UnLoadingRate,@TH_UnLoadingAmount,@TH_GROSSAMOUNT,@TH_EXTRAAL,@TH_EXTRALABEL3,@TH_EXTRA,@TH_ROUNDOFF,@TH_GROSSAMOUNTDISC,@TH_TDSPER," +
                                 "@TH_TDSAMT,@TH_TDSROUNDOFF,@TH_AMOUNT,@TH_EntryType,@TH_TripType,@TH_GenType,@TH_BillType,@TH_Type,@TH_THStatus,@TH_AddDate,@TH_Uid," +
                                 "@Session,@SubFirm,@Firm)";
-                                cmd = new SqlCommand(datas, con);
+                                cmd = new SqlCommand(datas, con, tran);
                                 cmd.Parameters.AddWithValue("@TH_Prefix", seriesprefixone);
                                 cmd.Parameters.AddWithValue("@TH_No", txtONEINVOICENO.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_Date", Convert.ToDateTime(dateOneBill.Text));
@@ -408,19 +405,17 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@TH_BillType", "IFFCO-SOCIETY");
                                 cmd.Parameters.AddWithValue("@TH_Type", "BILL");
                                 cmd.Parameters.AddWithValue("@TH_THStatus", "C");
-                                cmd.Parameters.AddWithValue("@TH_AddDate", Convert.ToDateTime(DateTime.Now.ToString("dd/MM/yyyy")));
+                                cmd.Parameters.AddWithValue("@TH_AddDate", DateTime.Today);
                                 cmd.Parameters.AddWithValue("@TH_Uid", buid);
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 cmd.Parameters.AddWithValue("@SubFirm", cmbONEFIRM.Text.Trim());
                                 cmd.Parameters.AddWithValue("@Firm", organization);
-                                con.Open();
                                 cmd.ExecuteNonQuery();
-                                con.Close();
 
                                 // The challan is marked again for each line still on the bill.
                                 // This restores the flags the earlier unmark step cleared.
                                 string dataspvpbills = "update TELRONO_TRIPHISTORY set TH_CTB=@TH_CTB,TH_CTBNO=@TH_CTBNO,TH_CTBDate=@TH_CTBDate where TH_ChallanNo=@TH_ChallanNo and TH_EntryType=@TH_EntryType and TH_TripType=@TH_TripType and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
-                                cmd = new SqlCommand(dataspvpbills, con);
+                                cmd = new SqlCommand(dataspvpbills, con, tran);
                                 cmd.Parameters.AddWithValue("@TH_CTB", "Y");
                                 cmd.Parameters.AddWithValue("@TH_CTBNO", txtONEINVOICENO.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_CTBDate", Convert.ToDateTime(dateOneBill.Text));
@@ -431,27 +426,25 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 cmd.Parameters.AddWithValue("@SubFirm", organization);
                                 cmd.Parameters.AddWithValue("@Firm", organization);
-                                con.Open();
                                 cmd.ExecuteNonQuery();
-                                con.Close();
 
                             }
 
 
-                            // The connection is opened before the command is built, and HasRows is
-                            // read before Close. Reading it after Close would fail.
-                            con.Open();
-                            string datachallanarbill = "select TH_ARReceiptNo from TELRONO_TRIPHISTORY where TH_ARReceiptNo=@TH_ARReceiptNo and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
+                            // The connection is already open in the transaction, and HasRows is
+                            // read before the reader is closed. Reading it after Close would fail.
+                            string datachallanarbill = "select TH_ARReceiptNo from TELRONO_TRIPHISTORY where TH_ARReceiptNo=@TH_ARReceiptNo and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm and TH_BillType=@TH_BillType";
 
-                            cmd = new SqlCommand(datachallanarbill, con);
+                            cmd = new SqlCommand(datachallanarbill, con, tran);
                             cmd.Parameters.AddWithValue("@TH_ARReceiptNo", txtONEINVOICENO.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_Type", "ARBILL");
+                            cmd.Parameters.AddWithValue("@TH_BillType", "IFFCO-SOCIETY");
                             cmd.Parameters.AddWithValue("@Session", session);
                             cmd.Parameters.AddWithValue("@SubFirm", cmbONEFIRM.Text.Trim());
                             cmd.Parameters.AddWithValue("@Firm", organization);
                             SqlDataReader dr = cmd.ExecuteReader();
                             bool arbillexist = dr != null && dr.HasRows == true;
-                            con.Close();
+                            dr.Close();
                             // Updates the receivable row if one exists, otherwise creates it.
                             // Either way the bill ends with one ARBILL row under its number.
                             if (arbillexist)
@@ -461,9 +454,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 string dataupbillsarbill = "update TELRONO_TRIPHISTORY set TH_No=@TH_No,TH_Date=@TH_Date,TH_BillToId=@TH_BillToId,TH_BillToName=@TH_BillToName,TH_ROUNDOFF=@TH_ROUNDOFF,TH_TDSPER=@TH_TDSPER," +
                                 "TH_TDSAMT=@TH_TDSAMT,TH_GROSSAMOUNTDISC=@TH_GROSSAMOUNTDISC,TH_TDSROUNDOFF=@TH_TDSROUNDOFF,TH_AMOUNT=@TH_AMOUNT," +
                                 "TH_DR=@TH_DR,TH_CR=@TH_CR,TH_EntryType=@TH_EntryType,TH_TripType=@TH_TripType,TH_GenType=@TH_GenType," +
-                                "TH_BillType=@TH_BillType,TH_Type=@TH_Type,TH_THStatus=@TH_THStatus,TH_ModifyDate=@TH_ModifyDate,TH_MUid=@TH_MUid where TH_ARReceiptNo=@TH_ARReceiptNo and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
+                                "TH_BillType=@TH_BillType,TH_Type=@TH_Type,TH_THStatus=@TH_THStatus,TH_ModifyDate=@TH_ModifyDate,TH_MUid=@TH_MUid where TH_ARReceiptNo=@TH_ARReceiptNo and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm and TH_BillType=@TH_BillType";
 
-                                cmd = new SqlCommand(dataupbillsarbill, con);
+                                cmd = new SqlCommand(dataupbillsarbill, con, tran);
                                 cmd.Parameters.AddWithValue("@TH_No", txtONEINVOICENO.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_Date", Convert.ToDateTime(dateOneBill.Text));
                                 cmd.Parameters.AddWithValue("@TH_BillToId", txtONEBILLTOID.Text.Trim());
@@ -481,7 +474,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@TH_GenType", cmbONETYPE.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_BillType", "IFFCO-SOCIETY");
                                 cmd.Parameters.AddWithValue("@TH_THStatus", "C");
-                                cmd.Parameters.AddWithValue("@TH_ModifyDate", Convert.ToDateTime(DateTime.Now.ToString("dd/MM/yyyy")));
+                                cmd.Parameters.AddWithValue("@TH_ModifyDate", DateTime.Today);
                                 cmd.Parameters.AddWithValue("@TH_MUid", buid);
                                 cmd.Parameters.AddWithValue("@TH_ARReceiptNo", txtONEINVOICENO.Text.Trim());
                                 // @TH_Type fills both the SET and the WHERE clause, so the row
@@ -490,9 +483,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 cmd.Parameters.AddWithValue("@SubFirm", cmbONEFIRM.Text.Trim());
                                 cmd.Parameters.AddWithValue("@Firm", organization);
-                                con.Open();
                                 cmd.ExecuteNonQuery();
-                                con.Close();
                             }
                             else
                             {
@@ -505,7 +496,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 "values(@TH_Prefix,@TH_No,@TH_ARRECEIPTNO,@TH_Date,@TH_BillToId,@TH_BillToName,@TH_ROUNDOFF,@TH_TDSPER," +
                                 "@TH_TDSAMT,@TH_GROSSAMOUNTDISC,@TH_TDSROUNDOFF,@TH_AMOUNT,@TH_DR,@TH_CR,@TH_EntryType,@TH_TripType,@TH_GenType,@TH_BillType,@TH_Type,@TH_THStatus,@TH_AddDate,@TH_UId," +
                                 "@Session,@SubFirm,@Firm)";
-                                cmd = new SqlCommand(datasarrbs, con);
+                                cmd = new SqlCommand(datasarrbs, con, tran);
                                 cmd.Parameters.AddWithValue("@TH_Prefix", seriesprefixone);
                                 cmd.Parameters.AddWithValue("@TH_No", txtONEINVOICENO.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_ARReceiptNo", txtONEINVOICENO.Text.Trim());
@@ -526,15 +517,15 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@TH_BillType", "IFFCO-SOCIETY");
                                 cmd.Parameters.AddWithValue("@TH_Type", "ARBILL");
                                 cmd.Parameters.AddWithValue("@TH_THStatus", "C");
-                                cmd.Parameters.AddWithValue("@TH_AddDate", Convert.ToDateTime(DateTime.Now.ToString("dd/MM/yyyy")));
+                                cmd.Parameters.AddWithValue("@TH_AddDate", DateTime.Today);
                                 cmd.Parameters.AddWithValue("@TH_Uid", buid);
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 cmd.Parameters.AddWithValue("@SubFirm", cmbONEFIRM.Text.Trim());
                                 cmd.Parameters.AddWithValue("@Firm", organization);
-                                con.Open();
                                 cmd.ExecuteNonQuery();
-                                con.Close();
                             }
+                            tran.Commit();
+                            con.Close();
 
                             MessageBox.Show("BILL UPDATED SUCCESSFULLY");
                             if (MessageBox.Show("DO YOU WANT TO PRINT ? PRESS YES", "PRINT INFO", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
@@ -690,7 +681,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@TH_BillType", "IFFCO-CASH");
                                 cmd.Parameters.AddWithValue("@TH_Type", "BILL");
                                 cmd.Parameters.AddWithValue("@TH_THStatus", "C");
-                                cmd.Parameters.AddWithValue("@TH_AddDate", Convert.ToDateTime(DateTime.Now.ToString("dd/MM/yyyy")));
+                                cmd.Parameters.AddWithValue("@TH_AddDate", DateTime.Today);
                                 cmd.Parameters.AddWithValue("@TH_Uid", buid);
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 cmd.Parameters.AddWithValue("@SubFirm", cmbTWOFIRM.Text.Trim());
@@ -731,7 +722,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             cmd.Parameters.AddWithValue("@TH_BillType", "IFFCO-CASH");
                             cmd.Parameters.AddWithValue("@TH_Type", "ARBILL");
                             cmd.Parameters.AddWithValue("@TH_THStatus", "C");
-                            cmd.Parameters.AddWithValue("@TH_AddDate", Convert.ToDateTime(DateTime.Now.ToString("dd/MM/yyyy")));
+                            cmd.Parameters.AddWithValue("@TH_AddDate", DateTime.Today);
                             cmd.Parameters.AddWithValue("@TH_Uid", buid);
                             cmd.Parameters.AddWithValue("@Session", session);
                             cmd.Parameters.AddWithValue("@SubFirm", cmbTWOFIRM.Text.Trim());
@@ -862,7 +853,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@TH_BillType", "IFFCO-CASH");
                                 cmd.Parameters.AddWithValue("@TH_Type", "BILL");
                                 cmd.Parameters.AddWithValue("@TH_THStatus", "C");
-                                cmd.Parameters.AddWithValue("@TH_AddDate", Convert.ToDateTime(DateTime.Now.ToString("dd/MM/yyyy")));
+                                cmd.Parameters.AddWithValue("@TH_AddDate", DateTime.Today);
                                 cmd.Parameters.AddWithValue("@TH_Uid", buid);
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 cmd.Parameters.AddWithValue("@SubFirm", cmbTWOFIRM.Text.Trim());
@@ -877,11 +868,12 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             // HasRows is read while the connection is still open, as in the
                             // society branch.
                             con.Open();
-                            string datachallanarbill = "select TH_ARReceiptNo from TELRONO_TRIPHISTORY where TH_ARReceiptNo=@TH_ARReceiptNo and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
+                            string datachallanarbill = "select TH_ARReceiptNo from TELRONO_TRIPHISTORY where TH_ARReceiptNo=@TH_ARReceiptNo and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm and TH_BillType=@TH_BillType";
 
                             cmd = new SqlCommand(datachallanarbill, con);
                             cmd.Parameters.AddWithValue("@TH_ARReceiptNo", txtTWOINVOICENO.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_Type", "ARBILL");
+                            cmd.Parameters.AddWithValue("@TH_BillType", "IFFCO-CASH");
                             cmd.Parameters.AddWithValue("@Session", session);
                             cmd.Parameters.AddWithValue("@SubFirm", cmbTWOFIRM.Text.Trim());
                             cmd.Parameters.AddWithValue("@Firm", organization);
@@ -895,7 +887,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 string dataupbillsarbill = "update TELRONO_TRIPHISTORY set TH_No=@TH_No,TH_Date=@TH_Date,TH_BillToId=@TH_BillToId,TH_BillToName=@TH_BillToName,TH_ROUNDOFF=@TH_ROUNDOFF,TH_TDSPER=@TH_TDSPER," +
                                 "TH_TDSAMT=@TH_TDSAMT,TH_GROSSAMOUNTDISC=@TH_GROSSAMOUNTDISC,TH_TDSROUNDOFF=@TH_TDSROUNDOFF,TH_AMOUNT=@TH_AMOUNT," +
                                 "TH_DR=@TH_DR,TH_CR=@TH_CR,TH_EntryType=@TH_EntryType,TH_TripType=@TH_TripType,TH_GenType=@TH_GenType," +
-                                "TH_BillType=@TH_BillType,TH_Type=@TH_Type,TH_THStatus=@TH_THStatus,TH_ModifyDate=@TH_ModifyDate,TH_MUid=@TH_MUid where TH_ARReceiptNo=@TH_ARReceiptNo and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
+                                "TH_BillType=@TH_BillType,TH_Type=@TH_Type,TH_THStatus=@TH_THStatus,TH_ModifyDate=@TH_ModifyDate,TH_MUid=@TH_MUid where TH_ARReceiptNo=@TH_ARReceiptNo and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm and TH_BillType=@TH_BillType";
 
                                 cmd = new SqlCommand(dataupbillsarbill, con);
                                 cmd.Parameters.AddWithValue("@TH_No", txtTWOINVOICENO.Text.Trim());
@@ -915,7 +907,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@TH_GenType", cmbTWOTYPE.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_BillType", "IFFCO-CASH");
                                 cmd.Parameters.AddWithValue("@TH_THStatus", "C");
-                                cmd.Parameters.AddWithValue("@TH_ModifyDate", Convert.ToDateTime(DateTime.Now.ToString("dd/MM/yyyy")));
+                                cmd.Parameters.AddWithValue("@TH_ModifyDate", DateTime.Today);
                                 cmd.Parameters.AddWithValue("@TH_MUid", buid);
                                 cmd.Parameters.AddWithValue("@TH_ARReceiptNo", txtTWOINVOICENO.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_Type", "ARBILL");
@@ -956,7 +948,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@TH_BillType", "IFFCO-CASH");
                                 cmd.Parameters.AddWithValue("@TH_Type", "ARBILL");
                                 cmd.Parameters.AddWithValue("@TH_THStatus", "C");
-                                cmd.Parameters.AddWithValue("@TH_AddDate", Convert.ToDateTime(DateTime.Now.ToString("dd/MM/yyyy")));
+                                cmd.Parameters.AddWithValue("@TH_AddDate", DateTime.Today);
                                 cmd.Parameters.AddWithValue("@TH_Uid", buid);
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 cmd.Parameters.AddWithValue("@SubFirm", cmbTWOFIRM.Text.Trim());
@@ -1012,7 +1004,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             catch (SqlException ex)
             {
                 // Shows the full exception text. Rows already written before the failure stay in
-                // the table.
+                // the table, except in society modify mode, whose transaction is rolled back.
                 MessageBox.Show(ex.ToString());
             }
 
