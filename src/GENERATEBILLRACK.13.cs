@@ -63,6 +63,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     {
                         if (rbtnONENEW.Checked)
                         {
+                            CHECKONEVALUES();
                             // Each grid row writes one BILL trip line and then marks its delivery
                             // note. Every line repeats the bill-level totals, TDS and round-off
                             // taken from the text boxes.
@@ -92,8 +93,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@TH_FromWP", DBNull.Value);
                                 cmd.Parameters.AddWithValue("@TH_ToWP", DBNull.Value);
                                 // Cell 2 must hold text that Convert.ToDateTime can parse. An
-                                // empty or unparsable cell throws, and this aborts the save
-                                // partway through the rows.
+                                // empty or unparsable cell throws in CHECKONEVALUES, and this
+                                // aborts the save before any row is written.
                                 cmd.Parameters.AddWithValue("@TH_BiltyDate", Convert.ToDateTime(dgvPCFRACK.Rows[i].Cells[2].FormattedValue.ToString()));
                                 // The numeric grid cells (9–19) are passed as their formatted
                                 // display strings, not as numbers. The column types in the table
@@ -124,7 +125,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 // decimal throws a FormatException, and the catch at the end of
                                 // the method reports it. Each command opens, runs and closes on
                                 // its own without any shared transaction, so trip lines and flags
-                                // written before the exception remain in the table.
+                                // written before a later database error remain in the table.
                                 cmd.Parameters.AddWithValue("@TH_EXTRALABEL3", Convert.ToInt32(txtONEEXTRALABEL1.Text.Trim().Length) > 0 ? Convert.ToDecimal(txtONEEXTRALABEL1.Text.Trim()) : 0);
                                 cmd.Parameters.AddWithValue("@TH_EXTRA", Convert.ToInt32(txtONEOTHCHG.Text.Trim().Length) > 0 ? Convert.ToDecimal(txtONEOTHCHG.Text.Trim()) : 0);
                                 cmd.Parameters.AddWithValue("@TH_ROUNDOFF", Convert.ToInt32(txtONEGROUNDOFF.Text.Trim().Length) > 0 ? Convert.ToDecimal(txtONEGROUNDOFF.Text.Trim()) : 0);
@@ -139,12 +140,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@TH_BillType", "PCF-RACK");
                                 cmd.Parameters.AddWithValue("@TH_Type", "BILL");
                                 cmd.Parameters.AddWithValue("@TH_THStatus", "C");
-                                // Formatting the date as dd/MM/yyyy and parsing it back drops the
-                                // time of day. For example, 14:35 on the 5th becomes midnight on
-                                // the 5th. The parse follows the current culture, so the round
-                                // trip only yields the same day where that culture reads day-first
-                                // dates.
-                                cmd.Parameters.AddWithValue("@TH_AddDate", Convert.ToDateTime(DateTime.Now.ToString("dd/MM/yyyy")));
+                                // DateTime.Today drops the time of day. For example, 14:35 on
+                                // the 5th becomes midnight on the 5th, in any culture.
+                                cmd.Parameters.AddWithValue("@TH_AddDate", DateTime.Today);
                                 cmd.Parameters.AddWithValue("@TH_Uid", buid);
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 cmd.Parameters.AddWithValue("@SubFirm", cmbONEFIRM.Text.Trim());
@@ -207,7 +205,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             cmd.Parameters.AddWithValue("@TH_BillType", "PCF-RACK");
                             cmd.Parameters.AddWithValue("@TH_Type", "ARBILL");
                             cmd.Parameters.AddWithValue("@TH_THStatus", "C");
-                            cmd.Parameters.AddWithValue("@TH_AddDate", Convert.ToDateTime(DateTime.Now.ToString("dd/MM/yyyy")));
+                            cmd.Parameters.AddWithValue("@TH_AddDate", DateTime.Today);
                             cmd.Parameters.AddWithValue("@TH_Uid", buid);
                             cmd.Parameters.AddWithValue("@Session", session);
                             cmd.Parameters.AddWithValue("@SubFirm", cmbONEFIRM.Text.Trim());
@@ -273,6 +271,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                         // checked, so only one path runs per click.
                         if (rbtnONEMODIFY.Checked)
                         {
+                            CHECKONEVALUES();
                             // Modify runs in three steps, and their order matters. This step runs
                             // first because its subquery reads the delivery-note numbers
                             // (TH_BiltyNo) from the bill's existing BILL rows. Those rows are
@@ -383,7 +382,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@TH_BillType", "PCF-RACK");
                                 cmd.Parameters.AddWithValue("@TH_Type", "BILL");
                                 cmd.Parameters.AddWithValue("@TH_THStatus", "C");
-                                cmd.Parameters.AddWithValue("@TH_AddDate", Convert.ToDateTime(DateTime.Now.ToString("dd/MM/yyyy")));
+                                cmd.Parameters.AddWithValue("@TH_AddDate", DateTime.Today);
                                 cmd.Parameters.AddWithValue("@TH_Uid", buid);
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 cmd.Parameters.AddWithValue("@SubFirm", cmbONEFIRM.Text.Trim());
@@ -450,7 +449,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@TH_GenType", cmbONETYPE.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_BillType", "PCF-RACK");
                                 cmd.Parameters.AddWithValue("@TH_THStatus", "C");
-                                cmd.Parameters.AddWithValue("@TH_ModifyDate", Convert.ToDateTime(DateTime.Now.ToString("dd/MM/yyyy")));
+                                cmd.Parameters.AddWithValue("@TH_ModifyDate", DateTime.Today);
                                 cmd.Parameters.AddWithValue("@TH_MUid", buid);
                                 cmd.Parameters.AddWithValue("@TH_ARReceiptNo", txtONEINVOICENO.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_Type", "ARBILL");
@@ -488,7 +487,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@TH_BillType", "PCF-RACK");
                                 cmd.Parameters.AddWithValue("@TH_Type", "ARBILL");
                                 cmd.Parameters.AddWithValue("@TH_THStatus", "C");
-                                cmd.Parameters.AddWithValue("@TH_AddDate", Convert.ToDateTime(DateTime.Now.ToString("dd/MM/yyyy")));
+                                cmd.Parameters.AddWithValue("@TH_AddDate", DateTime.Today);
                                 cmd.Parameters.AddWithValue("@TH_Uid", buid);
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 cmd.Parameters.AddWithValue("@SubFirm", cmbONEFIRM.Text.Trim());
@@ -1463,6 +1462,24 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 // The connection is closed even if a command threw while it was open. Closing an
                 // already closed SqlConnection does nothing.
                 con.Close();
+            }
+        }
+
+        private void CHECKONEVALUES()
+        {
+            // Every date and amount the PCF save reads is parsed first, so a bad value throws
+            // before any row is written or changed.
+            Convert.ToDateTime(dateOneBill.Text);
+            for (int r = 0; r < dgvPCFRACK.Rows.Count; r++)
+            {
+                Convert.ToDateTime(dgvPCFRACK.Rows[r].Cells[2].FormattedValue.ToString());
+            }
+            foreach (System.Windows.Forms.Control box in new System.Windows.Forms.Control[] { txtONEEXTRALABEL1, txtONEOTHCHG, txtONEGROUNDOFF, txtONEGTOTAL, txtONETDSPER, txtONETDSAMT, txtONETROUNDOFF, txtONETAMOUNT })
+            {
+                if (box.Text.Trim().Length > 0)
+                {
+                    Convert.ToDecimal(box.Text.Trim());
+                }
             }
         }
     }
