@@ -280,14 +280,14 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 gamountTWO = 0;
                 for (int i = 0; i < dgvSAMITIRACK.Rows.Count; i++)
                 {
-                    // A blank or non-integer bag cell throws. The catch then leaves the totals
-                    // that were set so far and skips the follow-on calculations.
-                    gbagTWO = gbagTWO + Convert.ToInt32(dgvSAMITIRACK.Rows[i].Cells[10].FormattedValue.ToString());
-                    gweightTWO = gweightTWO + Convert.ToDouble(dgvSAMITIRACK.Rows[i].Cells[11].FormattedValue.ToString());
-                    grentTWO = grentTWO + Convert.ToDouble(dgvSAMITIRACK.Rows[i].Cells[14].FormattedValue.ToString());
-                    gloadingTWO = gloadingTWO + Convert.ToDouble(dgvSAMITIRACK.Rows[i].Cells[16].FormattedValue.ToString());
-                    gunloadingTWO = gunloadingTWO + Convert.ToDouble(dgvSAMITIRACK.Rows[i].Cells[18].FormattedValue.ToString());
-                    gamountTWO = gamountTWO + Convert.ToDouble(dgvSAMITIRACK.Rows[i].Cells[19].FormattedValue.ToString());
+                    // A blank cell counts as 0. A non-numeric cell throws, and the catch then
+                    // resets the totals, reports it and skips the follow-on calculations.
+                    gbagTWO = gbagTWO + Convert.ToInt32(CELLTEXTTWO(dgvSAMITIRACK.Rows[i], 10));
+                    gweightTWO = gweightTWO + Convert.ToDouble(CELLTEXTTWO(dgvSAMITIRACK.Rows[i], 11));
+                    grentTWO = grentTWO + Convert.ToDouble(CELLTEXTTWO(dgvSAMITIRACK.Rows[i], 14));
+                    gloadingTWO = gloadingTWO + Convert.ToDouble(CELLTEXTTWO(dgvSAMITIRACK.Rows[i], 16));
+                    gunloadingTWO = gunloadingTWO + Convert.ToDouble(CELLTEXTTWO(dgvSAMITIRACK.Rows[i], 18));
+                    gamountTWO = gamountTWO + Convert.ToDouble(CELLTEXTTWO(dgvSAMITIRACK.Rows[i], 19));
                 }
                 txtTWOTOTBAG.Text = gbagTWO.ToString();
                 txtTWOTOTWEIGHT.Text = gweightTWO.ToString();
@@ -304,7 +304,20 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 CALCULATETDSROUNDOFFTWO();
             }
             catch (Exception)
-            { }
+            {
+                gbagTWO = 0;
+                gweightTWO = 0;
+                grentTWO = 0;
+                gloadingTWO = 0;
+                gunloadingTWO = 0;
+                gamountTWO = 0;
+                MessageBox.Show("INVALID BAG OR AMOUNT VALUE IN GRID", "WRONG INPUT", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
+        }
+        private static string CELLTEXTTWO(DataGridViewRow row, int index)
+        {
+            string text = Convert.ToString(row.Cells[index].FormattedValue).Trim();
+            return string.IsNullOrEmpty(text) ? "0" : text;
         }
         /// <summary>
         /// The challan count is the number of distinct challan numbers in column 3, so several
