@@ -416,7 +416,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 txtBAGS.Text = NUMTEXT(r["TH_BAG"]);
                 txtWEIGHT.Text = NUMTEXT(r["TH_Weight"]);
                 txtLOADRATE.Text = NUMTEXT(r["TH_LoadingRate"]);
+                txtLOADAMOUNT.Text = NUMTEXT(r["TH_LoadingAmount"]);
                 txtUNLOADRATE.Text = NUMTEXT(r["TH_UnLoadingRate"]);
+                txtUNLOADAMOUNT.Text = NUMTEXT(r["TH_UnLoadingAmount"]);
                 cmbTRIP.Text = r["TH_Trip"].ToString() == "Y" ? "Y" : "N";
                 cmbMATCH.Text = r["TH_Match"].ToString() == "Y" ? "Y" : "N";
                 txtDRIVERID.Text = r["TH_DriverId"].ToString();
