@@ -69,8 +69,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.REPORT
                 rpheader += string.IsNullOrEmpty(tolocation) ? "\n" : "";
                 rpheader += string.IsNullOrEmpty(tolocation) ? "" : "TO : " + tolocation + "\n";
                 rpheader += string.IsNullOrEmpty(entrytype) ? "" : "ENTRY TYPE : " + entrytype + " ";
-                rpheader += string.IsNullOrEmpty(triptype) ? "" : "TYPE : " + triptype + " ";
-                rpheader += string.IsNullOrEmpty(type) ? "" : "TRIP TYPE : " + type + " \n";
+                rpheader += string.IsNullOrEmpty(triptype) ? "" : "TRIP TYPE : " + triptype + " ";
+                rpheader += string.IsNullOrEmpty(type) ? "" : "TYPE : " + type + " \n";
                 rpheader += string.IsNullOrEmpty(challanstatus) ? "" : "CHALLAN STATUS : " + challanstatus;
 
                 string a = ""; string d = "";
