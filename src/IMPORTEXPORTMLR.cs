@@ -138,9 +138,10 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             // format read the same text as a folder. No HDR setting is given, so the ACE provider
             // treats row 1 as headers and data is read from row 2. This matches the header row
             // that the blank format writes.
-            OleDbConnection excelcon = new OleDbConnection(@"Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + Path.GetFullPath(txtFILEPATH.Text.Trim()) + ";Extended Properties=Excel 12.0");
+            OleDbConnection excelcon = new OleDbConnection();
             try
             {
+                excelcon.ConnectionString = @"Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + Path.GetFullPath(txtFILEPATH.Text.Trim()) + ";Extended Properties=Excel 12.0";
                 // The sheet must be named exactly "Material", as MATERIALSHEET creates it. Columns
                 // are read by position (A = material, B = bag/kg), so header text is ignored but
                 // column order matters.
@@ -225,9 +226,10 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
 
         private void IMPORTLOCATIONSHEET()
         {
-            OleDbConnection excelcon = new OleDbConnection(@"Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + Path.GetFullPath(txtFILEPATH.Text.Trim()) + ";Extended Properties=Excel 12.0");
+            OleDbConnection excelcon = new OleDbConnection();
             try
             {
+                excelcon.ConnectionString = @"Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + Path.GetFullPath(txtFILEPATH.Text.Trim()) + ";Extended Properties=Excel 12.0";
                 string getexceldata = "select * from [Location$]";
                 OleDbCommand excelcom = new OleDbCommand(getexceldata, excelcon);
                 excelcon.Open();
@@ -287,9 +289,10 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
 
         private void IMPORTGROUPKMSHEET()
         {
-            OleDbConnection excelcon = new OleDbConnection(@"Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + Path.GetFullPath(txtFILEPATH.Text.Trim()) + ";Extended Properties=Excel 12.0");
+            OleDbConnection excelcon = new OleDbConnection();
             try
             {
+                excelcon.ConnectionString = @"Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + Path.GetFullPath(txtFILEPATH.Text.Trim()) + ";Extended Properties=Excel 12.0";
                 string getexceldata = "select * from [Group(KM)$]";
                 OleDbCommand excelcom = new OleDbCommand(getexceldata, excelcon);
                 excelcon.Open();
@@ -395,9 +398,10 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
 
         private void IMPORTRATEKMSHEET()
         {
-            OleDbConnection excelcon = new OleDbConnection(@"Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + Path.GetFullPath(txtFILEPATH.Text.Trim()) + ";Extended Properties=Excel 12.0");
+            OleDbConnection excelcon = new OleDbConnection();
             try
             {
+                excelcon.ConnectionString = @"Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + Path.GetFullPath(txtFILEPATH.Text.Trim()) + ";Extended Properties=Excel 12.0";
                 string getexceldata = "select * from [Rate(KM)$]";
                 OleDbCommand excelcom = new OleDbCommand(getexceldata, excelcon);
                 excelcon.Open();
@@ -477,9 +481,10 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
 
         private void IMPORTLOCATIONKMSHEET()
         {
-            OleDbConnection excelcon = new OleDbConnection(@"Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + Path.GetFullPath(txtFILEPATH.Text.Trim()) + ";Extended Properties=Excel 12.0");
+            OleDbConnection excelcon = new OleDbConnection();
             try
             {
+                excelcon.ConnectionString = @"Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + Path.GetFullPath(txtFILEPATH.Text.Trim()) + ";Extended Properties=Excel 12.0";
                 string getexceldata = "select * from [Location(KM)$]";
                 OleDbCommand excelcom = new OleDbCommand(getexceldata, excelcon);
                 excelcon.Open();
@@ -559,9 +564,10 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
 
         private void IMPORTFRLOCATIONSHEET()
         {
-            OleDbConnection excelcon = new OleDbConnection(@"Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + Path.GetFullPath(txtFILEPATH.Text.Trim()) + ";Extended Properties=Excel 12.0");
+            OleDbConnection excelcon = new OleDbConnection();
             try
             {
+                excelcon.ConnectionString = @"Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + Path.GetFullPath(txtFILEPATH.Text.Trim()) + ";Extended Properties=Excel 12.0";
                 // The sheet is named "Location(FR)" even though the combo item reads
                 // LOCATION(FREIGHT). This name must match the one FREIGHTKMSHEET creates.
                 string getexceldata = "select * from [Location(FR)$]";
