@@ -805,7 +805,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
         }
         private void dgvFCISALE_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
-            if (e.ColumnIndex == 0)
+            if (e.ColumnIndex == 0 && e.RowIndex >= 0)
             {
                 // Column 0 acts as the delete button. After a removal, both the totals and the
                 // distinct depot count have to be rebuilt.
@@ -820,6 +820,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
         {
             // Double-clicking column 0, 1, or anything above 9 does not load the row into the
             // entry boxes.
+            if (e.RowIndex < 0) return;
             if (e.ColumnIndex == 2 || e.ColumnIndex == 3 || e.ColumnIndex == 4 || e.ColumnIndex == 5 || e.ColumnIndex == 6 || e.ColumnIndex == 7 || e.ColumnIndex == 8 || e.ColumnIndex == 9)
             {
                 txtTHREEDEPOTNAME.Text = dgvFCISALE.Rows[e.RowIndex].Cells[2].FormattedValue.ToString();
