@@ -100,7 +100,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                       "TELRONO_PARTYMASTER.StateCode,TELRONO_PARTYMASTER.Pincode,TELRONO_PARTYMASTER.PanNo,	" +
                       "TELRONO_PARTYMASTER.GSTIN,TELRONO_PARTYMASTER.CustomerType,TELRONO_HEADERFOOTER.PRINTIMAGE,TELRONO_HEADERFOOTER.LOGOIMAGE	" +
                       "FROM TELRONO_TRIPHISTORY INNER JOIN TELRONO_PARTYMASTER ON TELRONO_TRIPHISTORY.TH_BillToId=TELRONO_PARTYMASTER.PartyId	" +
-                      "INNER JOIN TELRONO_HEADERFOOTER ON TELRONO_TRIPHISTORY.SubFirm=TELRONO_HEADERFOOTER.SUBFIRM	" +
+                      "LEFT JOIN TELRONO_HEADERFOOTER ON TELRONO_TRIPHISTORY.SubFirm=TELRONO_HEADERFOOTER.SUBFIRM	" +
                       "where TELRONO_TRIPHISTORY.TH_No=@TH_No and TELRONO_TRIPHISTORY.TH_BillType=@TH_BillType and TELRONO_TRIPHISTORY.TH_Type=@TH_Type	" +
                       "and TELRONO_TRIPHISTORY.Session=@Session and TELRONO_TRIPHISTORY.SubFirm=@SubFirm and TELRONO_TRIPHISTORY.Firm=@Firm order by LEFT(TELRONO_TRIPHISTORY.TH_BiltyNo,PATINDEX('%[0-9]%',TELRONO_TRIPHISTORY.TH_BiltyNo + '0')-1),   " +
                       "CONVERT(INT,SUBSTRING(TELRONO_TRIPHISTORY.TH_BiltyNo, PATINDEX('%[0-9]%', TELRONO_TRIPHISTORY.TH_BiltyNo), PATINDEX('%[0-9][^0-9]%', TELRONO_TRIPHISTORY.TH_BiltyNo + 't') - PATINDEX('%[0-9]%', TELRONO_TRIPHISTORY.TH_BiltyNo) + 1))";
@@ -113,8 +113,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 this.da.SelectCommand.Parameters.AddWithValue("@Firm", this.organization);
                 this.dt = new DataTable();
                 this.da.Fill(this.dt);
-                // Nothing prints when no bill rows match. The inner joins also drop rows whose
-                // bill-to party or sub-firm header/footer is missing.
+                // Nothing prints when no bill rows match. The inner join also drops rows whose
+                // bill-to party is missing.
                 if (this.dt.Rows.Count > 0)
                 {
                     ReportDocument document = new ReportDocument();

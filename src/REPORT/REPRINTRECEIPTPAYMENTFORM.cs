@@ -83,15 +83,14 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.REPORT
  TELRONO_TRIPHISTORY.TH_ROUNDOFF,TELRONO_TRIPHISTORY.TH_PREVBALAMOUNT,TELRONO_TRIPHISTORY.TH_BALAMOUNT,TELRONO_TRIPHISTORY.TH_DR,TELRONO_TRIPHISTORY.TH_CR,TELRONO_TRIPHISTORY.TH_REMARK,
  TELRONO_TRIPHISTORY.TH_THStatus,TELRONO_TRIPHISTORY.Session,TELRONO_TRIPHISTORY.Firm,TELRONO_PARTYMASTER.Address,TELRONO_PARTYMASTER.PartyName,TELRONO_PARTYMASTER.MobileNo,TELRONO_PARTYMASTER.Pincode,
  TELRONO_PARTYMASTER.State,TELRONO_HEADERFOOTER.PRINTIMAGE,TELRONO_HEADERFOOTER.LOGOIMAGE from TELRONO_TRIPHISTORY INNER JOIN TELRONO_PARTYMASTER ON TELRONO_TRIPHISTORY.TH_BillToId=TELRONO_PARTYMASTER.PartyId 
-INNER JOIN TELRONO_HEADERFOOTER ON TELRONO_TRIPHISTORY.SubFirm=TELRONO_HEADERFOOTER.SUBFIRM
+LEFT JOIN TELRONO_HEADERFOOTER ON TELRONO_TRIPHISTORY.SubFirm=TELRONO_HEADERFOOTER.SUBFIRM
 WHERE TELRONO_TRIPHISTORY.TH_ARReceiptNo=@TH_ARReceiptNo AND TELRONO_TRIPHISTORY.TH_THStatus<>@TH_THStatus  
 AND TELRONO_TRIPHISTORY.TH_Date=@TH_Date and TELRONO_TRIPHISTORY.TH_Type IN ('RECEIPT','PAYMENT') AND TELRONO_TRIPHISTORY.Session=@Session and TELRONO_TRIPHISTORY.SubFirm=@SubFirm and TELRONO_TRIPHISTORY.Firm=@Firm";
 
                 da = new SqlDataAdapter(RBILLH, con);
                 da.SelectCommand.Parameters.AddWithValue("@TH_ARReceiptNo", arreceiptno);
-                // Rows with status D are left out. The inner joins also drop a voucher whose party
-                // row or sub-firm header/footer row is missing, and the viewer then stays empty
-                // with no message.
+                // Rows with status D are left out. The inner join also drops a voucher whose party
+                // row is missing, and the viewer then stays empty with no message.
                 da.SelectCommand.Parameters.AddWithValue("@TH_THStatus", "D");
                 da.SelectCommand.Parameters.AddWithValue("@TH_Date", Convert.ToDateTime(date));
                 da.SelectCommand.Parameters.AddWithValue("@Session", session);
