@@ -63,6 +63,10 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     msmeno = ds.Tables["TELRONO_ORGANIZATION"].Rows[0]["MSME_No"].ToString();
                     panno = ds.Tables["TELRONO_ORGANIZATION"].Rows[0]["PAN_No"].ToString();
                 }
+                else
+                {
+                    phno = mobno = emailid = gstinno = cstno = msmeno = panno = "";
+                }
 
                 // The ORDER BY sorts bilty numbers by their letter prefix first and then by the
                 // number after it, so "A9" comes before "A10" rather than after it as plain text

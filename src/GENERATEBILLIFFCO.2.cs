@@ -73,8 +73,6 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 this.da.SelectCommand.Parameters.AddWithValue("@Organization_Name", (object)this.cmbONEFIRM.Text.Trim());
                 this.ds = new DataSet();
                 this.da.Fill(this.ds, "TELRONO_ORGANIZATION");
-                // The contact fields keep whatever values they held before when the firm row is
-                // missing.
                 if (this.ds.Tables["TELRONO_ORGANIZATION"].Rows.Count > 0)
                 {
                     this.phno = this.ds.Tables["TELRONO_ORGANIZATION"].Rows[0]["Phone_No"].ToString();
@@ -84,6 +82,10 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     this.cstno = this.ds.Tables["TELRONO_ORGANIZATION"].Rows[0]["CST_No"].ToString();
                     this.msmeno = this.ds.Tables["TELRONO_ORGANIZATION"].Rows[0]["MSME_No"].ToString();
                     this.panno = this.ds.Tables["TELRONO_ORGANIZATION"].Rows[0]["PAN_No"].ToString();
+                }
+                else
+                {
+                    this.phno = this.mobno = this.emailid = this.gstinno = this.cstno = this.msmeno = this.panno = "";
                 }
                 // Rows sort by the letters before the first digit of the bilty number and then by
                 // that number as an integer, so "A2" prints before "A10". Appending 't' guarantees

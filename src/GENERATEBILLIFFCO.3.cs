@@ -266,6 +266,10 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     msmeno = ds.Tables["TELRONO_ORGANIZATION"].Rows[0]["MSME_No"].ToString();
                     panno = ds.Tables["TELRONO_ORGANIZATION"].Rows[0]["PAN_No"].ToString();
                 }
+                else
+                {
+                    phno = mobno = emailid = gstinno = cstno = msmeno = panno = "";
+                }
 
                 // Rows are limited to this invoice number, bill type IFFCO-CASH, type BILL, rows
                 // not deleted, session, sub-firm and firm. The inner join drops trip rows that have

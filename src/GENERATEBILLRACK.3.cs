@@ -71,8 +71,6 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 this.da.SelectCommand.Parameters.AddWithValue("@Organization_Name", this.cmbONEFIRM.Text.Trim());
                 this.ds = new DataSet();
                 this.da.Fill(this.ds, "TELRONO_ORGANIZATION");
-                // With no firm row, the contact fields keep whatever values they held from an
-                // earlier print.
                 if (this.ds.Tables["TELRONO_ORGANIZATION"].Rows.Count > 0)
                 {
                     this.phno = this.ds.Tables["TELRONO_ORGANIZATION"].Rows[0]["Phone_No"].ToString();
@@ -82,6 +80,10 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     this.cstno = this.ds.Tables["TELRONO_ORGANIZATION"].Rows[0]["CST_No"].ToString();
                     this.msmeno = this.ds.Tables["TELRONO_ORGANIZATION"].Rows[0]["MSME_No"].ToString();
                     this.panno = this.ds.Tables["TELRONO_ORGANIZATION"].Rows[0]["PAN_No"].ToString();
+                }
+                else
+                {
+                    this.phno = this.mobno = this.emailid = this.gstinno = this.cstno = this.msmeno = this.panno = "";
                 }
                 str = "SELECT TELRONO_TRIPHISTORY.TH_ID,TELRONO_TRIPHISTORY.TH_No,TELRONO_TRIPHISTORY.TH_ARReceiptNo, " +
                       "TELRONO_TRIPHISTORY.TH_Date,TELRONO_TRIPHISTORY.TH_BiltyDate,TELRONO_TRIPHISTORY.TH_BiltyNo,	" +

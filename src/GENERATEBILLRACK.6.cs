@@ -50,7 +50,6 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 da.SelectCommand.Parameters.AddWithValue("@Organization_Name", cmbTWOFIRM.Text.Trim());
                 ds = new DataSet();
                 da.Fill(ds, "TELRONO_ORGANIZATION");
-                // When no firm row matches, these values are not updated.
                 if (ds.Tables["TELRONO_ORGANIZATION"].Rows.Count > 0)
                 {
                     phno = ds.Tables["TELRONO_ORGANIZATION"].Rows[0]["Phone_No"].ToString();
@@ -60,6 +59,10 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     cstno = ds.Tables["TELRONO_ORGANIZATION"].Rows[0]["CST_No"].ToString();
                     msmeno = ds.Tables["TELRONO_ORGANIZATION"].Rows[0]["MSME_No"].ToString();
                     panno = ds.Tables["TELRONO_ORGANIZATION"].Rows[0]["PAN_No"].ToString();
+                }
+                else
+                {
+                    phno = mobno = emailid = gstinno = cstno = msmeno = panno = "";
                 }
 
                 // Rows are ordered by the bilty number's letter prefix, then by its first run of

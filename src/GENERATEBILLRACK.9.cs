@@ -231,8 +231,6 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 ds = new DataSet();
                 da.Fill(ds, "TELRONO_ORGANIZATION");
 
-                // If no firm row matches, the contact fields keep the values from the previous
-                // print rather than being cleared.
                 if (ds.Tables["TELRONO_ORGANIZATION"].Rows.Count > 0)
                 {
                     phno = ds.Tables["TELRONO_ORGANIZATION"].Rows[0]["Phone_No"].ToString();
@@ -242,6 +240,10 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     cstno = ds.Tables["TELRONO_ORGANIZATION"].Rows[0]["CST_No"].ToString();
                     msmeno = ds.Tables["TELRONO_ORGANIZATION"].Rows[0]["MSME_No"].ToString();
                     panno = ds.Tables["TELRONO_ORGANIZATION"].Rows[0]["PAN_No"].ToString();
+                }
+                else
+                {
+                    phno = mobno = emailid = gstinno = cstno = msmeno = panno = "";
                 }
 
                 // Bills print ordered by bilty number: first the text before its first digit, then
