@@ -62,8 +62,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.REPORT
                 rpheader = "";
                 rpheader += string.IsNullOrEmpty(billtoId) ? "" : "BILL TO : " + billtoId + " " + billtoName + "\n";
                 rpheader += string.IsNullOrEmpty(entrytype) ? "" : "ENTRY TYPE : " + entrytype + " ";
-                rpheader += string.IsNullOrEmpty(triptype) ? "" : "TYPE : " + triptype + " ";
-                rpheader += string.IsNullOrEmpty(type) ? "" : "TRIP TYPE : " + type + " ";
+                rpheader += string.IsNullOrEmpty(triptype) ? "" : "TRIP TYPE : " + triptype + " ";
+                rpheader += string.IsNullOrEmpty(type) ? "" : "TYPE : " + type + " ";
                 rpheader += string.IsNullOrEmpty(billtype) ? "" : "BILL TYPE : " + billtype;
 
                 // Only the exact, case-sensitive text "ALL" skips the completion-status filter.

@@ -67,8 +67,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.REPORT
                 rpheader += string.IsNullOrEmpty(tolocation) ? "" : "TO : " + tolocation + " ";
                 rpheader += string.IsNullOrEmpty(fromlocation) && string.IsNullOrEmpty(tolocation) ? "" : "\n";
                 rpheader += string.IsNullOrEmpty(entrytype) ? "" : "ENTRY TYPE : " + entrytype + " ";
-                rpheader += string.IsNullOrEmpty(triptype) ? "" : "TYPE : " + triptype + " ";
-                rpheader += string.IsNullOrEmpty(type) ? "" : "TRIP TYPE : " + type + " \n";
+                rpheader += string.IsNullOrEmpty(triptype) ? "" : "TRIP TYPE : " + triptype + " ";
+                rpheader += string.IsNullOrEmpty(type) ? "" : "TYPE : " + type + " \n";
 
                 string SELECTQUERY = "";
                 // The bill figures are those of the sub-firm the report prints.

@@ -54,8 +54,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.REPORT
                     rpheader = "";
                 rpheader += (String.IsNullOrEmpty(centerlocation) ? ""  : "CENTER : " + centerlocation + "\n") ;
                 rpheader += (String.IsNullOrEmpty(entrytype) ? "" : "ENTRY TYPE : " + entrytype + " ");
-                rpheader += (String.IsNullOrEmpty(triptype) ? "" : "TYPE : " + triptype + " ");
-                rpheader += (String.IsNullOrEmpty(type) ? "" : "TRIP TYPE : " + type + " \n");
+                rpheader += (String.IsNullOrEmpty(triptype) ? "" : "TRIP TYPE : " + triptype + " ");
+                rpheader += (String.IsNullOrEmpty(type) ? "" : "TYPE : " + type + " \n");
                 rpheader += (String.IsNullOrEmpty(challanstatus) ? "" : "CHALLAN STATUS : " + challanstatus + " ");
                 rpheader += (String.IsNullOrEmpty(tripstatus) ? "" : "TRIP STATUS : " + tripstatus);
 
@@ -158,8 +158,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.REPORT
                     rpheader += (String.IsNullOrEmpty(tolocation) ? "\n" : "");
                     rpheader += (String.IsNullOrEmpty(tolocation) ? "" : "TO : " + tolocation + "\n");
                     rpheader += (String.IsNullOrEmpty(entrytype) ? "" : "ENTRY TYPE : " + entrytype + " ");
-                    rpheader += (String.IsNullOrEmpty(triptype) ? "" : "TYPE : " + triptype + " ");
-                    rpheader += (String.IsNullOrEmpty(type) ? "" : "TRIP TYPE : " + type + " \n");
+                    rpheader += (String.IsNullOrEmpty(triptype) ? "" : "TRIP TYPE : " + triptype + " ");
+                    rpheader += (String.IsNullOrEmpty(type) ? "" : "TYPE : " + type + " \n");
                     rpheader += (String.IsNullOrEmpty(challanstatus) ? "" : "CHALLAN STATUS : " + challanstatus + " ");
                     rpheader += (String.IsNullOrEmpty(tripstatus) ? "" : "TRIP STATUS : " + tripstatus);
 

@@ -85,8 +85,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.REPORT
                     rpheader = "";
                     rpheader += string.IsNullOrEmpty(centerlocation) ? "" : "CENTER : " + centerlocation + "\n";
                     rpheader += string.IsNullOrEmpty(entrytype) ? "" : "ENTRY TYPE : " + entrytype + " ";
-                    rpheader += string.IsNullOrEmpty(triptype) ? "" : "TYPE : " + triptype + " ";
-                    rpheader += string.IsNullOrEmpty(type) ? "" : "TRIP TYPE : " + type + " \n";
+                    rpheader += string.IsNullOrEmpty(triptype) ? "" : "TRIP TYPE : " + triptype + " ";
+                    rpheader += string.IsNullOrEmpty(type) ? "" : "TYPE : " + type + " \n";
                     rpheader += string.IsNullOrEmpty(challanstatus) ? "" : "CHALLAN STATUS : " + challanstatus + " ";
                     rpheader += string.IsNullOrEmpty(tripstatus) ? "" : "TRIP STATUS : " + tripstatus;
                     // ISNULL makes missing bags, weight and amount count as 0 in the sums. Rows
@@ -199,8 +199,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.REPORT
                     rpheader += string.IsNullOrEmpty(tolocation) ? "\n" : ""; 
                     rpheader += string.IsNullOrEmpty(tolocation) ? "" : "TO : " + tolocation + "\n";
                     rpheader += string.IsNullOrEmpty(entrytype) ? "" : "ENTRY TYPE : " + entrytype + " ";
-                    rpheader += string.IsNullOrEmpty(triptype) ? "" : "TYPE : " + triptype + " ";
-                    rpheader += string.IsNullOrEmpty(type) ? "" : "TRIP TYPE : " + type + " \n";
+                    rpheader += string.IsNullOrEmpty(triptype) ? "" : "TRIP TYPE : " + triptype + " ";
+                    rpheader += string.IsNullOrEmpty(type) ? "" : "TYPE : " + type + " \n";
                     rpheader += string.IsNullOrEmpty(challanstatus) ? "" : "CHALLAN STATUS : " + challanstatus + " ";
                     rpheader += string.IsNullOrEmpty(tripstatus) ? "" : "TRIP STATUS : " + tripstatus;
 
