@@ -461,7 +461,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 // The lines are deleted and inserted again, so TH_AddDate takes
                                 // the date of the modification. The first save date is not kept on
                                 // the lines.
-                                cmd.Parameters.AddWithValue("@TH_AddDate", System.Convert.ToDateTime(System.DateTime.Now.ToString("dd/MM/yyyy")));//ADDDATE
+                                cmd.Parameters.AddWithValue("@TH_AddDate", System.DateTime.Now.Date);//ADDDATE
                                 cmd.Parameters.AddWithValue("@TH_Uid", buid);
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 cmd.Parameters.AddWithValue("@SubFirm", cmbONEFIRM.Text.Trim());
@@ -538,7 +538,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@TH_GenType", cmbONETYPE.Text.Trim());//GENTYPE
                                 cmd.Parameters.AddWithValue("@TH_BillType", "CASH RENT-BILL");//BILLENTRY
                                 cmd.Parameters.AddWithValue("@TH_THStatus", "C");
-                                cmd.Parameters.AddWithValue("@TH_ModifyDate", System.Convert.ToDateTime(System.DateTime.Now.ToString("dd/MM/yyyy")));
+                                cmd.Parameters.AddWithValue("@TH_ModifyDate", System.DateTime.Now.Date);
                                 cmd.Parameters.AddWithValue("@TH_MUid", buid);
                                 cmd.Parameters.AddWithValue("@TH_ARReceiptNo", txtONEINVOICENO.Text.Trim());
                                 // This one @TH_Type parameter is used both in SET and in WHERE, so
@@ -579,7 +579,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@TH_BillType", "CASH RENT-BILL");
                                 cmd.Parameters.AddWithValue("@TH_Type", "ARBILL");
                                 cmd.Parameters.AddWithValue("@TH_THStatus", "C");
-                                cmd.Parameters.AddWithValue("@TH_AddDate", System.Convert.ToDateTime(System.DateTime.Now.ToString("dd/MM/yyyy")));
+                                cmd.Parameters.AddWithValue("@TH_AddDate", System.DateTime.Now.Date);
                                 cmd.Parameters.AddWithValue("@TH_Uid", buid);
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 cmd.Parameters.AddWithValue("@SubFirm", cmbONEFIRM.Text.Trim());
@@ -757,7 +757,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 this.cmd.Parameters.AddWithValue("@TH_BillType", "CASH-BILL");//BILLENTRY
                                 this.cmd.Parameters.AddWithValue("@TH_Type", "BILL");//TYPE
                                 this.cmd.Parameters.AddWithValue("@TH_THStatus", "C");
-                                this.cmd.Parameters.AddWithValue("@TH_AddDate", System.Convert.ToDateTime(System.DateTime.Now.ToString("dd/MM/yyyy")));//ADDDATE
+                                this.cmd.Parameters.AddWithValue("@TH_AddDate", System.DateTime.Now.Date);//ADDDATE
                                 this.cmd.Parameters.AddWithValue("@TH_Uid", buid);
                                 this.cmd.Parameters.AddWithValue("@Session", session);
                                 this.cmd.Parameters.AddWithValue("@SubFirm", this.cmbTWOFIRM.Text.Trim());
@@ -801,7 +801,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             this.cmd.Parameters.AddWithValue("@TH_BillType", "CASH-BILL");//BILLENTRY
                             this.cmd.Parameters.AddWithValue("@TH_Type", "ARBILL");//TYPE
                             this.cmd.Parameters.AddWithValue("@TH_THStatus", "C");
-                            this.cmd.Parameters.AddWithValue("@TH_AddDate", System.Convert.ToDateTime(System.DateTime.Now.ToString("dd/MM/yyyy")));//ADDDATE
+                            this.cmd.Parameters.AddWithValue("@TH_AddDate", System.DateTime.Now.Date);//ADDDATE
                             this.cmd.Parameters.AddWithValue("@TH_Uid", buid);
                             this.cmd.Parameters.AddWithValue("@Session", session);
                             this.cmd.Parameters.AddWithValue("@SubFirm", this.cmbTWOFIRM.Text.Trim());
@@ -958,7 +958,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 this.cmd.Parameters.AddWithValue("@TH_BillType", "CASH-BILL");//BILLENTRY
                                 this.cmd.Parameters.AddWithValue("@TH_Type", "BILL");//TYPE
                                 this.cmd.Parameters.AddWithValue("@TH_THStatus", "C");
-                                this.cmd.Parameters.AddWithValue("@TH_AddDate", System.Convert.ToDateTime(System.DateTime.Now.ToString("dd/MM/yyyy")));//ADDDATE
+                                this.cmd.Parameters.AddWithValue("@TH_AddDate", System.DateTime.Now.Date);//ADDDATE
                                 this.cmd.Parameters.AddWithValue("@TH_Uid", buid);
                                 this.cmd.Parameters.AddWithValue("@Session", session);
                                 this.cmd.Parameters.AddWithValue("@SubFirm", this.cmbTWOFIRM.Text.Trim());
@@ -1011,7 +1011,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 this.cmd.Parameters.AddWithValue("@TH_GenType", this.cmbTWOTYPE.Text.Trim());//GENTYPE
                                 this.cmd.Parameters.AddWithValue("@TH_BillType", "CASH-BILL");//BILLENTRY
                                 this.cmd.Parameters.AddWithValue("@TH_THStatus", "C");
-                                this.cmd.Parameters.AddWithValue("@TH_ModifyDate", System.Convert.ToDateTime(System.DateTime.Now.ToString("dd/MM/yyyy")));
+                                this.cmd.Parameters.AddWithValue("@TH_ModifyDate", System.DateTime.Now.Date);
                                 this.cmd.Parameters.AddWithValue("@TH_MUid", buid);
                                 this.cmd.Parameters.AddWithValue("@TH_ARReceiptNo", this.txtTWOINVOICENO.Text.Trim());
                                 this.cmd.Parameters.AddWithValue("@TH_Type", "ARBILL");
@@ -1050,7 +1050,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 this.cmd.Parameters.AddWithValue("@TH_BillType", "CASH-BILL");
                                 this.cmd.Parameters.AddWithValue("@TH_Type", "ARBILL");
                                 this.cmd.Parameters.AddWithValue("@TH_THStatus", "C");
-                                this.cmd.Parameters.AddWithValue("@TH_AddDate", System.Convert.ToDateTime(System.DateTime.Now.ToString("dd/MM/yyyy")));
+                                this.cmd.Parameters.AddWithValue("@TH_AddDate", System.DateTime.Now.Date);
                                 this.cmd.Parameters.AddWithValue("@TH_Uid", buid);
                                 this.cmd.Parameters.AddWithValue("@Session", session);
                                 this.cmd.Parameters.AddWithValue("@SubFirm", this.cmbTWOFIRM.Text.Trim());

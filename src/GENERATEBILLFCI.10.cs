@@ -320,7 +320,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@TH_BillType", "FCI MDM-CLAIM");
                                 cmd.Parameters.AddWithValue("@TH_Type", "CLAIM");
                                 cmd.Parameters.AddWithValue("@TH_THStatus", "C");
-                                cmd.Parameters.AddWithValue("@TH_AddDate", Convert.ToDateTime(DateTime.Now.ToString("dd/MM/yyyy")));
+                                cmd.Parameters.AddWithValue("@TH_AddDate", DateTime.Now.Date);
                                 cmd.Parameters.AddWithValue("@TH_Uid", buid);
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 cmd.Parameters.AddWithValue("@SubFirm", cmbONEFIRM.Text.Trim());
@@ -463,7 +463,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             cmd.Parameters.AddWithValue("@TH_BillType", "FCI CLAIM-FORMA");
                             cmd.Parameters.AddWithValue("@TH_Type", "BILL");
                             cmd.Parameters.AddWithValue("@TH_THStatus", "C");
-                            cmd.Parameters.AddWithValue("@TH_AddDate", Convert.ToDateTime(DateTime.Now.ToString("dd/MM/yyyy")));
+                            cmd.Parameters.AddWithValue("@TH_AddDate", DateTime.Now.Date);
                             cmd.Parameters.AddWithValue("@TH_Uid", buid);
                             cmd.Parameters.AddWithValue("@Session", session);
                             cmd.Parameters.AddWithValue("@SubFirm", cmbTWOFIRM.Text.Trim());
@@ -475,7 +475,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             string update = "update PCSNP_TRIPHISTORY set TH_CTB=@TH_CTB,TH_CTBDate=@TH_CTBDate where TH_No=@TH_No and TH_BillType=@TH_BillType and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
                             cmd = new SqlCommand(update, con);
                             cmd.Parameters.AddWithValue("@TH_CTB", "Y");
-                            cmd.Parameters.AddWithValue("@TH_CTBDate", Convert.ToDateTime(DateTime.Now.ToString("dd/MM/yyyy")));
+                            cmd.Parameters.AddWithValue("@TH_CTBDate", DateTime.Now.Date);
                             cmd.Parameters.AddWithValue("@TH_No", txtTWOCLAIMNO.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_BillType", "FCI MDM-CLAIM");
                             cmd.Parameters.AddWithValue("@TH_Type", "CLAIM");
@@ -499,7 +499,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             cmd.Parameters.AddWithValue("@TH_DR", (Convert.ToInt32(txtTWOTAMOUNT.Text.Trim().Length) > 0 ? Convert.ToDecimal(txtTWOTAMOUNT.Text.Trim()) : 0));
                             cmd.Parameters.AddWithValue("@TH_CR", settamountTWO); cmd.Parameters.AddWithValue("@TH_EntryType", cmbTWOENTRYTYPE.Text.Trim()); cmd.Parameters.AddWithValue("@TH_TripType", cmbTWOTRIPTYPE.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_GenType", cmbTWOTYPE.Text.Trim()); cmd.Parameters.AddWithValue("@TH_BillType", "FCI CLAIM-FORMA"); cmd.Parameters.AddWithValue("@TH_Type", "ARBILL");
-                            cmd.Parameters.AddWithValue("@TH_THStatus", "C"); cmd.Parameters.AddWithValue("@TH_AddDate", Convert.ToDateTime(DateTime.Now.ToString("dd/MM/yyyy")));
+                            cmd.Parameters.AddWithValue("@TH_THStatus", "C"); cmd.Parameters.AddWithValue("@TH_AddDate", DateTime.Now.Date);
                             cmd.Parameters.AddWithValue("@TH_Uid", buid); cmd.Parameters.AddWithValue("@Session", session); cmd.Parameters.AddWithValue("@SubFirm", cmbTWOFIRM.Text.Trim());
                             cmd.Parameters.AddWithValue("@Firm", organization); con.Open(); cmd.ExecuteNonQuery(); con.Close();
                             MessageBox.Show("BILL SAVED SUCCESSFULLY");
@@ -559,7 +559,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             string update = "update PCSNP_TRIPHISTORY set TH_CTB=@TH_CTB,TH_CTBDate=@TH_CTBDate where TH_No=@TH_No and TH_BillType=@TH_BillType and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
                             cmd = new SqlCommand(update, con);
                             cmd.Parameters.AddWithValue("@TH_CTB", "Y");
-                            cmd.Parameters.AddWithValue("@TH_CTBDate", Convert.ToDateTime(DateTime.Now.ToString("dd/MM/yyyy")));
+                            cmd.Parameters.AddWithValue("@TH_CTBDate", DateTime.Now.Date);
                             cmd.Parameters.AddWithValue("@TH_No", txtTWOCLAIMNO.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_BillType", "FCI MDM-CLAIM");
                             cmd.Parameters.AddWithValue("@TH_Type", "CLAIM");
@@ -611,7 +611,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@TH_GenType", cmbTWOTYPE.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_BillType", "FCI CLAIM-FORMA");
                                 cmd.Parameters.AddWithValue("@TH_THStatus", "C");
-                                cmd.Parameters.AddWithValue("@TH_ModifyDate", Convert.ToDateTime(DateTime.Now.ToString("dd/MM/yyyy")));
+                                cmd.Parameters.AddWithValue("@TH_ModifyDate", DateTime.Now.Date);
                                 cmd.Parameters.AddWithValue("@TH_MUid", buid);
                                 cmd.Parameters.AddWithValue("@TH_ARReceiptNo", txtTWOCLAIMNO.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_Type", "ARBILL");
@@ -646,7 +646,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@TH_BillType", "FCI CLAIM-FORMA");
                                 cmd.Parameters.AddWithValue("@TH_Type", "ARBILL");
                                 cmd.Parameters.AddWithValue("@TH_THStatus", "C");
-                                cmd.Parameters.AddWithValue("@TH_AddDate", Convert.ToDateTime(DateTime.Now.ToString("dd/MM/yyyy")));
+                                cmd.Parameters.AddWithValue("@TH_AddDate", DateTime.Now.Date);
                                 cmd.Parameters.AddWithValue("@TH_Uid", buid);
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 cmd.Parameters.AddWithValue("@SubFirm", cmbTWOFIRM.Text.Trim());
@@ -763,7 +763,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@TH_BillType", "FCI SALE-ENTRY");
                                 cmd.Parameters.AddWithValue("@TH_Type", "BILL");
                                 cmd.Parameters.AddWithValue("@TH_THStatus", "C");
-                                cmd.Parameters.AddWithValue("@TH_AddDate", Convert.ToDateTime(DateTime.Now.ToString("dd/MM/yyyy")));
+                                cmd.Parameters.AddWithValue("@TH_AddDate", DateTime.Now.Date);
                                 cmd.Parameters.AddWithValue("@TH_Uid", buid);
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 cmd.Parameters.AddWithValue("@SubFirm", cmbTHREEFIRM.Text.Trim());
@@ -799,7 +799,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             cmd.Parameters.AddWithValue("@TH_BillType", "FCI SALE-ENTRY");
                             cmd.Parameters.AddWithValue("@TH_Type", "ARBILL");
                             cmd.Parameters.AddWithValue("@TH_THStatus", "C");
-                            cmd.Parameters.AddWithValue("@TH_AddDate", Convert.ToDateTime(DateTime.Now.ToString("dd/MM/yyyy")));
+                            cmd.Parameters.AddWithValue("@TH_AddDate", DateTime.Now.Date);
                             cmd.Parameters.AddWithValue("@TH_Uid", buid);
                             cmd.Parameters.AddWithValue("@Session", session);
                             cmd.Parameters.AddWithValue("@SubFirm", cmbTHREEFIRM.Text.Trim());
@@ -898,7 +898,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@TH_BillType", "FCI SALE-ENTRY");
                                 cmd.Parameters.AddWithValue("@TH_Type", "BILL");
                                 cmd.Parameters.AddWithValue("@TH_THStatus", "C");
-                                cmd.Parameters.AddWithValue("@TH_AddDate", Convert.ToDateTime(DateTime.Now.ToString("dd/MM/yyyy")));
+                                cmd.Parameters.AddWithValue("@TH_AddDate", DateTime.Now.Date);
                                 cmd.Parameters.AddWithValue("@TH_Uid", buid);
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 cmd.Parameters.AddWithValue("@SubFirm", cmbTHREEFIRM.Text.Trim());
@@ -939,7 +939,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@TH_GenType", cmbTHREETYPE.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_BillType", "FCI SALE-ENTRY");
                                 cmd.Parameters.AddWithValue("@TH_THStatus", "C");
-                                cmd.Parameters.AddWithValue("@TH_ModifyDate", Convert.ToDateTime(DateTime.Now.ToString("dd/MM/yyyy")));
+                                cmd.Parameters.AddWithValue("@TH_ModifyDate", DateTime.Now.Date);
                                 cmd.Parameters.AddWithValue("@TH_MUid", buid);
                                 cmd.Parameters.AddWithValue("@TH_ARReceiptNo", txtTHREEBILLNO.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_Type", "ARBILL");
@@ -971,7 +971,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@TH_BillType", "FCI SALE-ENTRY");
                                 cmd.Parameters.AddWithValue("@TH_Type", "ARBILL");
                                 cmd.Parameters.AddWithValue("@TH_THStatus", "C");
-                                cmd.Parameters.AddWithValue("@TH_AddDate", Convert.ToDateTime(DateTime.Now.ToString("dd/MM/yyyy")));
+                                cmd.Parameters.AddWithValue("@TH_AddDate", DateTime.Now.Date);
                                 cmd.Parameters.AddWithValue("@TH_Uid", buid);
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 cmd.Parameters.AddWithValue("@SubFirm", cmbTHREEFIRM.Text.Trim());
