@@ -494,10 +494,11 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
 
                             // The connection is already open inside the transaction, so the
                             // reader can run immediately.
-                            string modifyselect = "select TH_ARReceiptNo from PCSNP_TRIPHISTORY where TH_ARReceiptNo=@TH_ARReceiptNo and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
+                            string modifyselect = "select TH_ARReceiptNo from PCSNP_TRIPHISTORY where TH_ARReceiptNo=@TH_ARReceiptNo and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm and TH_BillType=@TH_BillType";
                             cmd = new SqlCommand(modifyselect, con, tranone);
                             cmd.Parameters.AddWithValue("@TH_ARReceiptNo", txtONEINVOICENO.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_Type", "ARBILL");
+                            cmd.Parameters.AddWithValue("@TH_BillType", "CASH RENT-BILL");
                             cmd.Parameters.AddWithValue("@Session", session);
                             cmd.Parameters.AddWithValue("@SubFirm", cmbONEFIRM.Text.Trim());
                             cmd.Parameters.AddWithValue("@Firm", organization);
@@ -519,7 +520,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 string modifyupdate = "update PCSNP_TRIPHISTORY set TH_No=@TH_No,TH_Date=@TH_Date,TH_BillToId=@TH_BillToId,TH_BillToName=@TH_BillToName," +
                                  "TH_ROUNDOFF=@TH_ROUNDOFF,TH_TDSPER=@TH_TDSPER,TH_TDSAMT=@TH_TDSAMT,TH_GROSSAMOUNTDISC=@TH_GROSSAMOUNTDISC,TH_TDSROUNDOFF=@TH_TDSROUNDOFF,TH_AMOUNT=@TH_AMOUNT,TH_DR=@TH_DR,TH_CR=@TH_CR," +
                                 "TH_EntryType=@TH_EntryType,TH_TripType=@TH_TripType,TH_GenType=@TH_GenType,TH_BillType=@TH_BillType,TH_Type=@TH_Type,TH_THStatus=@TH_THStatus,TH_ModifyDate=@TH_ModifyDate,TH_MUid=@TH_MUid where TH_ARReceiptNo=@TH_ARReceiptNo" +
-                                " and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
+                                " and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm and TH_BillType=@TH_BillType";
                                 cmd = new SqlCommand(modifyupdate, con, tranone);
                                 cmd.Parameters.AddWithValue("@TH_No", txtONEINVOICENO.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_Date", System.Convert.ToDateTime(dateOneBill.Text));
@@ -975,10 +976,11 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             // The connection is opened before the reader runs, and HasRows is
                             // captured before the connection is closed.
                             this.con.Open();
-                            string modifyselect = "select TH_ARReceiptNo from PCSNP_TRIPHISTORY where TH_ARReceiptNo=@TH_ARReceiptNo and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
+                            string modifyselect = "select TH_ARReceiptNo from PCSNP_TRIPHISTORY where TH_ARReceiptNo=@TH_ARReceiptNo and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm and TH_BillType=@TH_BillType";
                             this.cmd = new SqlCommand(modifyselect, this.con);
                             this.cmd.Parameters.AddWithValue("@TH_ARReceiptNo", this.txtTWOINVOICENO.Text.Trim());
                             this.cmd.Parameters.AddWithValue("@TH_Type", "ARBILL");
+                            this.cmd.Parameters.AddWithValue("@TH_BillType", "CASH-BILL");
                             this.cmd.Parameters.AddWithValue("@Session", session);
                             this.cmd.Parameters.AddWithValue("@SubFirm", this.cmbTWOFIRM.Text.Trim());
                             this.cmd.Parameters.AddWithValue("@Firm", organization);
@@ -992,7 +994,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 string modifyupdate = "update PCSNP_TRIPHISTORY set TH_No=@TH_No,TH_Date=@TH_Date,TH_BillToId=@TH_BillToId,TH_BillToName=@TH_BillToName," +
                                  "TH_ROUNDOFF=@TH_ROUNDOFF,TH_TDSPER=@TH_TDSPER,TH_TDSAMT=@TH_TDSAMT,TH_GROSSAMOUNTDISC=@TH_GROSSAMOUNTDISC,TH_TDSROUNDOFF=@TH_TDSROUNDOFF,TH_AMOUNT=@TH_AMOUNT,TH_DR=@TH_DR,TH_CR=@TH_CR," +
                                 "TH_EntryType=@TH_EntryType,TH_TripType=@TH_TripType,TH_GenType=@TH_GenType,TH_BillType=@TH_BillType,TH_Type=@TH_Type,TH_THStatus=@TH_THStatus,TH_ModifyDate=@TH_ModifyDate,TH_MUid=@TH_MUid where TH_ARReceiptNo=@TH_ARReceiptNo" +
-                                " and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
+                                " and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm and TH_BillType=@TH_BillType";
                                 this.cmd = new SqlCommand(modifyupdate, this.con);
                                 this.cmd.Parameters.AddWithValue("@TH_No", this.txtTWOINVOICENO.Text.Trim());
                                 this.cmd.Parameters.AddWithValue("@TH_Date", System.Convert.ToDateTime(this.dateTwoBill.Text));
