@@ -574,13 +574,14 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
 				gamountTWO = 0.0;
 				for (int i = 0; i < dgvCASH.Rows.Count; i++)
 				{
-					// Bags may carry a fraction, as a loaded bill's 12.50 bags.
-					gbagTWO += Convert.ToDouble(dgvCASH.Rows[i].Cells[10].FormattedValue.ToString());
-					gweightTWO += Convert.ToDouble(dgvCASH.Rows[i].Cells[11].FormattedValue.ToString());
-					grentTWO += Convert.ToDouble(dgvCASH.Rows[i].Cells[14].FormattedValue.ToString());
-					gloadingTWO += Convert.ToDouble(dgvCASH.Rows[i].Cells[16].FormattedValue.ToString());
-					gunloadingTWO += Convert.ToDouble(dgvCASH.Rows[i].Cells[18].FormattedValue.ToString());
-					gamountTWO += Convert.ToDouble(dgvCASH.Rows[i].Cells[19].FormattedValue.ToString());
+					// Bags may carry a fraction, as a loaded bill's 12.50 bags. A blank or non-numeric
+					// cell counts as 0.
+					gbagTWO += CellToDouble(dgvCASH.Rows[i].Cells[10].FormattedValue);
+					gweightTWO += CellToDouble(dgvCASH.Rows[i].Cells[11].FormattedValue);
+					grentTWO += CellToDouble(dgvCASH.Rows[i].Cells[14].FormattedValue);
+					gloadingTWO += CellToDouble(dgvCASH.Rows[i].Cells[16].FormattedValue);
+					gunloadingTWO += CellToDouble(dgvCASH.Rows[i].Cells[18].FormattedValue);
+					gamountTWO += CellToDouble(dgvCASH.Rows[i].Cells[19].FormattedValue);
 				}
 				txtTWOTOTBAG.Text = gbagTWO.ToString();
 				txtTWOTOTWEIGHT.Text = gweightTWO.ToString();

@@ -124,7 +124,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 gamountONE = 0;
                 
                 // A blank or non-numeric cell in any row throws inside this loop. The catch then
-                // leaves all the total text boxes as they were before the call.
+                // reports it, and the total text boxes stay as they were before the call.
                 for (int i = 0; i < dgvFCIMDMCLAIM.Rows.Count; i++)
                 {
                    
@@ -145,7 +145,10 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 txtONETAMOUNT.Text   = gamountONE.ToString("0.00");
                 CALCULATEROUNDOFFONE();
             }
-            catch (Exception ex) { }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, "TOTAL", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            }
         }
         private void CALCULATEROUNDOFFONE()
         {

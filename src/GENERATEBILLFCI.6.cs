@@ -453,8 +453,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 gdesbagTHREE = 0; gdesweightTHREE = 0; grecbagTHREE = 0; grecweightTHREE = 0; gamountTHREE = 0;
 
                 // The column positions are 3 and 5 for bags (whole numbers), 4 and 6 for
-                // quantities, and 7 for amount. If any cell fails to parse, the catch skips the
-                // rest of the method, including the text updates and the recalculation.
+                // quantities, and 7 for amount. If any cell fails to parse, the catch reports it and
+                // skips the rest of the method, including the text updates and the recalculation.
                 for (int i = 0; i < dgvFCISALE.Rows.Count; i++)
                 {
                     gdesbagTHREE = gdesbagTHREE + Convert.ToInt32(dgvFCISALE.Rows[i].Cells[3].FormattedValue.ToString());
@@ -479,9 +479,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 CALCULATETDSROUNDOFFTHREE();
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                MessageBox.Show(ex.Message, "TOTAL", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
         /// <summary>

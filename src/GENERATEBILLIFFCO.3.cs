@@ -602,8 +602,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 {
                     // Totals come from fixed grid columns: 6 bags, 7 weight, 10 rent, 11 amount.
                     // Reordering grid columns breaks these sums. A cell that does not parse ends
-                    // the loop in the catch, so the total boxes and the later steps are not
-                    // updated.
+                    // the loop in the catch, which reports it; the total boxes and the later steps
+                    // are not updated.
                     gbagTWO += Convert.ToInt32(dgvIFFCOCASH.Rows[cout].Cells[6].FormattedValue.ToString());
                     gweightTWO += Convert.ToDouble(dgvIFFCOCASH.Rows[cout].Cells[7].FormattedValue.ToString());
                     grentTWO += Convert.ToDouble(dgvIFFCOCASH.Rows[cout].Cells[10].FormattedValue.ToString());
@@ -622,8 +622,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 CALCULATETDSTWO();
                 CALCULATETDSROUNDOFFTWO();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, "TOTAL", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
 

@@ -510,8 +510,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 grentTHREE = 0.0;
                 gloadingTHREE = 0.0;
                 gamountTHREE = 0.0;
-                // A cell that cannot be parsed ends the loop through the empty catch. The totals
-                // are then left partly summed and are not written out.
+                // A cell that cannot be parsed ends the loop through the catch, which reports it.
+                // The totals are then left partly summed and are not written out.
                 for (int i = 0; i < dgvIFFCORACK.Rows.Count; i++)
                 {
                     // The bags column is parsed as Int32, so a fractional value there throws.
@@ -534,9 +534,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 CALCULATETDSTHREE();
                 CALCULATETDSROUNDOFFTHREE();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                MessageBox.Show(ex.Message, "TOTAL", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
         /// <summary>

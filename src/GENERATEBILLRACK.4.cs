@@ -132,7 +132,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
         /// <summary>
         /// Sums the bag, weight, rent, loading and amount columns over every grid row, then reruns
         /// the whole adjustment, TDS and rounding chain. A cell that does not parse throws, and the
-        /// catch then leaves the totals partly updated.
+        /// catch reports it and leaves the totals partly updated.
         /// </summary>
         private void GETTOTALONE()
         {
@@ -161,8 +161,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 CALCULATETDSONE();
                 CALCULATETDSROUNDOFFONE();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, "TOTAL", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
         /// <summary>
