@@ -142,6 +142,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             string no = SaveClaim(f, "FCIPARTY3", "FC3-A", "FC3-B");
             Get<RadioButton>(f, "rbtnONEMODIFY").Checked = true;
             f.PassClaimNo(no);
+            // Picked a second time, the claim's lines replace those on screen.
+            f.PassClaimNo(no);
             var grid = Get<DataGridView>(f, "dgvFCIMDMCLAIM");
             Assert.Equal(2, grid.Rows.Count);
             Assert.Equal("FCIPARTY3", Text(f, "txtONEBILLTOID"));
@@ -170,6 +172,14 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             DataRow claim = Rows("FCI MDM-CLAIM", "CLAIM", no).Rows[0];
             Assert.Equal("Y", claim["TH_CTB"].ToString());
             Assert.NotEqual(DBNull.Value, claim["TH_CTBDate"]);
+
+            // The claim modified after its Form-A bill keeps its billed mark.
+            Tab(f, "tbpFCIMDM");
+            Get<RadioButton>(f, "rbtnONEMODIFY").Checked = true;
+            f.PassClaimNo(no);
+            Press(f, "btnSAVE");
+            Assert.Contains("CLAIM MEMO UPDATED SUCCESSFULLY", Messages);
+            Assert.All(Rows("FCI MDM-CLAIM", "CLAIM", no).Rows.Cast<DataRow>(), r => Assert.Equal("Y", r["TH_CTB"].ToString()));
         }
 
         [Fact]

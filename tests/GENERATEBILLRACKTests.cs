@@ -124,6 +124,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             string no = BillNo("PCC301");
             // Another bill type's series may hold the same number, so the receivable rows are counted before.
             int receivables = Receivables(no).Rows.Count;
+            // A Form-A bill's receivable under the same number stays as it is.
+            Query("insert into PCSNP_TRIPHISTORY (TH_No,TH_ARReceiptNo,TH_DR,TH_BillType,TH_Type,TH_THStatus,Session,SubFirm,Firm) values (@n,@n,999,'FCI CLAIM-FORMA','ARBILL','C',@s,@sf,@o)",
+                "@n", no, "@s", Get<string>(f, "session"), "@sf", Get<ComboBox>(f, "cmbONEFIRM").Text, "@o", Get<string>(f, "organization"));
 
             Get<RadioButton>(f, "rbtnONEMODIFY").Checked = true;
             Press(f, "pbONEBILLHELP");
@@ -141,8 +144,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             Assert.Equal(no, BillNo("PCC302"));
             Assert.Single(Rows("PCC301", "BILL").Rows);
             DataTable ar = Receivables(no);
-            Assert.Equal(receivables, ar.Rows.Count);
+            Assert.Equal(receivables + 1, ar.Rows.Count);
             Assert.Equal(2000m, Convert.ToDecimal(ar.Rows[0][0]));
+            Assert.Equal(999m, Convert.ToDecimal(Query("select TH_DR from PCSNP_TRIPHISTORY where TH_ARReceiptNo=@n and TH_BillType='FCI CLAIM-FORMA'", "@n", no).Rows[0][0]));
             Assert.Equal("Y", Ctb("PCC302"));
         }
 
@@ -161,6 +165,10 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             Assert.Contains("PCF-RACK.rpt", printed);
             Assert.Contains("PCD401", printed);
             Assert.Contains("PARAM SUBFIRM = " + Get<ComboBox>(f, "cmbONEFIRM").Text, printed);
+
+            // A sub-firm with no bill header row still prints its bill.
+            Query("delete from TELRONO_HEADERFOOTER where SUBFIRM=@s", "@s", Get<ComboBox>(f, "cmbONEFIRM").Text);
+            Assert.Contains("PCD401", Printed(() => Press(f, "pbONEPRINT")));
         }
 
         [Fact]
