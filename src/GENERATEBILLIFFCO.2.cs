@@ -56,7 +56,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 this.sno = "Developed by TELRONO - +91-5550100000";
                 string selectCommandText1 = "select BILLHEADER,BILLFOOTER,OTHERINFO,IMAGEPATH,PRINTIMAGE from TELRONO_HEADERFOOTER where SUBFIRM=@SUBFIRM";
                 this.da = new SqlDataAdapter(selectCommandText1, this.con);
-                this.da.SelectCommand.Parameters.AddWithValue("@SUBFIRM", (object)this.cmbONEFIRM.Text.Trim());
+                this.da.SelectCommand.Parameters.AddWithValue("@SUBFIRM", this.cmbONEFIRM.Text.Trim());
                 this.ds = new DataSet();
                 this.da.Fill(this.ds, "TELRONO_HEADERFOOTER");
                 // With no header row, the header, footer and other text print empty and the image
@@ -70,7 +70,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 this.printimage = this.ds.Tables["TELRONO_HEADERFOOTER"].Rows.Count <= 0 ? false : Convert.ToBoolean(this.ds.Tables["TELRONO_HEADERFOOTER"].Rows[0]["PRINTIMAGE"]);
                 string selectCommandText2 = "select Phone_No,Mobile_No,Email_Id,TIN_No,CST_No,MSME_No,PAN_No from TELRONO_FIRM where Organization_Name=@Organization_Name";
                 this.da = new SqlDataAdapter(selectCommandText2, this.con);
-                this.da.SelectCommand.Parameters.AddWithValue("@Organization_Name", (object)this.cmbONEFIRM.Text.Trim());
+                this.da.SelectCommand.Parameters.AddWithValue("@Organization_Name", this.cmbONEFIRM.Text.Trim());
                 this.ds = new DataSet();
                 this.da.Fill(this.ds, "TELRONO_ORGANIZATION");
                 if (this.ds.Tables["TELRONO_ORGANIZATION"].Rows.Count > 0)
@@ -93,12 +93,12 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 // appended '0' gives a bilty number with no digit its whole length for LEFT.
                 string selectCommandText3 = "SELECT TELRONO_TRIPHISTORY.TH_ID,TELRONO_TRIPHISTORY.TH_No,TELRONO_TRIPHISTORY.TH_ARReceiptNo, TELRONO_TRIPHISTORY.TH_Date,TELRONO_TRIPHISTORY.TH_BiltyDate,TELRONO_TRIPHISTORY.TH_BiltyNo, TELRONO_TRIPHISTORY.TH_VehicleNo, TELRONO_TRIPHISTORY.TH_VehicleType, TELRONO_TRIPHISTORY.TH_FPartyId as MFPartyId, TELRONO_TRIPHISTORY.TH_FPartyName as MFPartyName,TELRONO_TRIPHISTORY.TH_TPartyId as MTPartyId, TELRONO_TRIPHISTORY.TH_TPartyName as MTPartyName, TELRONO_TRIPHISTORY.TH_HSNSAC,TELRONO_TRIPHISTORY.TH_FromWP,TELRONO_TRIPHISTORY.TH_ToWP,TELRONO_TRIPHISTORY.TH_Month,TELRONO_TRIPHISTORY.TH_Year,TELRONO_TRIPHISTORY.TH_FromWP,TELRONO_TRIPHISTORY.TH_ToWP,TELRONO_TRIPHISTORY.TH_FLocation,TELRONO_TRIPHISTORY.TH_TLocation,TELRONO_TRIPHISTORY.TH_TMaterial,CAST(TELRONO_TRIPHISTORY.TH_BAGKG as Int) as TH_BAGKG, TELRONO_TRIPHISTORY.TH_BAG,TELRONO_TRIPHISTORY.TH_Weight,TELRONO_TRIPHISTORY.TH_KMDIST,TELRONO_TRIPHISTORY.TH_KattRate,TELRONO_TRIPHISTORY.TH_KattAmt,TELRONO_TRIPHISTORY.TH_LoadingRate,TELRONO_TRIPHISTORY.TH_LoadingAmount,TELRONO_TRIPHISTORY.TH_UnLoadingRate,TELRONO_TRIPHISTORY.TH_UnLoadingAmount,TELRONO_TRIPHISTORY.TH_GROSSAMOUNT,TELRONO_TRIPHISTORY.TH_EXTRAAL,TELRONO_TRIPHISTORY.TH_EXTRALABEL3,TELRONO_TRIPHISTORY.TH_EXTRA,TELRONO_TRIPHISTORY.TH_ROUNDOFF,TELRONO_TRIPHISTORY.TH_GROSSAMOUNTDISC,TELRONO_TRIPHISTORY.TH_TDSPER,TELRONO_TRIPHISTORY.TH_TDSAMT,TELRONO_TRIPHISTORY.TH_TDSROUNDOFF,TELRONO_TRIPHISTORY.TH_AMOUNT,TELRONO_TRIPHISTORY.TH_EntryType,TELRONO_TRIPHISTORY.TH_TripType,TELRONO_TRIPHISTORY.TH_GenType,TELRONO_TRIPHISTORY.TH_BillType,TELRONO_TRIPHISTORY.TH_Type,TELRONO_PARTYMASTER.PartyName,TELRONO_PARTYMASTER.Address,TELRONO_PARTYMASTER.Area,TELRONO_PARTYMASTER.City,TELRONO_PARTYMASTER.State,TELRONO_PARTYMASTER.StateCode,TELRONO_PARTYMASTER.Pincode,TELRONO_PARTYMASTER.PanNo,TELRONO_PARTYMASTER.GSTIN,TELRONO_PARTYMASTER.CustomerType,TELRONO_HEADERFOOTER.PRINTIMAGE,TELRONO_HEADERFOOTER.LOGOIMAGE FROM TELRONO_TRIPHISTORY INNER JOIN TELRONO_PARTYMASTER ON TELRONO_TRIPHISTORY.TH_BillToId=TELRONO_PARTYMASTER.PartyId LEFT JOIN TELRONO_HEADERFOOTER ON TELRONO_TRIPHISTORY.SubFirm=TELRONO_HEADERFOOTER.SUBFIRM where TELRONO_TRIPHISTORY.TH_No=@TH_No and TELRONO_TRIPHISTORY.TH_BillType=@TH_BillType and TELRONO_TRIPHISTORY.TH_Type=@TH_Type and TELRONO_TRIPHISTORY.TH_THStatus='C' and TELRONO_TRIPHISTORY.Session=@Session and TELRONO_TRIPHISTORY.SubFirm=@SubFirm and TELRONO_TRIPHISTORY.Firm=@Firm order by LEFT(TELRONO_TRIPHISTORY.TH_BiltyNo,PATINDEX('%[0-9]%',TELRONO_TRIPHISTORY.TH_BiltyNo + '0')-1), CONVERT(INT,SUBSTRING(TELRONO_TRIPHISTORY.TH_BiltyNo, PATINDEX('%[0-9]%', TELRONO_TRIPHISTORY.TH_BiltyNo), PATINDEX('%[0-9][^0-9]%', TELRONO_TRIPHISTORY.TH_BiltyNo + 't') - PATINDEX('%[0-9]%', TELRONO_TRIPHISTORY.TH_BiltyNo) + 1))";
                 this.da = new SqlDataAdapter(selectCommandText3, this.con);
-                this.da.SelectCommand.Parameters.AddWithValue("@TH_No", (object)this.txtONEINVOICENO.Text.Trim());
-                this.da.SelectCommand.Parameters.AddWithValue("@TH_BillType", (object)"IFFCO-SOCIETY");
-                this.da.SelectCommand.Parameters.AddWithValue("@TH_Type", (object)"BILL");
-                this.da.SelectCommand.Parameters.AddWithValue("@Session", (object)this.session);
-                this.da.SelectCommand.Parameters.AddWithValue("@SubFirm", (object)this.cmbONEFIRM.Text.Trim());
-                this.da.SelectCommand.Parameters.AddWithValue("@Firm", (object)this.organization);
+                this.da.SelectCommand.Parameters.AddWithValue("@TH_No", this.txtONEINVOICENO.Text.Trim());
+                this.da.SelectCommand.Parameters.AddWithValue("@TH_BillType", "IFFCO-SOCIETY");
+                this.da.SelectCommand.Parameters.AddWithValue("@TH_Type", "BILL");
+                this.da.SelectCommand.Parameters.AddWithValue("@Session", this.session);
+                this.da.SelectCommand.Parameters.AddWithValue("@SubFirm", this.cmbONEFIRM.Text.Trim());
+                this.da.SelectCommand.Parameters.AddWithValue("@Firm", this.organization);
                 this.dt = new DataTable();
                 this.da.Fill(this.dt);
                 // If the invoice, session and firm match no rows, nothing prints and no message is
@@ -110,20 +110,20 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     // needs its own .rpt file.
                     reportDocument.Load("C:\\TMSSOFTWAREREPORTS\\" + this.billformat + "IFFCO-SOCIETY.rpt");
                     reportDocument.SetDataSource(this.dt);
-                    reportDocument.SetParameterValue("FIRM", (object)this.organization);
-                    reportDocument.SetParameterValue("SUBFIRM", (object)this.cmbONEFIRM.Text.Trim());
-                    reportDocument.SetParameterValue("BILLHEADER", (object)this.bheader);
-                    reportDocument.SetParameterValue("BILLFOOTER", (object)this.bfooter);
-                    reportDocument.SetParameterValue("OTHERINFO", (object)this.otherinfo);
-                    reportDocument.SetParameterValue("IMAGEPATH", (object)this.imagepath);
-                    reportDocument.SetParameterValue("PRINTIMAGE", (object)this.printimage);
-                    reportDocument.SetParameterValue("PHONENO", (object)this.phno);
-                    reportDocument.SetParameterValue("MOBILENO", (object)this.mobno);
-                    reportDocument.SetParameterValue("EMAILID", (object)this.emailid);
-                    reportDocument.SetParameterValue("FGSTINNO", (object)this.gstinno);
-                    reportDocument.SetParameterValue("MSMENO", (object)this.msmeno);
-                    reportDocument.SetParameterValue("PANNO", (object)this.panno);
-                    reportDocument.SetParameterValue("SNO", (object)this.sno);
+                    reportDocument.SetParameterValue("FIRM", this.organization);
+                    reportDocument.SetParameterValue("SUBFIRM", this.cmbONEFIRM.Text.Trim());
+                    reportDocument.SetParameterValue("BILLHEADER", this.bheader);
+                    reportDocument.SetParameterValue("BILLFOOTER", this.bfooter);
+                    reportDocument.SetParameterValue("OTHERINFO", this.otherinfo);
+                    reportDocument.SetParameterValue("IMAGEPATH", this.imagepath);
+                    reportDocument.SetParameterValue("PRINTIMAGE", this.printimage);
+                    reportDocument.SetParameterValue("PHONENO", this.phno);
+                    reportDocument.SetParameterValue("MOBILENO", this.mobno);
+                    reportDocument.SetParameterValue("EMAILID", this.emailid);
+                    reportDocument.SetParameterValue("FGSTINNO", this.gstinno);
+                    reportDocument.SetParameterValue("MSMENO", this.msmeno);
+                    reportDocument.SetParameterValue("PANNO", this.panno);
+                    reportDocument.SetParameterValue("SNO", this.sno);
                     PrintDocument printDocument = new PrintDocument();
                     // A new PrintDocument reports the system default printer, so bills go there
                     // without a dialog.
@@ -136,11 +136,11 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             }
             catch (SqlException ex)
             {
-                int num = (int)MessageBox.Show(ex.ToString(), "ERROR 4048", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(ex.ToString(), "ERROR 4048", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
             catch (Exception ex)
             {
-                int num = (int)MessageBox.Show(ex.ToString(), "ERROR 4052", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(ex.ToString(), "ERROR 4052", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
             finally
             {
@@ -161,7 +161,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             // previous selection.
             if (!this.rbtnONENEW.Checked)
                 return;
-            this.dgvIFFCOPCF.DataSource = (object)null;
+            this.dgvIFFCOPCF.DataSource = null;
             this.dgvIFFCOPCF.Rows.Clear();
             this.GETTOTALONE();
             this.GETGTCOUNTONE();
@@ -185,7 +185,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
         {
             if (!this.rbtnONENEW.Checked)
                 return;
-            this.dgvIFFCOPCF.DataSource = (object)null;
+            this.dgvIFFCOPCF.DataSource = null;
             this.dgvIFFCOPCF.Rows.Clear();
             this.GETTOTALONE();
             this.GETGTCOUNTONE();
@@ -207,7 +207,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
         {
             if (!this.rbtnONENEW.Checked)
                 return;
-            this.dgvIFFCOPCF.DataSource = (object)null;
+            this.dgvIFFCOPCF.DataSource = null;
             this.dgvIFFCOPCF.Rows.Clear();
             this.GETTOTALONE();
             this.GETGTCOUNTONE();
@@ -483,7 +483,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             }
             catch (Exception ex)
             {
-                int num = (int)MessageBox.Show(ex.Message, "TOTAL", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(ex.Message, "TOTAL", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
 
@@ -654,7 +654,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             if (!string.IsNullOrEmpty(this.txtONEBILLTOID.Text.Trim()))
             {
                 this.dgvOneBillToList.Visible = true;
-                this.dgvOneBillToList.DataSource = (object)this.PopulateBillToDataGridViewOne();
+                this.dgvOneBillToList.DataSource = this.PopulateBillToDataGridViewOne();
                 if (this.dgvOneBillToList.Rows.Count <= 0)
                     return;
                 this.dgvOneBillToList.Rows[0].Selected = true;
@@ -662,7 +662,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             }
             else
             {
-                this.dgvOneBillToList.DataSource = (object)null;
+                this.dgvOneBillToList.DataSource = null;
                 this.dgvOneBillToList.Visible = false;
             }
         }
@@ -677,8 +677,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 this.cmd = new SqlCommand("SP_LEDGERKEYUP", this.con);
                 this.cmd.CommandType = CommandType.StoredProcedure;
                 this.da = new SqlDataAdapter(this.cmd);
-                this.da.SelectCommand.Parameters.AddWithValue("@Action", (object)"LEDGER");
-                this.da.SelectCommand.Parameters.AddWithValue("@SearchTerm", (object)this.txtONEBILLTOID.Text.Trim());
+                this.da.SelectCommand.Parameters.AddWithValue("@Action", "LEDGER");
+                this.da.SelectCommand.Parameters.AddWithValue("@SearchTerm", this.txtONEBILLTOID.Text.Trim());
                 this.dt = new DataTable();
                 this.da.Fill(this.dt);
                 return this.dt;

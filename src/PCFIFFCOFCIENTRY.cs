@@ -107,7 +107,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 dgvDriverList.Visible = true;
                 // A null DataTable comes back on a SqlException, and it binds as an empty grid.
                 // The grid stays visible with no rows, and the next line returns.
-                dgvDriverList.DataSource = (object)this.PopulateDriverDataGridView();
+                dgvDriverList.DataSource = this.PopulateDriverDataGridView();
                 if (dgvDriverList.Rows.Count <= 0)
                     return;
                 // Binding raises DataBindingComplete, which clears the selection, so row 0 must be
@@ -118,7 +118,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             }
             else
             {
-                dgvDriverList.DataSource = (object)null;
+                dgvDriverList.DataSource = null;
                 dgvDriverList.Visible = false;
             }
         }
@@ -135,8 +135,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     cmd = new SqlCommand("SP_LEDGERKEYUP", con);
                     cmd.CommandType = CommandType.StoredProcedure;
                     da = new SqlDataAdapter(cmd);
-                    da.SelectCommand.Parameters.AddWithValue("@Action", (object)"DRIVER");
-                    da.SelectCommand.Parameters.AddWithValue("@SearchTerm", (object)txtDRIVERNAME.Text.Trim());
+                    da.SelectCommand.Parameters.AddWithValue("@Action", "DRIVER");
+                    da.SelectCommand.Parameters.AddWithValue("@SearchTerm", txtDRIVERNAME.Text.Trim());
                     dt = new DataTable();
                     // Fill opens the connection itself when it is closed. The finally block then
                     // always closes it, even if it was open before this call.
@@ -278,7 +278,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             if (!string.IsNullOrEmpty(txtPUMPNAME.Text.Trim()))
             {
                 dgvPumpList.Visible = true;
-                dgvPumpList.DataSource = (object)this.PopulatePumpDataGridView();
+                dgvPumpList.DataSource = this.PopulatePumpDataGridView();
                 if (dgvPumpList.Rows.Count <= 0)
                     return;
                 // Row 0 is reselected after binding because DataBindingComplete has just cleared
@@ -288,7 +288,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             }
             else
             {
-                dgvPumpList.DataSource = (object)null;
+                dgvPumpList.DataSource = null;
                 dgvPumpList.Visible = false;
             }
         }
@@ -302,8 +302,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     cmd = new SqlCommand("SP_LEDGERKEYUP", con);
                     cmd.CommandType = CommandType.StoredProcedure;
                     da = new SqlDataAdapter(cmd);
-                    da.SelectCommand.Parameters.AddWithValue("@Action", (object)"LEDGER");
-                    da.SelectCommand.Parameters.AddWithValue("@SearchTerm", (object)txtPUMPNAME.Text.Trim());
+                    da.SelectCommand.Parameters.AddWithValue("@Action", "LEDGER");
+                    da.SelectCommand.Parameters.AddWithValue("@SearchTerm", txtPUMPNAME.Text.Trim());
                     dt = new DataTable();
                     da.Fill(dt);
                     return dt;
