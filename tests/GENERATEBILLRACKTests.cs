@@ -63,7 +63,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             Query("select * from PCSNP_TRIPHISTORY where TH_BiltyNo=@c and TH_Type=@t", "@c", challan, "@t", type);
 
         static DataTable Receivables(string no) =>
-            Query("select TH_DR from PCSNP_TRIPHISTORY where TH_ARReceiptNo=@n and TH_Type='ARBILL'", "@n", no);
+            Query("select TH_DR from PCSNP_TRIPHISTORY where TH_ARReceiptNo=@n and TH_Type='ARBILL' and TH_BillType='PCF-RACK'", "@n", no);
 
         static string BillNo(string challan) => Rows(challan, "BILL").Rows[0]["TH_No"].ToString();
 
@@ -122,8 +122,6 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             AddLine(f, "ONE", "PCC301", "100");
             Save(f, "ONE", DialogResult.No);
             string no = BillNo("PCC301");
-            // Another bill type's series may hold the same number, so the receivable rows are counted before.
-            int receivables = Receivables(no).Rows.Count;
             // A Form-A bill's receivable under the same number stays as it is.
             Query("insert into PCSNP_TRIPHISTORY (TH_No,TH_ARReceiptNo,TH_DR,TH_BillType,TH_Type,TH_THStatus,Session,SubFirm,Firm) values (@n,@n,999,'FCI CLAIM-FORMA','ARBILL','C',@s,@sf,@o)",
                 "@n", no, "@s", Get<string>(f, "session"), "@sf", Get<ComboBox>(f, "cmbONEFIRM").Text, "@o", Get<string>(f, "organization"));
@@ -144,9 +142,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             Assert.Equal(no, BillNo("PCC302"));
             Assert.Single(Rows("PCC301", "BILL").Rows);
             DataTable ar = Receivables(no);
-            Assert.Equal(receivables + 1, ar.Rows.Count);
+            Assert.Single(ar.Rows);
             Assert.Equal(2000m, Convert.ToDecimal(ar.Rows[0][0]));
-            Assert.Equal(999m, Convert.ToDecimal(Query("select TH_DR from PCSNP_TRIPHISTORY where TH_ARReceiptNo=@n and TH_BillType='FCI CLAIM-FORMA'", "@n", no).Rows[0][0]));
+            Assert.Single(Query("select TH_DR from PCSNP_TRIPHISTORY where TH_ARReceiptNo=@n and TH_BillType='FCI CLAIM-FORMA' and TH_DR=999", "@n", no).Rows);
             Assert.Equal("Y", Ctb("PCC302"));
         }
 
