@@ -94,7 +94,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 }
                 else
                 {
-                    phno = ""; mobno = ""; emailid = ""; gstinno = ""; cstno = ""; msmeno = ""; panno = "";
+                    phno = mobno = emailid = gstinno = cstno = msmeno = panno = "";
                 }
 
 
