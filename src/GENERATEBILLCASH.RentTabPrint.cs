@@ -176,6 +176,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 if (dt.Rows.Count > 0)
                 {
                     ReportDocument rptdoc = new ReportDocument();
+                    try
+                    {
                     // The report file is picked by the billformat prefix from a fixed folder.
                     rptdoc.Load(@"C:\TMSSOFTWAREREPORTS\" + billformat + @"CASH RENT-BILL.rpt");
                     rptdoc.SetDataSource(dt);
@@ -199,9 +201,13 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     rptdoc.PrintOptions.PrinterName = prtdoc.PrinterSettings.PrinterName;
                     // Prints one collated copy. Start and end page 0 mean all pages.
                     rptdoc.PrintToPrinter(1, true, 0, 0);
-                    // Closing and disposing releases the loaded report file after printing.
-                    rptdoc.Close();
-                    rptdoc.Dispose();
+                    }
+                    finally
+                    {
+                        // Closing and disposing releases the loaded report file after printing.
+                        rptdoc.Close();
+                        rptdoc.Dispose();
+                    }
                 }
             }
             catch (SqlException SE)
