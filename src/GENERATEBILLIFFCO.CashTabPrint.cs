@@ -289,6 +289,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 if (dt.Rows.Count > 0)
                 {
                     CrystalDecisions.CrystalReports.Engine.ReportDocument rpt = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
+                    try
+                    {
                     // The report file name is the bill format prefix followed by "IFFCO-CASH.rpt"
                     // in the fixed reports folder.
                     rpt.Load(@"C:\TMSSOFTWAREREPORTS\" + billformat + "IFFCO-CASH.rpt");
@@ -313,8 +315,12 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     // This prints one collated copy, with start and end pages 0, 0 to print every
                     // page.
                     rpt.PrintToPrinter(1, true, 0, 0);
-                    rpt.Close();
-                    rpt.Dispose();
+                    }
+                    finally
+                    {
+                        rpt.Close();
+                        rpt.Dispose();
+                    }
                 }
                 return;
             }
