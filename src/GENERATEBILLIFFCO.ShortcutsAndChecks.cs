@@ -449,9 +449,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     {
                         txtTWOSOURCE.Focus();
                     }
-                    if (e.KeyCode == Keys.F6 && gunaTCIFFCO.SelectedTab == tbpIFFCO)
+                    if (e.KeyCode == Keys.F6 && gunaTCIFFCO.SelectedTab == tbpIFFCOCASH)
                     {
-                        gunaTCIFFCO.SelectedTab = tbpIFFCOCASH;
+                        gunaTCIFFCO.SelectedTab = tbpIFFCO;
                     }
                     // The main-window shortcuts on the cash tab are the same set as on the society
                     // tab, passed on only through a LOGIN owner.
@@ -753,13 +753,15 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 string result = cmd.Parameters["@result"].Value.ToString();
                 return result;
             }
-            catch (SqlException)
+            catch (SqlException ex)
             {
-                return "Does Not Exist";
+                MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return "Exist";
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                return "Does Not Exist";
+                MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return "Exist";
             }
             finally
             {
@@ -827,14 +829,16 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 string result = cmd.Parameters["@result"].Value.ToString();
                 return result;
             }
-            catch (SqlException)
+            catch (SqlException ex)
             {
-                // Any failure reads as "Does Not Exist", the same as on tab one.
-                return "Does Not Exist";
+                // Any failure is shown and read as "Exist", as on tab one, so no save follows.
+                MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return "Exist";
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                return "Does Not Exist";
+                MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return "Exist";
             }
             finally
             {

@@ -170,6 +170,10 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             Assert.Equal("2058.00", Get<TextBox>(f, "txtTWOTAMOUNT").Text);
             Text(f, "cmbTWOOTHCHGAL", "-");
             Assert.Equal("1900.00", Get<TextBox>(f, "txtTWOGTOTAL").Text);
+
+            // F6 on the cash tab goes back to the society tab.
+            Raise(f, "KeyDown", new KeyEventArgs(Keys.F6));
+            Assert.Same(Get<TabPage>(f, "tbpIFFCO"), Get<TabControl>(f, "gunaTCIFFCO").SelectedTab);
         }
     }
 }
