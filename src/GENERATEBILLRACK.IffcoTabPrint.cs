@@ -207,8 +207,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 da.Fill(ds, "TELRONO_HEADERFOOTER");
 
                 // When the sub-firm has no header/footer row, the printout falls back to empty
-                // texts, a fixed logo path and no image. otherinfo keeps whatever value it held
-                // before.
+                // texts, a fixed logo path and no image. otherinfo is cleared as well.
                 if (ds.Tables["TELRONO_HEADERFOOTER"].Rows.Count > 0)
                 {
                     bheader = ds.Tables["TELRONO_HEADERFOOTER"].Rows[0]["BILLHEADER"].ToString();
@@ -221,6 +220,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 {
                     bheader = "";
                     bfooter = "";
+                    otherinfo = "";
                     imagepath = @"C:\TMSSOFTWAREREPORTS\LOGO.jpg";
                     printimage = false;
                 }
@@ -267,6 +267,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 if (dt.Rows.Count > 0)
                 {
                     ReportDocument cryRpt = new ReportDocument();
+                    try
+                    {
                     // The .rpt file is chosen by joining billformat with the bill type, so each
                     // format needs its own file in this folder.
                     cryRpt.Load(@"C:\TMSSOFTWAREREPORTS\" + billformat + "IFFCO-RACK.rpt");
@@ -294,8 +296,12 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     // One copy, collated, with 0 and 0 as the page range, which asks Crystal for
                     // every page.
                     cryRpt.PrintToPrinter(1, true, 0, 0);
-                    cryRpt.Close();
-                    cryRpt.Dispose();
+                    }
+                    finally
+                    {
+                        cryRpt.Close();
+                        cryRpt.Dispose();
+                    }
                 }
             }
             catch (SqlException ex)
