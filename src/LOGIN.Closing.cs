@@ -109,11 +109,11 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             }
             catch (SqlException sqlex)
             {
-                sqlex.ToString();
+                MessageBox.Show(sqlex.Message);
             }
             catch (Exception ex)
             {
-                ex.ToString();
+                MessageBox.Show(ex.Message);
             }
             finally
             {
