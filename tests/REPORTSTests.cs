@@ -253,6 +253,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
         {
             Query("insert into TELRONO_PARTYMASTER (PartyId,PartyName) values ('RPTRP1','RPT REPRINT PARTY')");
             Row(27, "ARReceiptNo", "RRP1", "Type", "RECEIPT", "BillToId", "RPTRP1", "AMOUNT", 300m);
+            // A payment with the same number and date is not printed on the receipt.
+            Row(27, "ARReceiptNo", "RRP1", "Type", "PAYMENT", "BillToId", "RPTRP2", "AMOUNT", 100m);
+            Query("insert into TELRONO_PARTYMASTER (PartyId,PartyName) values ('RPTRP2','RPT PAYMENT PARTY')");
             Sett("RRP1", 27, "DB SETTLEMENT", "RECEIPT");
             Form f = Screen("btnRECEIPTENTRY");
             Put(f, "txtVOUCHERNO", "RRP1");
