@@ -580,8 +580,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             if (!string.IsNullOrEmpty(txtPARTYNAME.Text.Trim()))
             {
                 dgvBillToList.Visible = true;
-                // A null result, from blank text or a SqlException, binds nothing. The list then
-                // stays visible with no rows.
+                // A null result, from blank text or a SqlException, binds nothing. A list with no
+                // rows is then hidden, and the id is cleared as Leave clears it for a name not picked.
                 dgvBillToList.DataSource = PopulateBILLTODataGridView();
                 if (dgvBillToList.Rows.Count > 0)
                 {
@@ -591,6 +591,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     dgvBillToList.CurrentCell = dgvBillToList.Rows[0].Cells[0];
                     return;
                 }
+                txtPARTYID.Text = "";
+                dgvBillToList.Visible = false;
             }
             else
             {

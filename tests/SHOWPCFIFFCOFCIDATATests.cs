@@ -71,6 +71,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             // A name typed over the picked one, not picked from its list, takes the party out of the filter.
             name.Text = "NO SUCH PARTY";
             Raise(name, "KeyUp", new KeyEventArgs(Keys.Y));
+            Assert.False(Shown(C<DataGridView>(spd, "dgvBillToList")));
             Raise(name, "Leave", EventArgs.Empty);
             Assert.Equal("", C<TextBox>(spd, "txtPARTYID").Text);
         }
