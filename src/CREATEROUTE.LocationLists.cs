@@ -29,6 +29,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 // row 0 can only be selected after the rebind. The move helpers do nothing while
                 // no row is selected.
                 dgvFromLocation.DataSource = PopulateFromLocationDataGridView();
+                dgvFromLocation.Visible = dgvFromLocation.Rows.Count > 0;
 
                 if (dgvFromLocation.Rows.Count > 0)
                 {
@@ -50,7 +51,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             try
             {
                 // Repeats the empty-text test so a direct call with blank input returns null
-                // instead of querying. A null DataSource shows an empty grid.
+                // instead of querying. A null DataSource empties the grid.
                 if (!string.IsNullOrEmpty(txtFROMLOCATION.Text.Trim()))
                 {
                     // cmd, da and dt are form fields shared by every lookup on this form, so each
@@ -231,6 +232,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             {
                 dgvToLocation.Visible = true;
                 dgvToLocation.DataSource = PopulateToLocationDataGridView();
+                dgvToLocation.Visible = dgvToLocation.Rows.Count > 0;
 
                 if (dgvToLocation.Rows.Count > 0)
                 {
@@ -400,6 +402,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             {
                 dgvFRFromLocation.Visible = true;
                 dgvFRFromLocation.DataSource = PopulateFRFromLocationDataGridView();
+                dgvFRFromLocation.Visible = dgvFRFromLocation.Rows.Count > 0;
 
                 if (dgvFRFromLocation.Rows.Count > 0)
                 {
@@ -571,6 +574,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             {
                 dgvFRToLocation.Visible = true;
                 dgvFRToLocation.DataSource = PopulateFRToLocationDataGridView();
+                dgvFRToLocation.Visible = dgvFRToLocation.Rows.Count > 0;
 
                 if (dgvFRToLocation.Rows.Count > 0)
                 {

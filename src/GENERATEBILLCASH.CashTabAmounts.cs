@@ -342,6 +342,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             {
                 dgvTwoBillToList.Visible = true;
                 dgvTwoBillToList.DataSource = PopulateBillToDataGridViewTwo();
+                dgvTwoBillToList.Visible = dgvTwoBillToList.Rows.Count > 0;
                 if (dgvTwoBillToList.Rows.Count > 0)
                 {
                     dgvTwoBillToList.Rows[0].Selected = true;
@@ -578,6 +579,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             {
                 dgvTwoVehOwnerList.Visible = true;
                 dgvTwoVehOwnerList.DataSource = PopulateVehicleNoDataGridView();
+                dgvTwoVehOwnerList.Visible = dgvTwoVehOwnerList.Rows.Count > 0;
                 if (dgvTwoVehOwnerList.Rows.Count > 0)
                 {
                     dgvTwoVehOwnerList.Rows[0].Selected = true;
@@ -781,6 +783,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             {
                 dgvTwoFromLocation.Visible = true;
                 dgvTwoFromLocation.DataSource = PopulateFromLocationDataGridView();
+                dgvTwoFromLocation.Visible = dgvTwoFromLocation.Rows.Count > 0;
                 if (dgvTwoFromLocation.Rows.Count > 0)
                 {
                     dgvTwoFromLocation.Rows[0].Selected = true;
@@ -982,6 +985,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             {
                 dgvTwoToLocation.Visible = true;
                 dgvTwoToLocation.DataSource = PopulateToLocationDataGridView();
+                dgvTwoToLocation.Visible = dgvTwoToLocation.Rows.Count > 0;
                 if (dgvTwoToLocation.Rows.Count > 0)
                 {
                     dgvTwoToLocation.Rows[0].Selected = true;

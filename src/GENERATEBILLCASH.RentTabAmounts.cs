@@ -496,6 +496,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             {
                 dgvOneBillToList.Visible = true;
                 dgvOneBillToList.DataSource = PopulateBillToDataGridViewOne();
+                dgvOneBillToList.Visible = dgvOneBillToList.Rows.Count > 0;
                 if (dgvOneBillToList.Rows.Count > 0)
                 {
                     dgvOneBillToList.Rows[0].Selected = true;

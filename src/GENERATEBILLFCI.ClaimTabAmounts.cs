@@ -423,6 +423,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 // A null result from PopulateBillToDataGridViewOne unbinds the grid and leaves
                 // zero rows, so the selection step below is skipped.
                 dgvOneBillToList.DataSource = PopulateBillToDataGridViewOne();
+                dgvOneBillToList.Visible = dgvOneBillToList.Rows.Count > 0;
                 if (dgvOneBillToList.Rows.Count > 0)
                 {
                     dgvOneBillToList.Rows[0].Selected = true;
@@ -649,6 +650,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             {
                 dgvOneDistrict.Visible = true;
                 dgvOneDistrict.DataSource = PopulateOneDistrictDataGridView();
+                dgvOneDistrict.Visible = dgvOneDistrict.Rows.Count > 0;
                 if (dgvOneDistrict.Rows.Count > 0)
                 {
                     dgvOneDistrict.Rows[0].Selected = true;

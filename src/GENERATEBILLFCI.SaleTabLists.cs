@@ -159,6 +159,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 // binding, so this order leaves exactly row 0 selected and current.
                 dgvThreeCenter.Visible = true;
                 dgvThreeCenter.DataSource = PopulateThreeCenterDataGridView();
+                dgvThreeCenter.Visible = dgvThreeCenter.Rows.Count > 0;
                 if (dgvThreeCenter.Rows.Count > 0)
                 {
                     dgvThreeCenter.Rows[0].Selected = true;
@@ -348,6 +349,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             {
                 dgvThreeMaterialList.Visible = true;
                 dgvThreeMaterialList.DataSource = PopulateMaterialDataGridViewThree();
+                dgvThreeMaterialList.Visible = dgvThreeMaterialList.Rows.Count > 0;
                 if (dgvThreeMaterialList.Rows.Count > 0)
                 {
                     dgvThreeMaterialList.Rows[0].Selected = true;
@@ -517,6 +519,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             {
                 dgvThreeDepot.Visible = true;
                 dgvThreeDepot.DataSource = PopulateThreeDepotDataGridView();
+                dgvThreeDepot.Visible = dgvThreeDepot.Rows.Count > 0;
                 if (dgvThreeDepot.Rows.Count > 0)
                 {
                     dgvThreeDepot.Rows[0].Selected = true;

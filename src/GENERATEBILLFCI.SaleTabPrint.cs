@@ -909,6 +909,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 // Every key release runs a new stored-procedure search, so the list follows the
                 // current text.
                 dgvThreeBillToList.DataSource = PopulateBillToDataGridViewThree();
+                dgvThreeBillToList.Visible = dgvThreeBillToList.Rows.Count > 0;
 
                 if (dgvThreeBillToList.Rows.Count > 0)
                 {

@@ -125,6 +125,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 // The database is queried on every key release while the trimmed text is
                 // non-blank, so each keystroke rebinds the list.
                 dgvTwoBillToList.DataSource = PopulateBillToDataGridViewTwo();
+                dgvTwoBillToList.Visible = dgvTwoBillToList.Rows.Count > 0;
 
                 if (dgvTwoBillToList.Rows.Count > 0)
                 {
@@ -338,6 +339,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 dgvTwoFromLocation.Visible = true;
                 // Same flow as the bill-to box, using the source lookup.
                 dgvTwoFromLocation.DataSource = PopulateFromLocationDataGridView();
+                dgvTwoFromLocation.Visible = dgvTwoFromLocation.Rows.Count > 0;
 
                 if (dgvTwoFromLocation.Rows.Count > 0)
                 {
@@ -524,6 +526,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             {
                 dgvTwoToLocation.Visible = true;
                 dgvTwoToLocation.DataSource = PopulateToLocationDataGridView();
+                dgvTwoToLocation.Visible = dgvTwoToLocation.Rows.Count > 0;
 
                 if (dgvTwoToLocation.Rows.Count > 0)
                 {
@@ -709,6 +712,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             {
                 dgvTwoMaterialList.Visible = true;
                 dgvTwoMaterialList.DataSource = PopulateMaterialDataGridViewTwo();
+                dgvTwoMaterialList.Visible = dgvTwoMaterialList.Rows.Count > 0;
 
                 if (dgvTwoMaterialList.Rows.Count > 0)
                 {

@@ -655,6 +655,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             {
                 this.dgvOneBillToList.Visible = true;
                 this.dgvOneBillToList.DataSource = this.PopulateBillToDataGridViewOne();
+                this.dgvOneBillToList.Visible = this.dgvOneBillToList.Rows.Count > 0;
                 if (this.dgvOneBillToList.Rows.Count <= 0)
                     return;
                 this.dgvOneBillToList.Rows[0].Selected = true;

@@ -514,12 +514,13 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
         /// </summary>
         private void txtONEBILLTOID_KeyUp(object sender, KeyEventArgs e)
         {
-            //ALWAYS SHOW GRID
+            //SHOW GRID WHILE IT HAS ROWS
             if (txtONEBILLTOID.Text.Trim() != "")
             {
 
                 dgvOneBillToList.Visible = true;
                 dgvOneBillToList.DataSource = PopulateBillToDataGridViewOne();
+                dgvOneBillToList.Visible = dgvOneBillToList.Rows.Count > 0;
                 if (dgvOneBillToList.Rows.Count > 0)
                 {
                     dgvOneBillToList.Rows[0].Selected = true;
@@ -708,12 +709,13 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
         }
         private void txtONEMATERIAL_KeyUp(object sender, KeyEventArgs e)
         {
-            //ALWAYS SHOW GRID
+            //SHOW GRID WHILE IT HAS ROWS
             if (txtONEMATERIAL.Text.Trim() != "")
             {
 
                 dgvOneMaterialList.Visible = true;
                 dgvOneMaterialList.DataSource = PopulateMaterialDataGridViewOne();
+                dgvOneMaterialList.Visible = dgvOneMaterialList.Rows.Count > 0;
                 if (dgvOneMaterialList.Rows.Count > 0)
                 {
                     dgvOneMaterialList.Rows[0].Selected = true;

@@ -667,6 +667,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             {
                 dgvTwoBillToList.Visible = true;
                 dgvTwoBillToList.DataSource = PopulateBillToDataGridViewTwo();
+                dgvTwoBillToList.Visible = dgvTwoBillToList.Rows.Count > 0;
                 if (dgvTwoBillToList.Rows.Count > 0)
                 {
                     dgvTwoBillToList.Rows[0].Selected = true;

@@ -70,6 +70,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 // PopulateMaterialDataGridViewTwo returns null on a SQL error, which leaves the
                 // list bound to nothing and with zero rows.
                 dgvTwoMaterialList.DataSource = PopulateMaterialDataGridViewTwo();
+                dgvTwoMaterialList.Visible = dgvTwoMaterialList.Rows.Count > 0;
                 if (dgvTwoMaterialList.Rows.Count > 0)
                 {
                     dgvTwoMaterialList.Rows[0].Selected = true;

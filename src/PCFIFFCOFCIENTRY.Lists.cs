@@ -49,6 +49,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             {
                 list.Visible = true;
                 list.DataSource = POPULATELIST(action, box.Text.Trim(), withfirm);
+                list.Visible = list.Rows.Count > 0;
                 if (list.Rows.Count <= 0)
                     return;
                 list.Rows[0].Selected = true;

@@ -106,8 +106,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             {
                 dgvDriverList.Visible = true;
                 // A null DataTable comes back on a SqlException, and it binds as an empty grid.
-                // The grid stays visible with no rows, and the next line returns.
+                // A grid with no rows is hidden, and the next line returns.
                 dgvDriverList.DataSource = this.PopulateDriverDataGridView();
+                dgvDriverList.Visible = dgvDriverList.Rows.Count > 0;
                 if (dgvDriverList.Rows.Count <= 0)
                     return;
                 // Binding raises DataBindingComplete, which clears the selection, so row 0 must be
@@ -279,6 +280,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             {
                 dgvPumpList.Visible = true;
                 dgvPumpList.DataSource = this.PopulatePumpDataGridView();
+                dgvPumpList.Visible = dgvPumpList.Rows.Count > 0;
                 if (dgvPumpList.Rows.Count <= 0)
                     return;
                 // Row 0 is reselected after binding because DataBindingComplete has just cleared

@@ -796,6 +796,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     dgvVehOwnerList.CurrentCell = dgvVehOwnerList.Rows[0].Cells[0];
                     return;
                 }
+                dgvVehOwnerList.Visible = false;
             }
             else
             {
@@ -983,6 +984,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     dgvFromLocation.CurrentCell = dgvFromLocation.Rows[0].Cells[0];
                     return;
                 }
+                dgvFromLocation.Visible = false;
             }
             else
             {

@@ -109,6 +109,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             {
                 list.Visible = true;
                 list.DataSource = PopulateLocationDataGridView(box, action);
+                list.Visible = list.Rows.Count > 0;
                 if (list.Rows.Count > 0)
                 {
                     list.Rows[0].Selected = true;

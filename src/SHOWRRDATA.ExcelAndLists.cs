@@ -641,8 +641,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             {
                 dgvFromLocation.Visible = true;
                 // The grid is made visible before binding. A null result, from a blank term or an
-                // SQL error, binds to nothing and leaves an empty grid on show.
+                // SQL error, binds to nothing, and a grid with no rows is hidden again.
                 dgvFromLocation.DataSource = PopulateFromLocationDataGridView();
+                dgvFromLocation.Visible = dgvFromLocation.Rows.Count > 0;
                 if (dgvFromLocation.Rows.Count > 0)
                 {
                     // Row 0 is selected after DataSource is assigned, so the ClearSelection in the
@@ -853,6 +854,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             {
                 dgvToLocation.Visible = true;
                 dgvToLocation.DataSource = PopulateToLocationDataGridView();
+                dgvToLocation.Visible = dgvToLocation.Rows.Count > 0;
                 if (dgvToLocation.Rows.Count > 0)
                 {
                     dgvToLocation.Rows[0].Selected = true;

@@ -151,6 +151,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             {
                 dgvVehOwnerList.Visible = true;
                 dgvVehOwnerList.DataSource = PopulateVehicleNoDataGridView();
+                dgvVehOwnerList.Visible = dgvVehOwnerList.Rows.Count > 0;
                 if (dgvVehOwnerList.Rows.Count > 0)
                 {
                     // The DataBindingComplete handler clears the selection while binding, so the
