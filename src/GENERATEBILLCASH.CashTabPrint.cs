@@ -85,6 +85,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
 				if (dt.Rows.Count > 0)
 				{
 					ReportDocument reports = new ReportDocument();
+					try
+					{
 					// The report file name is billformat followed by "CASH-BILL.rpt", under a
 					// fixed folder. A missing file ends up in the general catch (ERROR 4052).
 					reports.Load("C:\\TMSSOFTWAREREPORTS\\" + billformat + "CASH-BILL.rpt");
@@ -110,8 +112,12 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
 					// This prints one copy straight to the default printer with no preview. The
 					// zero start and end pages mean all pages.
 					reports.PrintToPrinter(1, collate: true, 0, 0);
-					reports.Close();
-					reports.Dispose();
+					}
+					finally
+					{
+						reports.Close();
+						reports.Dispose();
+					}
 				}
 			}
 			catch (SqlException ex)

@@ -89,6 +89,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 if (dt.Rows.Count > 0)
                 {
                     CrystalDecisions.CrystalReports.Engine.ReportDocument cryRpt = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
+                    try
+                    {
                     // The template file name is the bill format prefix followed by the claim type,
                     // so each format needs its own .rpt file in that folder.
                     cryRpt.Load(@"C:\TMSSOFTWAREREPORTS\" + billformat + "FCI MDM-CLAIM.rpt");
@@ -113,11 +115,14 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     cryRpt.PrintOptions.PrinterName = pdoc.PrinterSettings.PrinterName;
                     // This prints one copy, collated, and the two zeros select every page.
                     cryRpt.PrintToPrinter(1, true, 0, 0);
-
-                    // The report is closed and disposed after printing to release the loaded
-                    // template.
-                    cryRpt.Close();
-                    cryRpt.Dispose();
+                    }
+                    finally
+                    {
+                        // The report is closed and disposed, also when printing fails, to release
+                        // the loaded template.
+                        cryRpt.Close();
+                        cryRpt.Dispose();
+                    }
                 }
             }
             catch (SqlException se)

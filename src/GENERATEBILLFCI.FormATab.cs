@@ -78,6 +78,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 if (dt.Rows.Count > 0)
                 {
                     ReportDocument Report = new ReportDocument();
+                    try
+                    {
                     // The report file name is built from billformat followed by the bill type, so
                     // a file with that exact name has to exist in the reports folder.
                     Report.Load(@"C:\TMSSOFTWAREREPORTS\" + billformat + "FCI CLAIM-FORMA" + ".rpt");
@@ -102,8 +104,12 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     PrintDocument p = new PrintDocument();
                     Report.PrintOptions.PrinterName = p.PrinterSettings.PrinterName;
                     Report.PrintToPrinter(1, true, 0, 0);
-                    Report.Close();
-                    Report.Dispose();
+                    }
+                    finally
+                    {
+                        Report.Close();
+                        Report.Dispose();
+                    }
                 }
             }
             catch (SqlException sqlEX)

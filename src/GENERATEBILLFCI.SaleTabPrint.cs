@@ -136,6 +136,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 {
 
                     ReportDocument cryRpt = new ReportDocument();
+                    try
+                    {
 
                     // The report file name is billformat followed by the bill type. A missing file
                     // throws, and the general catch shows the error.
@@ -179,10 +181,13 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     // The arguments mean one copy, collated, with start and end page 0, which
                     // prints all pages.
                     cryRpt.PrintToPrinter(1, true, 0, 0);
+                    }
+                    finally
+                    {
+                        cryRpt.Close();
 
-                    cryRpt.Close();
-
-                    cryRpt.Dispose();
+                        cryRpt.Dispose();
+                    }
 
                 }
             }

@@ -106,6 +106,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 if (this.dt.Rows.Count > 0)
                 {
                     ReportDocument reportDocument = new ReportDocument();
+                    try
+                    {
                     // The report file name is billformat followed by the bill type, so each format
                     // needs its own .rpt file.
                     reportDocument.Load("C:\\TMSSOFTWAREREPORTS\\" + this.billformat + "IFFCO-SOCIETY.rpt");
@@ -130,8 +132,12 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     reportDocument.PrintOptions.PrinterName = printDocument.PrinterSettings.PrinterName;
                     // This prints one copy, collated. Start and end page 0 mean all pages.
                     reportDocument.PrintToPrinter(1, true, 0, 0);
-                    reportDocument.Close();
-                    reportDocument.Dispose();
+                    }
+                    finally
+                    {
+                        reportDocument.Close();
+                        reportDocument.Dispose();
+                    }
                 }
             }
             catch (SqlException ex)

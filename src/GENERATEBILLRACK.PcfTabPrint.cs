@@ -120,6 +120,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 if (this.dt.Rows.Count > 0)
                 {
                     ReportDocument document = new ReportDocument();
+                    try
+                    {
                     // The template file name is the bill format prefix followed by "PCF-RACK.rpt",
                     // so each format needs its own file in this folder.
                     document.Load(@"C:\TMSSOFTWAREREPORTS\" + this.billformat + "PCF-RACK.rpt");
@@ -144,8 +146,12 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     document.PrintOptions.PrinterName = document2.PrinterSettings.PrinterName;
                     // Prints one copy of every page, collated; 0, 0 selects all pages.
                     document.PrintToPrinter(1, true, 0, 0);
-                    document.Close();
-                    document.Dispose();
+                    }
+                    finally
+                    {
+                        document.Close();
+                        document.Dispose();
+                    }
                 }
             }
             catch (SqlException exception)

@@ -85,6 +85,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 if (dt.Rows.Count > 0)
                 {
                     ReportDocument doc = new ReportDocument();
+                    try
+                    {
                     // The report file name is the billformat prefix followed by "SAMITI-RACK.rpt"
                     // in the fixed report folder.
                     doc.Load(@"C:\TMSSOFTWAREREPORTS\" + billformat + "SAMITI-RACK" + ".rpt");
@@ -109,8 +111,12 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     doc.PrintOptions.PrinterName = pd.PrinterSettings.PrinterName;
                     // One copy is printed, collated; the 0, 0 page range prints all pages.
                     doc.PrintToPrinter(1, true, 0, 0);
-                    doc.Close();
-                    doc.Dispose();
+                    }
+                    finally
+                    {
+                        doc.Close();
+                        doc.Dispose();
+                    }
                 }
                 #endregion
             }
