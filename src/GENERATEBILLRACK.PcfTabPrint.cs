@@ -63,6 +63,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 {
                     this.bheader = "";
                     this.bfooter = "";
+                    this.otherinfo = "";
                     this.imagepath = @"C:\TMSSOFTWAREREPORTS\LOGO.jpg";
                     this.printimage = false;
                 }

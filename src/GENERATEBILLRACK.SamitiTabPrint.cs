@@ -39,6 +39,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 {
                     bheader = "";
                     bfooter = "";
+                    otherinfo = "";
                     imagepath = @"C:\TMSSOFTWAREREPORTS\LOGO.jpg";
                     printimage = false;
                 }

@@ -159,14 +159,18 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
 
             Get<RadioButton>(f, "rbtnONEMODIFY").Checked = true;
             f.PassOneBillNo(no);
+            Query("update TELRONO_HEADERFOOTER set OTHERINFO='PCD OTHER INFO' where SUBFIRM=@s", "@s", Get<ComboBox>(f, "cmbONEFIRM").Text);
             string printed = Printed(() => Press(f, "pbONEPRINT"));
             Assert.Contains("PCF-RACK.rpt", printed);
+            Assert.Contains("PARAM OTHERINFO = PCD OTHER INFO", printed);
             Assert.Contains("PCD401", printed);
             Assert.Contains("PARAM SUBFIRM = " + Get<ComboBox>(f, "cmbONEFIRM").Text, printed);
 
-            // A sub-firm with no bill header row still prints its bill.
+            // A sub-firm with no bill header row still prints its bill, without the other info printed before.
             Query("delete from TELRONO_HEADERFOOTER where SUBFIRM=@s", "@s", Get<ComboBox>(f, "cmbONEFIRM").Text);
-            Assert.Contains("PCD401", Printed(() => Press(f, "pbONEPRINT")));
+            printed = Printed(() => Press(f, "pbONEPRINT"));
+            Assert.Contains("PCD401", printed);
+            Assert.DoesNotContain("PCD OTHER INFO", printed);
         }
 
         [Fact]
