@@ -123,7 +123,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
 
         /// <summary>
         /// Asks SP_INVOICEEXIST whether the number is already used in this session, sub-firm and
-        /// firm. Any failure reads as "Does Not Exist".
+        /// firm. Any failure is shown and reads as "Exist", so no save follows.
         /// </summary>
         private string INVOICEEXIST(string no, ComboBox subfirm)
         {
@@ -141,9 +141,10 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                 con.Open(); cmd.ExecuteNonQuery(); con.Close();
                 return cmd.Parameters["@result"].Value.ToString();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                return "Does Not Exist";
+                MessageBox.Show(ex.Message, "ERROR", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return "Exist";
             }
             finally
             {
