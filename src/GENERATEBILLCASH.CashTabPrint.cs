@@ -87,31 +87,31 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
 					ReportDocument reports = new ReportDocument();
 					try
 					{
-					// The report file name is billformat followed by "CASH-BILL.rpt", under a
-					// fixed folder. A missing file ends up in the general catch (ERROR 4052).
-					reports.Load("C:\\TMSSOFTWAREREPORTS\\" + billformat + "CASH-BILL.rpt");
-					reports.SetDataSource(dt);
-					reports.SetParameterValue("FIRM", organization);
-					reports.SetParameterValue("SUBFIRM", cmbTWOFIRM.Text.Trim());
-					reports.SetParameterValue("BILLHEADER", bheader);
-					reports.SetParameterValue("BILLFOOTER", bfooter);
-					reports.SetParameterValue("OTHERINFO", otherinfo);
-					reports.SetParameterValue("IMAGEPATH", imagepath);
-					reports.SetParameterValue("PRINTIMAGE", printimage);
-					reports.SetParameterValue("PHONENO", phno);
-					reports.SetParameterValue("MOBILENO", mobno);
-					reports.SetParameterValue("EMAILID", emailid);
-					reports.SetParameterValue("FGSTINNO", gstinno);
-					reports.SetParameterValue("MSMENO", msmeno);
-					reports.SetParameterValue("PANNO", panno);
-					reports.SetParameterValue("SNO", sno);
-					PrintDocument pd = new PrintDocument();
-					// A new PrintDocument carries the system default printer, so this sends the
-					// report there.
-					reports.PrintOptions.PrinterName = pd.PrinterSettings.PrinterName;
-					// This prints one copy straight to the default printer with no preview. The
-					// zero start and end pages mean all pages.
-					reports.PrintToPrinter(1, collate: true, 0, 0);
+						// The report file name is billformat followed by "CASH-BILL.rpt", under a
+						// fixed folder. A missing file ends up in the general catch (ERROR 4052).
+						reports.Load("C:\\TMSSOFTWAREREPORTS\\" + billformat + "CASH-BILL.rpt");
+						reports.SetDataSource(dt);
+						reports.SetParameterValue("FIRM", organization);
+						reports.SetParameterValue("SUBFIRM", cmbTWOFIRM.Text.Trim());
+						reports.SetParameterValue("BILLHEADER", bheader);
+						reports.SetParameterValue("BILLFOOTER", bfooter);
+						reports.SetParameterValue("OTHERINFO", otherinfo);
+						reports.SetParameterValue("IMAGEPATH", imagepath);
+						reports.SetParameterValue("PRINTIMAGE", printimage);
+						reports.SetParameterValue("PHONENO", phno);
+						reports.SetParameterValue("MOBILENO", mobno);
+						reports.SetParameterValue("EMAILID", emailid);
+						reports.SetParameterValue("FGSTINNO", gstinno);
+						reports.SetParameterValue("MSMENO", msmeno);
+						reports.SetParameterValue("PANNO", panno);
+						reports.SetParameterValue("SNO", sno);
+						PrintDocument pd = new PrintDocument();
+						// A new PrintDocument carries the system default printer, so this sends the
+						// report there.
+						reports.PrintOptions.PrinterName = pd.PrinterSettings.PrinterName;
+						// This prints one copy straight to the default printer with no preview. The
+						// zero start and end pages mean all pages.
+						reports.PrintToPrinter(1, collate: true, 0, 0);
 					}
 					finally
 					{

@@ -178,29 +178,29 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     ReportDocument rptdoc = new ReportDocument();
                     try
                     {
-                    // The report file is picked by the billformat prefix from a fixed folder.
-                    rptdoc.Load(@"C:\TMSSOFTWAREREPORTS\" + billformat + @"CASH RENT-BILL.rpt");
-                    rptdoc.SetDataSource(dt);
-                    rptdoc.SetParameterValue("FIRM", organization);
-                    rptdoc.SetParameterValue("SUBFIRM", cmbONEFIRM.Text.Trim());
-                    rptdoc.SetParameterValue("BILLHEADER", bheader);
-                    rptdoc.SetParameterValue("BILLFOOTER", bfooter);
-                    rptdoc.SetParameterValue("OTHERINFO", otherinfo);
-                    rptdoc.SetParameterValue("IMAGEPATH", imagepath);
-                    rptdoc.SetParameterValue("PRINTIMAGE", printimage);
-                    rptdoc.SetParameterValue("PHONENO", phno);
-                    rptdoc.SetParameterValue("MOBILENO", mobno);
-                    rptdoc.SetParameterValue("EMAILID", emailid);
-                    rptdoc.SetParameterValue("FGSTINNO", gstinno);
-                    rptdoc.SetParameterValue("MSMENO", msmeno);
-                    rptdoc.SetParameterValue("PANNO", panno);
-                    rptdoc.SetParameterValue("SNO", sno);
-                    // A new PrintDocument carries the default printer's name, so the bill goes to
-                    // the default printer.
-                    PrintDocument prtdoc = new PrintDocument();
-                    rptdoc.PrintOptions.PrinterName = prtdoc.PrinterSettings.PrinterName;
-                    // Prints one collated copy. Start and end page 0 mean all pages.
-                    rptdoc.PrintToPrinter(1, true, 0, 0);
+                        // The report file is picked by the billformat prefix from a fixed folder.
+                        rptdoc.Load(@"C:\TMSSOFTWAREREPORTS\" + billformat + @"CASH RENT-BILL.rpt");
+                        rptdoc.SetDataSource(dt);
+                        rptdoc.SetParameterValue("FIRM", organization);
+                        rptdoc.SetParameterValue("SUBFIRM", cmbONEFIRM.Text.Trim());
+                        rptdoc.SetParameterValue("BILLHEADER", bheader);
+                        rptdoc.SetParameterValue("BILLFOOTER", bfooter);
+                        rptdoc.SetParameterValue("OTHERINFO", otherinfo);
+                        rptdoc.SetParameterValue("IMAGEPATH", imagepath);
+                        rptdoc.SetParameterValue("PRINTIMAGE", printimage);
+                        rptdoc.SetParameterValue("PHONENO", phno);
+                        rptdoc.SetParameterValue("MOBILENO", mobno);
+                        rptdoc.SetParameterValue("EMAILID", emailid);
+                        rptdoc.SetParameterValue("FGSTINNO", gstinno);
+                        rptdoc.SetParameterValue("MSMENO", msmeno);
+                        rptdoc.SetParameterValue("PANNO", panno);
+                        rptdoc.SetParameterValue("SNO", sno);
+                        // A new PrintDocument carries the default printer's name, so the bill goes to
+                        // the default printer.
+                        PrintDocument prtdoc = new PrintDocument();
+                        rptdoc.PrintOptions.PrinterName = prtdoc.PrinterSettings.PrinterName;
+                        // Prints one collated copy. Start and end page 0 mean all pages.
+                        rptdoc.PrintToPrinter(1, true, 0, 0);
                     }
                     finally
                     {

@@ -91,30 +91,30 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     CrystalDecisions.CrystalReports.Engine.ReportDocument cryRpt = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
                     try
                     {
-                    // The template file name is the bill format prefix followed by the claim type,
-                    // so each format needs its own .rpt file in that folder.
-                    cryRpt.Load(@"C:\TMSSOFTWAREREPORTS\" + billformat + "FCI MDM-CLAIM.rpt");
-                    cryRpt.SetDataSource(dt);
-                    cryRpt.SetParameterValue("FIRM", organization);
-                    cryRpt.SetParameterValue("SUBFIRM", cmbONEFIRM.Text.Trim());
-                    cryRpt.SetParameterValue("BILLHEADER", bheader);
-                    cryRpt.SetParameterValue("BILLFOOTER", bfooter);
-                    cryRpt.SetParameterValue("OTHERINFO", otherinfo);
-                    cryRpt.SetParameterValue("IMAGEPATH", imagepath);
-                    cryRpt.SetParameterValue("PRINTIMAGE", printimage);
-                    cryRpt.SetParameterValue("PHONENO", phno);
-                    cryRpt.SetParameterValue("MOBILENO", mobno);
-                    cryRpt.SetParameterValue("EMAILID", emailid);
-                    cryRpt.SetParameterValue("FGSTINNO", gstinno);
-                    cryRpt.SetParameterValue("MSMENO", msmeno);
-                    cryRpt.SetParameterValue("PANNO", panno);
-                    cryRpt.SetParameterValue("SNO", sno);
-                    System.Drawing.Printing.PrintDocument pdoc = new System.Drawing.Printing.PrintDocument();
-                    // A new PrintDocument holds the system default printer in its settings, which
-                    // sends the invoice there.
-                    cryRpt.PrintOptions.PrinterName = pdoc.PrinterSettings.PrinterName;
-                    // This prints one copy, collated, and the two zeros select every page.
-                    cryRpt.PrintToPrinter(1, true, 0, 0);
+                        // The template file name is the bill format prefix followed by the claim type,
+                        // so each format needs its own .rpt file in that folder.
+                        cryRpt.Load(@"C:\TMSSOFTWAREREPORTS\" + billformat + "FCI MDM-CLAIM.rpt");
+                        cryRpt.SetDataSource(dt);
+                        cryRpt.SetParameterValue("FIRM", organization);
+                        cryRpt.SetParameterValue("SUBFIRM", cmbONEFIRM.Text.Trim());
+                        cryRpt.SetParameterValue("BILLHEADER", bheader);
+                        cryRpt.SetParameterValue("BILLFOOTER", bfooter);
+                        cryRpt.SetParameterValue("OTHERINFO", otherinfo);
+                        cryRpt.SetParameterValue("IMAGEPATH", imagepath);
+                        cryRpt.SetParameterValue("PRINTIMAGE", printimage);
+                        cryRpt.SetParameterValue("PHONENO", phno);
+                        cryRpt.SetParameterValue("MOBILENO", mobno);
+                        cryRpt.SetParameterValue("EMAILID", emailid);
+                        cryRpt.SetParameterValue("FGSTINNO", gstinno);
+                        cryRpt.SetParameterValue("MSMENO", msmeno);
+                        cryRpt.SetParameterValue("PANNO", panno);
+                        cryRpt.SetParameterValue("SNO", sno);
+                        System.Drawing.Printing.PrintDocument pdoc = new System.Drawing.Printing.PrintDocument();
+                        // A new PrintDocument holds the system default printer in its settings, which
+                        // sends the invoice there.
+                        cryRpt.PrintOptions.PrinterName = pdoc.PrinterSettings.PrinterName;
+                        // This prints one copy, collated, and the two zeros select every page.
+                        cryRpt.PrintToPrinter(1, true, 0, 0);
                     }
                     finally
                     {

@@ -80,30 +80,30 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     ReportDocument Report = new ReportDocument();
                     try
                     {
-                    // The report file name is built from billformat followed by the bill type, so
-                    // a file with that exact name has to exist in the reports folder.
-                    Report.Load(@"C:\TMSSOFTWAREREPORTS\" + billformat + "FCI CLAIM-FORMA" + ".rpt");
-                    Report.SetDataSource(dt);
-                    Report.SetParameterValue("FIRM", organization);
-                    Report.SetParameterValue("SUBFIRM", cmbTWOFIRM.Text.Trim());
-                    Report.SetParameterValue("BILLHEADER", bheader);
-                    Report.SetParameterValue("BILLFOOTER", bfooter);
-                    Report.SetParameterValue("OTHERINFO", otherinfo);
-                    Report.SetParameterValue("IMAGEPATH", imagepath);
-                    Report.SetParameterValue("PRINTIMAGE", printimage);
-                    Report.SetParameterValue("PHONENO", phno);
-                    Report.SetParameterValue("MOBILENO", mobno);
-                    Report.SetParameterValue("EMAILID", emailid);
-                    Report.SetParameterValue("FGSTINNO", gstinno);
-                    Report.SetParameterValue("MSMENO", msmeno);
-                    Report.SetParameterValue("PANNO", panno);
-                    Report.SetParameterValue("SNO", sno);
+                        // The report file name is built from billformat followed by the bill type, so
+                        // a file with that exact name has to exist in the reports folder.
+                        Report.Load(@"C:\TMSSOFTWAREREPORTS\" + billformat + "FCI CLAIM-FORMA" + ".rpt");
+                        Report.SetDataSource(dt);
+                        Report.SetParameterValue("FIRM", organization);
+                        Report.SetParameterValue("SUBFIRM", cmbTWOFIRM.Text.Trim());
+                        Report.SetParameterValue("BILLHEADER", bheader);
+                        Report.SetParameterValue("BILLFOOTER", bfooter);
+                        Report.SetParameterValue("OTHERINFO", otherinfo);
+                        Report.SetParameterValue("IMAGEPATH", imagepath);
+                        Report.SetParameterValue("PRINTIMAGE", printimage);
+                        Report.SetParameterValue("PHONENO", phno);
+                        Report.SetParameterValue("MOBILENO", mobno);
+                        Report.SetParameterValue("EMAILID", emailid);
+                        Report.SetParameterValue("FGSTINNO", gstinno);
+                        Report.SetParameterValue("MSMENO", msmeno);
+                        Report.SetParameterValue("PANNO", panno);
+                        Report.SetParameterValue("SNO", sno);
 
-                    // A new PrintDocument reports the system default printer, and that printer is
-                    // handed to the report.
-                    PrintDocument p = new PrintDocument();
-                    Report.PrintOptions.PrinterName = p.PrinterSettings.PrinterName;
-                    Report.PrintToPrinter(1, true, 0, 0);
+                        // A new PrintDocument reports the system default printer, and that printer is
+                        // handed to the report.
+                        PrintDocument p = new PrintDocument();
+                        Report.PrintOptions.PrinterName = p.PrinterSettings.PrinterName;
+                        Report.PrintToPrinter(1, true, 0, 0);
                     }
                     finally
                     {

@@ -139,48 +139,48 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     try
                     {
 
-                    // The report file name is billformat followed by the bill type. A missing file
-                    // throws, and the general catch shows the error.
-                    cryRpt.Load(@"C:\TMSSOFTWAREREPORTS\" + billformat + "FCI SALE-ENTRY.rpt");
+                        // The report file name is billformat followed by the bill type. A missing file
+                        // throws, and the general catch shows the error.
+                        cryRpt.Load(@"C:\TMSSOFTWAREREPORTS\" + billformat + "FCI SALE-ENTRY.rpt");
 
-                    cryRpt.SetDataSource(dt);
+                        cryRpt.SetDataSource(dt);
 
-                    cryRpt.SetParameterValue("FIRM", organization);
+                        cryRpt.SetParameterValue("FIRM", organization);
 
-                    cryRpt.SetParameterValue("SUBFIRM", cmbTHREEFIRM.Text.Trim());
+                        cryRpt.SetParameterValue("SUBFIRM", cmbTHREEFIRM.Text.Trim());
 
-                    cryRpt.SetParameterValue("BILLHEADER", bheader);
+                        cryRpt.SetParameterValue("BILLHEADER", bheader);
 
-                    cryRpt.SetParameterValue("BILLFOOTER", bfooter);
+                        cryRpt.SetParameterValue("BILLFOOTER", bfooter);
 
-                    cryRpt.SetParameterValue("OTHERINFO", otherinfo);
+                        cryRpt.SetParameterValue("OTHERINFO", otherinfo);
 
-                    cryRpt.SetParameterValue("IMAGEPATH", imagepath);
+                        cryRpt.SetParameterValue("IMAGEPATH", imagepath);
 
-                    cryRpt.SetParameterValue("PRINTIMAGE", printimage);
+                        cryRpt.SetParameterValue("PRINTIMAGE", printimage);
 
-                    cryRpt.SetParameterValue("PHONENO", phno);
+                        cryRpt.SetParameterValue("PHONENO", phno);
 
-                    cryRpt.SetParameterValue("MOBILENO", mobno);
+                        cryRpt.SetParameterValue("MOBILENO", mobno);
 
-                    cryRpt.SetParameterValue("EMAILID", emailid);
+                        cryRpt.SetParameterValue("EMAILID", emailid);
 
-                    cryRpt.SetParameterValue("FGSTINNO", gstinno);
+                        cryRpt.SetParameterValue("FGSTINNO", gstinno);
 
-                    cryRpt.SetParameterValue("MSMENO", msmeno);
+                        cryRpt.SetParameterValue("MSMENO", msmeno);
 
-                    cryRpt.SetParameterValue("PANNO", panno);
+                        cryRpt.SetParameterValue("PANNO", panno);
 
-                    cryRpt.SetParameterValue("SNO", sno);
+                        cryRpt.SetParameterValue("SNO", sno);
 
-                    PrintDocument pd = new PrintDocument();
+                        PrintDocument pd = new PrintDocument();
 
-                    // A new PrintDocument gives the system's default printer name.
-                    cryRpt.PrintOptions.PrinterName = pd.PrinterSettings.PrinterName;
+                        // A new PrintDocument gives the system's default printer name.
+                        cryRpt.PrintOptions.PrinterName = pd.PrinterSettings.PrinterName;
 
-                    // The arguments mean one copy, collated, with start and end page 0, which
-                    // prints all pages.
-                    cryRpt.PrintToPrinter(1, true, 0, 0);
+                        // The arguments mean one copy, collated, with start and end page 0, which
+                        // prints all pages.
+                        cryRpt.PrintToPrinter(1, true, 0, 0);
                     }
                     finally
                     {

@@ -291,30 +291,30 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     CrystalDecisions.CrystalReports.Engine.ReportDocument rpt = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
                     try
                     {
-                    // The report file name is the bill format prefix followed by "IFFCO-CASH.rpt"
-                    // in the fixed reports folder.
-                    rpt.Load(@"C:\TMSSOFTWAREREPORTS\" + billformat + "IFFCO-CASH.rpt");
-                    rpt.SetDataSource(dt);
-                    rpt.SetParameterValue("FIRM", organization);
-                    rpt.SetParameterValue("SUBFIRM", cmbTWOFIRM.Text.Trim());
-                    rpt.SetParameterValue("BILLHEADER", bheader);
-                    rpt.SetParameterValue("BILLFOOTER", bfooter);
-                    rpt.SetParameterValue("OTHERINFO", otherinfo);
-                    rpt.SetParameterValue("IMAGEPATH", imagepath);
-                    rpt.SetParameterValue("PRINTIMAGE", printimage);
-                    rpt.SetParameterValue("PHONENO", phno);
-                    rpt.SetParameterValue("MOBILENO", mobno);
-                    rpt.SetParameterValue("EMAILID", emailid);
-                    rpt.SetParameterValue("FGSTINNO", gstinno);
-                    rpt.SetParameterValue("MSMENO", msmeno);
-                    rpt.SetParameterValue("PANNO", panno);
-                    rpt.SetParameterValue("SNO", sno);
-                    System.Drawing.Printing.PrintDocument pdoc = new System.Drawing.Printing.PrintDocument();
-                    // The report prints to the system default printer.
-                    rpt.PrintOptions.PrinterName = pdoc.PrinterSettings.PrinterName;
-                    // This prints one collated copy, with start and end pages 0, 0 to print every
-                    // page.
-                    rpt.PrintToPrinter(1, true, 0, 0);
+                        // The report file name is the bill format prefix followed by "IFFCO-CASH.rpt"
+                        // in the fixed reports folder.
+                        rpt.Load(@"C:\TMSSOFTWAREREPORTS\" + billformat + "IFFCO-CASH.rpt");
+                        rpt.SetDataSource(dt);
+                        rpt.SetParameterValue("FIRM", organization);
+                        rpt.SetParameterValue("SUBFIRM", cmbTWOFIRM.Text.Trim());
+                        rpt.SetParameterValue("BILLHEADER", bheader);
+                        rpt.SetParameterValue("BILLFOOTER", bfooter);
+                        rpt.SetParameterValue("OTHERINFO", otherinfo);
+                        rpt.SetParameterValue("IMAGEPATH", imagepath);
+                        rpt.SetParameterValue("PRINTIMAGE", printimage);
+                        rpt.SetParameterValue("PHONENO", phno);
+                        rpt.SetParameterValue("MOBILENO", mobno);
+                        rpt.SetParameterValue("EMAILID", emailid);
+                        rpt.SetParameterValue("FGSTINNO", gstinno);
+                        rpt.SetParameterValue("MSMENO", msmeno);
+                        rpt.SetParameterValue("PANNO", panno);
+                        rpt.SetParameterValue("SNO", sno);
+                        System.Drawing.Printing.PrintDocument pdoc = new System.Drawing.Printing.PrintDocument();
+                        // The report prints to the system default printer.
+                        rpt.PrintOptions.PrinterName = pdoc.PrinterSettings.PrinterName;
+                        // This prints one collated copy, with start and end pages 0, 0 to print every
+                        // page.
+                        rpt.PrintToPrinter(1, true, 0, 0);
                     }
                     finally
                     {

@@ -108,30 +108,30 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     ReportDocument reportDocument = new ReportDocument();
                     try
                     {
-                    // The report file name is billformat followed by the bill type, so each format
-                    // needs its own .rpt file.
-                    reportDocument.Load("C:\\TMSSOFTWAREREPORTS\\" + this.billformat + "IFFCO-SOCIETY.rpt");
-                    reportDocument.SetDataSource(this.dt);
-                    reportDocument.SetParameterValue("FIRM", this.organization);
-                    reportDocument.SetParameterValue("SUBFIRM", this.cmbONEFIRM.Text.Trim());
-                    reportDocument.SetParameterValue("BILLHEADER", this.bheader);
-                    reportDocument.SetParameterValue("BILLFOOTER", this.bfooter);
-                    reportDocument.SetParameterValue("OTHERINFO", this.otherinfo);
-                    reportDocument.SetParameterValue("IMAGEPATH", this.imagepath);
-                    reportDocument.SetParameterValue("PRINTIMAGE", this.printimage);
-                    reportDocument.SetParameterValue("PHONENO", this.phno);
-                    reportDocument.SetParameterValue("MOBILENO", this.mobno);
-                    reportDocument.SetParameterValue("EMAILID", this.emailid);
-                    reportDocument.SetParameterValue("FGSTINNO", this.gstinno);
-                    reportDocument.SetParameterValue("MSMENO", this.msmeno);
-                    reportDocument.SetParameterValue("PANNO", this.panno);
-                    reportDocument.SetParameterValue("SNO", this.sno);
-                    PrintDocument printDocument = new PrintDocument();
-                    // A new PrintDocument reports the system default printer, so bills go there
-                    // without a dialog.
-                    reportDocument.PrintOptions.PrinterName = printDocument.PrinterSettings.PrinterName;
-                    // This prints one copy, collated. Start and end page 0 mean all pages.
-                    reportDocument.PrintToPrinter(1, true, 0, 0);
+                        // The report file name is billformat followed by the bill type, so each format
+                        // needs its own .rpt file.
+                        reportDocument.Load("C:\\TMSSOFTWAREREPORTS\\" + this.billformat + "IFFCO-SOCIETY.rpt");
+                        reportDocument.SetDataSource(this.dt);
+                        reportDocument.SetParameterValue("FIRM", this.organization);
+                        reportDocument.SetParameterValue("SUBFIRM", this.cmbONEFIRM.Text.Trim());
+                        reportDocument.SetParameterValue("BILLHEADER", this.bheader);
+                        reportDocument.SetParameterValue("BILLFOOTER", this.bfooter);
+                        reportDocument.SetParameterValue("OTHERINFO", this.otherinfo);
+                        reportDocument.SetParameterValue("IMAGEPATH", this.imagepath);
+                        reportDocument.SetParameterValue("PRINTIMAGE", this.printimage);
+                        reportDocument.SetParameterValue("PHONENO", this.phno);
+                        reportDocument.SetParameterValue("MOBILENO", this.mobno);
+                        reportDocument.SetParameterValue("EMAILID", this.emailid);
+                        reportDocument.SetParameterValue("FGSTINNO", this.gstinno);
+                        reportDocument.SetParameterValue("MSMENO", this.msmeno);
+                        reportDocument.SetParameterValue("PANNO", this.panno);
+                        reportDocument.SetParameterValue("SNO", this.sno);
+                        PrintDocument printDocument = new PrintDocument();
+                        // A new PrintDocument reports the system default printer, so bills go there
+                        // without a dialog.
+                        reportDocument.PrintOptions.PrinterName = printDocument.PrinterSettings.PrinterName;
+                        // This prints one copy, collated. Start and end page 0 mean all pages.
+                        reportDocument.PrintToPrinter(1, true, 0, 0);
                     }
                     finally
                     {

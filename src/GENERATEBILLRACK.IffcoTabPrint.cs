@@ -269,33 +269,33 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     ReportDocument cryRpt = new ReportDocument();
                     try
                     {
-                    // The .rpt file is chosen by joining billformat with the bill type, so each
-                    // format needs its own file in this folder.
-                    cryRpt.Load(@"C:\TMSSOFTWAREREPORTS\" + billformat + "IFFCO-RACK.rpt");
-                    cryRpt.SetDataSource(dt);
-                    cryRpt.SetParameterValue("FIRM", organization);
-                    cryRpt.SetParameterValue("SUBFIRM", cmbTHREEFIRM.Text.Trim());
-                    cryRpt.SetParameterValue("BILLHEADER", bheader);
-                    cryRpt.SetParameterValue("BILLFOOTER", bfooter);
-                    cryRpt.SetParameterValue("OTHERINFO", otherinfo);
-                    cryRpt.SetParameterValue("IMAGEPATH", imagepath);
-                    cryRpt.SetParameterValue("PRINTIMAGE", printimage);
-                    cryRpt.SetParameterValue("PHONENO", phno);
-                    cryRpt.SetParameterValue("MOBILENO", mobno);
-                    cryRpt.SetParameterValue("EMAILID", emailid);
-                    cryRpt.SetParameterValue("FGSTINNO", gstinno);
-                    cryRpt.SetParameterValue("MSMENO", msmeno);
-                    cryRpt.SetParameterValue("PANNO", panno);
-                    cryRpt.SetParameterValue("SNO", sno);
+                        // The .rpt file is chosen by joining billformat with the bill type, so each
+                        // format needs its own file in this folder.
+                        cryRpt.Load(@"C:\TMSSOFTWAREREPORTS\" + billformat + "IFFCO-RACK.rpt");
+                        cryRpt.SetDataSource(dt);
+                        cryRpt.SetParameterValue("FIRM", organization);
+                        cryRpt.SetParameterValue("SUBFIRM", cmbTHREEFIRM.Text.Trim());
+                        cryRpt.SetParameterValue("BILLHEADER", bheader);
+                        cryRpt.SetParameterValue("BILLFOOTER", bfooter);
+                        cryRpt.SetParameterValue("OTHERINFO", otherinfo);
+                        cryRpt.SetParameterValue("IMAGEPATH", imagepath);
+                        cryRpt.SetParameterValue("PRINTIMAGE", printimage);
+                        cryRpt.SetParameterValue("PHONENO", phno);
+                        cryRpt.SetParameterValue("MOBILENO", mobno);
+                        cryRpt.SetParameterValue("EMAILID", emailid);
+                        cryRpt.SetParameterValue("FGSTINNO", gstinno);
+                        cryRpt.SetParameterValue("MSMENO", msmeno);
+                        cryRpt.SetParameterValue("PANNO", panno);
+                        cryRpt.SetParameterValue("SNO", sno);
 
-                    // A fresh PrintDocument reports the Windows default printer, so the report
-                    // always goes to the default printer with no dialog shown.
-                    PrintDocument prtdoc = new PrintDocument();
-                    string strDefaultPrinter = prtdoc.PrinterSettings.PrinterName;
-                    cryRpt.PrintOptions.PrinterName = strDefaultPrinter;
-                    // One copy, collated, with 0 and 0 as the page range, which asks Crystal for
-                    // every page.
-                    cryRpt.PrintToPrinter(1, true, 0, 0);
+                        // A fresh PrintDocument reports the Windows default printer, so the report
+                        // always goes to the default printer with no dialog shown.
+                        PrintDocument prtdoc = new PrintDocument();
+                        string strDefaultPrinter = prtdoc.PrinterSettings.PrinterName;
+                        cryRpt.PrintOptions.PrinterName = strDefaultPrinter;
+                        // One copy, collated, with 0 and 0 as the page range, which asks Crystal for
+                        // every page.
+                        cryRpt.PrintToPrinter(1, true, 0, 0);
                     }
                     finally
                     {

@@ -123,30 +123,30 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     ReportDocument document = new ReportDocument();
                     try
                     {
-                    // The template file name is the bill format prefix followed by "PCF-RACK.rpt",
-                    // so each format needs its own file in this folder.
-                    document.Load(@"C:\TMSSOFTWAREREPORTS\" + this.billformat + "PCF-RACK.rpt");
-                    document.SetDataSource(this.dt);
-                    document.SetParameterValue("FIRM", this.organization);
-                    document.SetParameterValue("SUBFIRM", this.cmbONEFIRM.Text.Trim());
-                    document.SetParameterValue("BILLHEADER", this.bheader);
-                    document.SetParameterValue("BILLFOOTER", this.bfooter);
-                    document.SetParameterValue("OTHERINFO", this.otherinfo);
-                    document.SetParameterValue("IMAGEPATH", this.imagepath);
-                    document.SetParameterValue("PRINTIMAGE", this.printimage);
-                    document.SetParameterValue("PHONENO", this.phno);
-                    document.SetParameterValue("MOBILENO", this.mobno);
-                    document.SetParameterValue("EMAILID", this.emailid);
-                    document.SetParameterValue("FGSTINNO", this.gstinno);
-                    document.SetParameterValue("MSMENO", this.msmeno);
-                    document.SetParameterValue("PANNO", this.panno);
-                    document.SetParameterValue("SNO", this.sno);
-                    PrintDocument document2 = new PrintDocument();
-                    // A new PrintDocument reports the system default printer, so the report always
-                    // goes there.
-                    document.PrintOptions.PrinterName = document2.PrinterSettings.PrinterName;
-                    // Prints one copy of every page, collated; 0, 0 selects all pages.
-                    document.PrintToPrinter(1, true, 0, 0);
+                        // The template file name is the bill format prefix followed by "PCF-RACK.rpt",
+                        // so each format needs its own file in this folder.
+                        document.Load(@"C:\TMSSOFTWAREREPORTS\" + this.billformat + "PCF-RACK.rpt");
+                        document.SetDataSource(this.dt);
+                        document.SetParameterValue("FIRM", this.organization);
+                        document.SetParameterValue("SUBFIRM", this.cmbONEFIRM.Text.Trim());
+                        document.SetParameterValue("BILLHEADER", this.bheader);
+                        document.SetParameterValue("BILLFOOTER", this.bfooter);
+                        document.SetParameterValue("OTHERINFO", this.otherinfo);
+                        document.SetParameterValue("IMAGEPATH", this.imagepath);
+                        document.SetParameterValue("PRINTIMAGE", this.printimage);
+                        document.SetParameterValue("PHONENO", this.phno);
+                        document.SetParameterValue("MOBILENO", this.mobno);
+                        document.SetParameterValue("EMAILID", this.emailid);
+                        document.SetParameterValue("FGSTINNO", this.gstinno);
+                        document.SetParameterValue("MSMENO", this.msmeno);
+                        document.SetParameterValue("PANNO", this.panno);
+                        document.SetParameterValue("SNO", this.sno);
+                        PrintDocument document2 = new PrintDocument();
+                        // A new PrintDocument reports the system default printer, so the report always
+                        // goes there.
+                        document.PrintOptions.PrinterName = document2.PrinterSettings.PrinterName;
+                        // Prints one copy of every page, collated; 0, 0 selects all pages.
+                        document.PrintToPrinter(1, true, 0, 0);
                     }
                     finally
                     {

@@ -88,30 +88,30 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                     ReportDocument doc = new ReportDocument();
                     try
                     {
-                    // The report file name is the billformat prefix followed by "SAMITI-RACK.rpt"
-                    // in the fixed report folder.
-                    doc.Load(@"C:\TMSSOFTWAREREPORTS\" + billformat + "SAMITI-RACK" + ".rpt");
-                    doc.SetDataSource(dt);
-                    doc.SetParameterValue("FIRM", organization);
-                    doc.SetParameterValue("SUBFIRM", cmbTWOFIRM.Text.Trim());
-                    doc.SetParameterValue("BILLHEADER", bheader);
-                    doc.SetParameterValue("BILLFOOTER", bfooter);
-                    doc.SetParameterValue("OTHERINFO", otherinfo);
-                    doc.SetParameterValue("IMAGEPATH", imagepath);
-                    doc.SetParameterValue("PRINTIMAGE", printimage);
-                    doc.SetParameterValue("PHONENO", phno);
-                    doc.SetParameterValue("MOBILENO", mobno);
-                    doc.SetParameterValue("EMAILID", emailid);
-                    doc.SetParameterValue("FGSTINNO", gstinno);
-                    doc.SetParameterValue("MSMENO", msmeno);
-                    doc.SetParameterValue("PANNO", panno);
-                    doc.SetParameterValue("SNO", sno);
-                    // A fresh PrintDocument's settings supply the default printer name, so the
-                    // invoice goes to the default printer.
-                    System.Drawing.Printing.PrintDocument pd = new System.Drawing.Printing.PrintDocument();
-                    doc.PrintOptions.PrinterName = pd.PrinterSettings.PrinterName;
-                    // One copy is printed, collated; the 0, 0 page range prints all pages.
-                    doc.PrintToPrinter(1, true, 0, 0);
+                        // The report file name is the billformat prefix followed by "SAMITI-RACK.rpt"
+                        // in the fixed report folder.
+                        doc.Load(@"C:\TMSSOFTWAREREPORTS\" + billformat + "SAMITI-RACK" + ".rpt");
+                        doc.SetDataSource(dt);
+                        doc.SetParameterValue("FIRM", organization);
+                        doc.SetParameterValue("SUBFIRM", cmbTWOFIRM.Text.Trim());
+                        doc.SetParameterValue("BILLHEADER", bheader);
+                        doc.SetParameterValue("BILLFOOTER", bfooter);
+                        doc.SetParameterValue("OTHERINFO", otherinfo);
+                        doc.SetParameterValue("IMAGEPATH", imagepath);
+                        doc.SetParameterValue("PRINTIMAGE", printimage);
+                        doc.SetParameterValue("PHONENO", phno);
+                        doc.SetParameterValue("MOBILENO", mobno);
+                        doc.SetParameterValue("EMAILID", emailid);
+                        doc.SetParameterValue("FGSTINNO", gstinno);
+                        doc.SetParameterValue("MSMENO", msmeno);
+                        doc.SetParameterValue("PANNO", panno);
+                        doc.SetParameterValue("SNO", sno);
+                        // A fresh PrintDocument's settings supply the default printer name, so the
+                        // invoice goes to the default printer.
+                        System.Drawing.Printing.PrintDocument pd = new System.Drawing.Printing.PrintDocument();
+                        doc.PrintOptions.PrinterName = pd.PrinterSettings.PrinterName;
+                        // One copy is printed, collated; the 0, 0 page range prints all pages.
+                        doc.PrintToPrinter(1, true, 0, 0);
                     }
                     finally
                     {
