@@ -278,9 +278,12 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             // deleted in the next step, so running this step later would match
                             // nothing. It clears the billed flag, bill number and bill date on
                             // every note that was on the old bill. Notes that stay on the bill are
-                            // marked again inside the loop below.
+                            // marked again inside the loop below. All of modify runs in one
+                            // transaction, so a failure partway leaves the bill as it was.
                             string PCFRACKCHALLANMODIFYONE = "UPDATE PCSNP_TRIPHISTORY SET TH_CTB=@TH_CTB,TH_CTBNo=@TH_CTBNo,TH_CTBDate=@TH_CTBDate WHERE TH_ChallanNo IN (SELECT TH_BiltyNo FROM PCSNP_TRIPHISTORY where TH_No=@TH_No and TH_EntryType=@TH_EntryType and TH_TripType=@TH_TripType and TH_GenType=@TH_GenType and TH_BillType=@TH_BillType and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm) and TH_EntryType=@TH_EntryType and TH_TripType=@TH_TripType and TH_Type=@TH_ChallanType and Session=@Session and SubFirm=@ChallanSubFirm and Firm=@Firm";
-                            cmd = new SqlCommand(PCFRACKCHALLANMODIFYONE, con);
+                            con.Open();
+                            SqlTransaction tran = con.BeginTransaction();
+                            cmd = new SqlCommand(PCFRACKCHALLANMODIFYONE, con, tran);
                             cmd.Parameters.AddWithValue("@TH_CTB", "");
                             cmd.Parameters.AddWithValue("@TH_CTBNO", "");
                             cmd.Parameters.AddWithValue("@TH_CTBDate", System.DBNull.Value);
@@ -300,16 +303,14 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             // SubFirm values used when the bill was first saved.
                             cmd.Parameters.AddWithValue("@ChallanSubFirm", organization);
                             cmd.Parameters.AddWithValue("@Firm", organization);
-                            con.Open();
                             cmd.ExecuteNonQuery();
-                            con.Close();
                             // This deletes the bill's old trip lines, which are matched on invoice
                             // number, entry, trip and generation type, bill type "PCF-RACK",
                             // session, sub-firm and firm. The loop below then writes the lines
                             // again from the grid as it stands now. A note removed from the grid
                             // therefore ends up unbilled, and a note added is billed.
                             string TRIP2DELETION = "delete from PCSNP_TRIPHISTORY where TH_No=@TH_No and TH_EntryType=@TH_EntryType and TH_TripType=@TH_TripType and TH_GenType=@TH_GenType and TH_BillType=@TH_BillType and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
-                            cmd = new SqlCommand(TRIP2DELETION, con);
+                            cmd = new SqlCommand(TRIP2DELETION, con, tran);
                             cmd.Parameters.AddWithValue("@TH_No", txtONEINVOICENO.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_EntryType", cmbONEENTRYTYPE.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_TripType", cmbONETRIPTYPE.Text.Trim());
@@ -319,9 +320,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             cmd.Parameters.AddWithValue("@Session", session);
                             cmd.Parameters.AddWithValue("@SubFirm", cmbONEFIRM.Text.Trim());
                             cmd.Parameters.AddWithValue("@Firm", organization);
-                            con.Open();
                             cmd.ExecuteNonQuery();
-                            con.Close();
                             for (int i = 0; i < dgvPCFRACK.Rows.Count; i++)
                             {
                                 string TRIP4SAVE = "insert into PCSNP_TRIPHISTORY(TH_Prefix,TH_No,TH_Date,TH_BillToId,TH_BillToName,TH_PType,TH_Month,TH_Year,TH_FromWP,TH_ToWP,TH_BiltyDate," +
@@ -334,7 +333,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 "@TH_TMaterial,@TH_BAGKG,@TH_BAG,@TH_Weight,@TH_KMDIST,@TH_KattRate,@TH_KattAmt,@TH_LoadingRate,@TH_LoadingAmount,@TH_UnLoadingRate,@TH_UnLoadingAmount," +
                                 "@TH_GROSSAMOUNT,@TH_EXTRAAL,@TH_EXTRALABEL3,@TH_EXTRA,@TH_ROUNDOFF,@TH_GROSSAMOUNTDISC,@TH_TDSPER,@TH_TDSAMT,@TH_TDSROUNDOFF,@TH_AMOUNT," +
                                 "@TH_EntryType,@TH_TripType,@TH_GenType,@TH_BillType,@TH_Type,@TH_THStatus,@TH_AddDate,@TH_Uid,@Session,@SubFirm,@Firm)";
-                                cmd = new SqlCommand(TRIP4SAVE, con);
+                                cmd = new SqlCommand(TRIP4SAVE, con, tran);
                                 cmd.Parameters.AddWithValue("@TH_Prefix", seriesprefixone);
                                 cmd.Parameters.AddWithValue("@TH_No", txtONEINVOICENO.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_Date", Convert.ToDateTime(dateOneBill.Text));
@@ -387,11 +386,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 cmd.Parameters.AddWithValue("@SubFirm", cmbONEFIRM.Text.Trim());
                                 cmd.Parameters.AddWithValue("@Firm", organization);
-                                con.Open();
                                 cmd.ExecuteNonQuery();
-                                con.Close();
                                 string TRIP2UPDATION = "update PCSNP_TRIPHISTORY set TH_CTB=@TH_CTB,TH_CTBNO=@TH_CTBNO,TH_CTBDate=@TH_CTBDate where TH_ChallanNo=@TH_ChallanNo and TH_EntryType=@TH_EntryType and TH_TripType=@TH_TripType and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
-                                cmd = new SqlCommand(TRIP2UPDATION, con);
+                                cmd = new SqlCommand(TRIP2UPDATION, con, tran);
                                 cmd.Parameters.AddWithValue("@TH_CTB", "Y");
                                 cmd.Parameters.AddWithValue("@TH_CTBNO", txtONEINVOICENO.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_CTBDate", Convert.ToDateTime(dateOneBill.Text));
@@ -402,16 +399,12 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 cmd.Parameters.AddWithValue("@SubFirm", organization);
                                 cmd.Parameters.AddWithValue("@Firm", organization);
-                                con.Open();
                                 cmd.ExecuteNonQuery();
-                                con.Close();
                             }
-                            // The reader is opened on a connection that is opened here. HasRows is
-                            // captured before con.Close, because closing the connection also
-                            // closes the reader, and HasRows cannot be read after that.
-                            con.Open();
+                            // HasRows is captured before the reader is closed, and HasRows cannot
+                            // be read after that.
                             string ARRECEIPTMDFY = "select TH_ARReceiptNo from PCSNP_TRIPHISTORY where TH_ARReceiptNo=@TH_ARReceiptNo and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm and TH_BillType=@TH_BillType";
-                            cmd = new SqlCommand(ARRECEIPTMDFY, con);
+                            cmd = new SqlCommand(ARRECEIPTMDFY, con, tran);
                             cmd.Parameters.AddWithValue("@TH_ARReceiptNo", txtONEINVOICENO.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_Type", "ARBILL");
                             cmd.Parameters.AddWithValue("@TH_BillType", "PCF-RACK");
@@ -420,7 +413,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             cmd.Parameters.AddWithValue("@Firm", organization);
                             SqlDataReader dr = cmd.ExecuteReader();
                             bool rows = dr != null && dr.HasRows;
-                            con.Close();
+                            dr.Close();
                             // Exactly one receivable entry is kept per bill. If an ARBILL row with
                             // this invoice number already exists for the session, sub-firm and
                             // firm, it is updated in place. Otherwise it is inserted, which covers
@@ -432,7 +425,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 // TH_AddDate are left as first saved, and only the modify date and
                                 // modifying user are stamped.
                                 string ARRECEIPTONEMDFY = "update PCSNP_TRIPHISTORY set TH_No=@TH_No,TH_Date=@TH_Date,TH_BillToId=@TH_BillToId,TH_BillToName=@TH_BillToName,TH_ROUNDOFF=@TH_ROUNDOFF,TH_TDSPER=@TH_TDSPER,TH_TDSAMT=@TH_TDSAMT,TH_GROSSAMOUNTDISC=@TH_GROSSAMOUNTDISC,TH_TDSROUNDOFF=@TH_TDSROUNDOFF,TH_AMOUNT=@TH_AMOUNT,TH_DR=@TH_DR,TH_CR=@TH_CR,TH_EntryType=@TH_EntryType,TH_TripType=@TH_TripType,TH_GenType=@TH_GenType,TH_BillType=@TH_BillType,TH_Type=@TH_Type,TH_THStatus=@TH_THStatus,TH_ModifyDate=@TH_ModifyDate,TH_MUid=@TH_MUid where TH_ARReceiptNo=@TH_ARReceiptNo and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm and TH_BillType=@TH_BillType";
-                                cmd = new SqlCommand(ARRECEIPTONEMDFY, con);
+                                cmd = new SqlCommand(ARRECEIPTONEMDFY, con, tran);
                                 cmd.Parameters.AddWithValue("@TH_No", txtONEINVOICENO.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_Date", Convert.ToDateTime(dateOneBill.Text));
                                 cmd.Parameters.AddWithValue("@TH_BillToId", txtONEBILLTOID.Text.Trim());
@@ -457,9 +450,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 cmd.Parameters.AddWithValue("@SubFirm", cmbONEFIRM.Text.Trim());
                                 cmd.Parameters.AddWithValue("@Firm", organization);
-                                con.Open();
                                 cmd.ExecuteNonQuery();
-                                con.Close();
                             }
                             else
                             {
@@ -467,7 +458,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 "TH_AMOUNT,TH_DR,TH_CR,TH_EntryType,TH_TripType,TH_GenType,TH_BillType,TH_Type,TH_THStatus,TH_AddDate,TH_UId,Session,SubFirm,Firm)values" +
                                 "(@TH_Prefix,@TH_No,@TH_ARRECEIPTNO,@TH_Date,@TH_BillToId,@TH_BillToName,@TH_ROUNDOFF,@TH_TDSPER,@TH_TDSAMT,@TH_GROSSAMOUNTDISC,@TH_TDSROUNDOFF," +
                                 "@TH_AMOUNT,@TH_DR,@TH_CR,@TH_EntryType,@TH_TripType,@TH_GenType,@TH_BillType,@TH_Type,@TH_THStatus,@TH_AddDate,@TH_UId,@Session,@SubFirm,@Firm)";
-                                cmd = new SqlCommand(ARRECEIPTONESAVE, con);
+                                cmd = new SqlCommand(ARRECEIPTONESAVE, con, tran);
                                 cmd.Parameters.AddWithValue("@TH_Prefix", seriesprefixone);
                                 cmd.Parameters.AddWithValue("@TH_No", txtONEINVOICENO.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_ARReceiptNo", txtONEINVOICENO.Text.Trim());
@@ -493,10 +484,10 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 cmd.Parameters.AddWithValue("@SubFirm", cmbONEFIRM.Text.Trim());
                                 cmd.Parameters.AddWithValue("@Firm", organization);
-                                con.Open();
                                 cmd.ExecuteNonQuery();
-                                con.Close();
                             }
+                            tran.Commit();
+                            con.Close();
                             MessageBox.Show("BILL UPDATED SUCCESSFULLY");
                             DialogResult breswspsone;
                             breswspsone = MessageBox.Show("DO YOU WANT TO PRINT ? PRESS YES", "PRINT INFO", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
@@ -758,7 +749,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             // because the subquery reads those lines. The order is the same as in
                             // the PCF modify path.
                             string SAMITIRACKCHALLANMODIFYTWO = "UPDATE PCSNP_TRIPHISTORY SET TH_CTB=@TH_CTB,TH_CTBNo=@TH_CTBNo,TH_CTBDate=@TH_CTBDate WHERE TH_ChallanNo IN (SELECT TH_BiltyNo FROM PCSNP_TRIPHISTORY where TH_No=@TH_No and TH_EntryType=@TH_EntryType and TH_TripType=@TH_TripType and TH_GenType=@TH_GenType and TH_BillType=@TH_BillType and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm) and TH_EntryType=@TH_EntryType and TH_TripType=@TH_TripType and TH_Type=@TH_ChallanType and Session=@Session and SubFirm=@ChallanSubFirm and Firm=@Firm";
-                            cmd = new SqlCommand(SAMITIRACKCHALLANMODIFYTWO, con);
+                            con.Open();
+                            SqlTransaction tran = con.BeginTransaction();
+                            cmd = new SqlCommand(SAMITIRACKCHALLANMODIFYTWO, con, tran);
                             cmd.Parameters.AddWithValue("@TH_CTB", "");
                             cmd.Parameters.AddWithValue("@TH_CTBNO", "");
                             cmd.Parameters.AddWithValue("@TH_CTBDate", System.DBNull.Value);
@@ -773,11 +766,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             cmd.Parameters.AddWithValue("@SubFirm", cmbTWOFIRM.Text.Trim());
                             cmd.Parameters.AddWithValue("@ChallanSubFirm", organization);
                             cmd.Parameters.AddWithValue("@Firm", organization);
-                            con.Open();
                             cmd.ExecuteNonQuery();
-                            con.Close();
                             string TRIP2DELETION = "delete from PCSNP_TRIPHISTORY where TH_No=@TH_No and TH_EntryType=@TH_EntryType and TH_TripType=@TH_TripType and TH_GenType=@TH_GenType and TH_BillType=@TH_BillType and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
-                            cmd = new SqlCommand(TRIP2DELETION, con);
+                            cmd = new SqlCommand(TRIP2DELETION, con, tran);
                             cmd.Parameters.AddWithValue("@TH_No", txtTWOINVOICENO.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_EntryType", cmbTWOENTRYTYPE.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_TripType", cmbTWOTRIPTYPE.Text.Trim());
@@ -787,9 +778,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             cmd.Parameters.AddWithValue("@Session", session);
                             cmd.Parameters.AddWithValue("@SubFirm", cmbTWOFIRM.Text.Trim());
                             cmd.Parameters.AddWithValue("@Firm", organization);
-                            con.Open();
                             cmd.ExecuteNonQuery();
-                            con.Close();
                             for (int j = 0; j < dgvSAMITIRACK.Rows.Count; j++)
                             {
                                 string TRIP4SAVE = "insert into PCSNP_TRIPHISTORY(TH_Prefix,TH_No,TH_Date,TH_BillToId,TH_BillToName,TH_PType,TH_Month,TH_Year,TH_FromWP,TH_ToWP,TH_BiltyDate," +
@@ -802,7 +791,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 "@TH_TMaterial,@TH_BAGKG,@TH_BAG,@TH_Weight,@TH_KMDIST,@TH_KattRate,@TH_KattAmt,@TH_LoadingRate,@TH_LoadingAmount,@TH_UnLoadingRate,@TH_UnLoadingAmount," +
                                 "@TH_GROSSAMOUNT,@TH_EXTRAAL,@TH_EXTRALABEL3,@TH_EXTRA,@TH_ROUNDOFF,@TH_GROSSAMOUNTDISC,@TH_TDSPER,@TH_TDSAMT,@TH_TDSROUNDOFF,@TH_AMOUNT," +
                                 "@TH_EntryType,@TH_TripType,@TH_GenType,@TH_BillType,@TH_Type,@TH_THStatus,@TH_AddDate,@TH_Uid,@Session,@SubFirm,@Firm)";
-                                cmd = new SqlCommand(TRIP4SAVE, con);
+                                cmd = new SqlCommand(TRIP4SAVE, con, tran);
                                 cmd.Parameters.AddWithValue("@TH_Prefix", seriesprefixtwo);
                                 cmd.Parameters.AddWithValue("@TH_No", txtTWOINVOICENO.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_Date", Convert.ToDateTime(dateTwoBill.Text));
@@ -855,11 +844,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 cmd.Parameters.AddWithValue("@SubFirm", cmbTWOFIRM.Text.Trim());
                                 cmd.Parameters.AddWithValue("@Firm", organization);
-                                con.Open();
                                 cmd.ExecuteNonQuery();
-                                con.Close();
                                 string TRIP3UPDATION = "update PCSNP_TRIPHISTORY set TH_CTB=@TH_CTB,TH_CTBNO=@TH_CTBNO,TH_CTBDate=@TH_CTBDate where TH_ChallanNo=@TH_ChallanNo and TH_EntryType=@TH_EntryType and TH_TripType=@TH_TripType and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
-                                cmd = new SqlCommand(TRIP3UPDATION, con);
+                                cmd = new SqlCommand(TRIP3UPDATION, con, tran);
                                 cmd.Parameters.AddWithValue("@TH_CTB", "Y");
                                 cmd.Parameters.AddWithValue("@TH_CTBNO", txtTWOINVOICENO.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_CTBDate", Convert.ToDateTime(dateTwoBill.Text));
@@ -870,14 +857,11 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 cmd.Parameters.AddWithValue("@SubFirm", organization);
                                 cmd.Parameters.AddWithValue("@Firm", organization);
-                                con.Open();
                                 cmd.ExecuteNonQuery();
-                                con.Close();
                             }
-                            // HasRows is captured before the connection closes the reader.
-                            con.Open();
+                            // HasRows is captured before the reader is closed.
                             string ARRECEIPTMDFY = "select TH_ARReceiptNo from PCSNP_TRIPHISTORY where TH_ARReceiptNo=@TH_ARReceiptNo and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm and TH_BillType=@TH_BillType";
-                            cmd = new SqlCommand(ARRECEIPTMDFY, con);
+                            cmd = new SqlCommand(ARRECEIPTMDFY, con, tran);
                             cmd.Parameters.AddWithValue("@TH_ARReceiptNo", txtTWOINVOICENO.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_Type", "ARBILL");
                             cmd.Parameters.AddWithValue("@TH_BillType", "SAMITI-RACK");
@@ -886,13 +870,13 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             cmd.Parameters.AddWithValue("@Firm", organization);
                             SqlDataReader dr = cmd.ExecuteReader();
                             bool rows = dr != null && dr.HasRows;
-                            con.Close();
+                            dr.Close();
                             // The receivable row is updated if one exists and inserted if not, so
                             // each bill keeps one ARBILL row.
                             if (rows)
                             {
                                 string ARRECEIPTTWOMDFY = "update PCSNP_TRIPHISTORY set TH_No=@TH_No,TH_Date=@TH_Date,TH_BillToId=@TH_BillToId,TH_BillToName=@TH_BillToName,TH_ROUNDOFF=@TH_ROUNDOFF,TH_TDSPER=@TH_TDSPER,TH_TDSAMT=@TH_TDSAMT,TH_GROSSAMOUNTDISC=@TH_GROSSAMOUNTDISC,TH_TDSROUNDOFF=@TH_TDSROUNDOFF,TH_AMOUNT=@TH_AMOUNT,TH_DR=@TH_DR,TH_CR=@TH_CR,TH_EntryType=@TH_EntryType,TH_TripType=@TH_TripType,TH_GenType=@TH_GenType,TH_BillType=@TH_BillType,TH_Type=@TH_Type,TH_THStatus=@TH_THStatus,TH_ModifyDate=@TH_ModifyDate,TH_MUid=@TH_MUid where TH_ARReceiptNo=@TH_ARReceiptNo and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm and TH_BillType=@TH_BillType";
-                                cmd = new SqlCommand(ARRECEIPTTWOMDFY, con);
+                                cmd = new SqlCommand(ARRECEIPTTWOMDFY, con, tran);
                                 cmd.Parameters.AddWithValue("@TH_No", txtTWOINVOICENO.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_Date", Convert.ToDateTime(dateTwoBill.Text));
                                 cmd.Parameters.AddWithValue("@TH_BillToId", txtTWOBILLTOID.Text.Trim());
@@ -917,9 +901,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 cmd.Parameters.AddWithValue("@SubFirm", cmbTWOFIRM.Text.Trim());
                                 cmd.Parameters.AddWithValue("@Firm", organization);
-                                con.Open();
                                 cmd.ExecuteNonQuery();
-                                con.Close();
                             }
                             else
                             {
@@ -927,7 +909,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 "TH_AMOUNT,TH_DR,TH_CR,TH_EntryType,TH_TripType,TH_GenType,TH_BillType,TH_Type,TH_THStatus,TH_AddDate,TH_UId,Session,SubFirm,Firm)values" +
                                 "(@TH_Prefix,@TH_No,@TH_ARRECEIPTNO,@TH_Date,@TH_BillToId,@TH_BillToName,@TH_ROUNDOFF,@TH_TDSPER,@TH_TDSAMT,@TH_GROSSAMOUNTDISC,@TH_TDSROUNDOFF," +
                                 "@TH_AMOUNT,@TH_DR,@TH_CR,@TH_EntryType,@TH_TripType,@TH_GenType,@TH_BillType,@TH_Type,@TH_THStatus,@TH_AddDate,@TH_UId,@Session,@SubFirm,@Firm)";
-                                cmd = new SqlCommand(ARRECEIPTONESAVE, con);
+                                cmd = new SqlCommand(ARRECEIPTONESAVE, con, tran);
                                 cmd.Parameters.AddWithValue("@TH_Prefix", seriesprefixtwo);
                                 cmd.Parameters.AddWithValue("@TH_No", txtTWOINVOICENO.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_ARReceiptNo", txtTWOINVOICENO.Text.Trim());
@@ -953,10 +935,10 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 cmd.Parameters.AddWithValue("@SubFirm", cmbTWOFIRM.Text.Trim());
                                 cmd.Parameters.AddWithValue("@Firm", organization);
-                                con.Open();
                                 cmd.ExecuteNonQuery();
-                                con.Close();
                             }
+                            tran.Commit();
+                            con.Close();
                             MessageBox.Show("BILL UPDATED SUCCESSFULLY");
                             DialogResult breswspsone;
                             breswspsone = MessageBox.Show("DO YOU WANT TO PRINT ? PRESS YES", "PRINT INFO", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
@@ -1209,7 +1191,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             // The flags are cleared first while the old BILL lines still exist for
                             // the subquery, and the lines are deleted after that.
                             string IFFCORACKCHALLANMODIFYTHREE = "UPDATE PCSNP_TRIPHISTORY SET TH_CTB=@TH_CTB,TH_CTBNo=@TH_CTBNo,TH_CTBDate=@TH_CTBDate WHERE TH_ChallanNo IN (SELECT TH_BiltyNo FROM PCSNP_TRIPHISTORY where TH_No=@TH_No and TH_EntryType=@TH_EntryType and TH_TripType=@TH_TripType and TH_GenType=@TH_GenType and TH_BillType=@TH_BillType and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm) and TH_EntryType=@TH_EntryType and TH_TripType=@TH_TripType and TH_Type=@TH_ChallanType and Session=@Session and SubFirm=@ChallanSubFirm and Firm=@Firm";
-                            cmd = new SqlCommand(IFFCORACKCHALLANMODIFYTHREE, con);
+                            con.Open();
+                            SqlTransaction tran = con.BeginTransaction();
+                            cmd = new SqlCommand(IFFCORACKCHALLANMODIFYTHREE, con, tran);
                             cmd.Parameters.AddWithValue("@TH_CTB", "");
                             cmd.Parameters.AddWithValue("@TH_CTBNO", "");
                             cmd.Parameters.AddWithValue("@TH_CTBDate", System.DBNull.Value);
@@ -1224,11 +1208,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             cmd.Parameters.AddWithValue("@SubFirm", cmbTHREEFIRM.Text.Trim());
                             cmd.Parameters.AddWithValue("@ChallanSubFirm", organization);
                             cmd.Parameters.AddWithValue("@Firm", organization);
-                            con.Open();
                             cmd.ExecuteNonQuery();
-                            con.Close();
                             string TRIP2DELETION = "delete from PCSNP_TRIPHISTORY where TH_No=@TH_No and TH_EntryType=@TH_EntryType and TH_TripType=@TH_TripType and TH_GenType=@TH_GenType and TH_BillType=@TH_BillType and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
-                            cmd = new SqlCommand(TRIP2DELETION, con);
+                            cmd = new SqlCommand(TRIP2DELETION, con, tran);
                             cmd.Parameters.AddWithValue("@TH_No", txtTHREEINVOICENO.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_EntryType", cmbTHREEENTRYTYPE.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_TripType", cmbTHREETRIPTYPE.Text.Trim());
@@ -1238,9 +1220,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             cmd.Parameters.AddWithValue("@Session", session);
                             cmd.Parameters.AddWithValue("@SubFirm", cmbTHREEFIRM.Text.Trim());
                             cmd.Parameters.AddWithValue("@Firm", organization);
-                            con.Open();
                             cmd.ExecuteNonQuery();
-                            con.Close();
                             for (int k = 0; k < dgvIFFCORACK.Rows.Count; k++)
                             {
                                 string TRIP4SAVE = "insert into PCSNP_TRIPHISTORY(TH_Prefix,TH_No,TH_Date,TH_BillToId,TH_BillToName,TH_PType,TH_Month,TH_Year,TH_FromWP,TH_ToWP,TH_BiltyDate," +
@@ -1253,7 +1233,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 "@TH_TMaterial,@TH_BAGKG,@TH_BAG,@TH_Weight,@TH_KMDIST,@TH_KattRate,@TH_KattAmt,@TH_LoadingRate,@TH_LoadingAmount,@TH_UnLoadingRate,@TH_UnLoadingAmount," +
                                 "@TH_GROSSAMOUNT,@TH_EXTRAAL,@TH_EXTRALABEL3,@TH_EXTRA,@TH_ROUNDOFF,@TH_GROSSAMOUNTDISC,@TH_TDSPER,@TH_TDSAMT,@TH_TDSROUNDOFF,@TH_AMOUNT," +
                                 "@TH_EntryType,@TH_TripType,@TH_GenType,@TH_BillType,@TH_Type,@TH_THStatus,@TH_AddDate,@TH_Uid,@Session,@SubFirm,@Firm)";
-                                cmd = new SqlCommand(TRIP4SAVE, con);
+                                cmd = new SqlCommand(TRIP4SAVE, con, tran);
                                 cmd.Parameters.AddWithValue("@TH_Prefix", seriesprefixthree);
                                 cmd.Parameters.AddWithValue("@TH_No", txtTHREEINVOICENO.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_Date", Convert.ToDateTime(dateThreeBill.Text));
@@ -1306,11 +1286,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 cmd.Parameters.AddWithValue("@SubFirm", cmbTHREEFIRM.Text.Trim());
                                 cmd.Parameters.AddWithValue("@Firm", organization);
-                                con.Open();
                                 cmd.ExecuteNonQuery();
-                                con.Close();
                                 string TRIP3UPDATION = "update PCSNP_TRIPHISTORY set TH_CTB=@TH_CTB,TH_CTBNO=@TH_CTBNO,TH_CTBDate=@TH_CTBDate where TH_ChallanNo=@TH_ChallanNo and TH_EntryType=@TH_EntryType and TH_TripType=@TH_TripType and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
-                                cmd = new SqlCommand(TRIP3UPDATION, con);
+                                cmd = new SqlCommand(TRIP3UPDATION, con, tran);
                                 cmd.Parameters.AddWithValue("@TH_CTB", "Y");
                                 cmd.Parameters.AddWithValue("@TH_CTBNO", txtTHREEINVOICENO.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_CTBDate", Convert.ToDateTime(dateThreeBill.Text));
@@ -1321,15 +1299,11 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 cmd.Parameters.AddWithValue("@SubFirm", organization);
                                 cmd.Parameters.AddWithValue("@Firm", organization);
-                                con.Open();
                                 cmd.ExecuteNonQuery();
-                                con.Close();
                             }
-                            // HasRows must be read before con.Close, because closing the
-                            // connection also closes the reader.
-                            con.Open();
+                            // HasRows must be read before the reader is closed.
                             string ARRECEIPTMDFY = "select TH_ARReceiptNo from PCSNP_TRIPHISTORY where TH_ARReceiptNo=@TH_ARReceiptNo and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm and TH_BillType=@TH_BillType";
-                            cmd = new SqlCommand(ARRECEIPTMDFY, con);
+                            cmd = new SqlCommand(ARRECEIPTMDFY, con, tran);
                             cmd.Parameters.AddWithValue("@TH_ARReceiptNo", txtTHREEINVOICENO.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_Type", "ARBILL");
                             cmd.Parameters.AddWithValue("@TH_BillType", "IFFCO-RACK");
@@ -1338,13 +1312,13 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             cmd.Parameters.AddWithValue("@Firm", organization);
                             SqlDataReader dr = cmd.ExecuteReader();
                             bool rows = dr != null && dr.HasRows;
-                            con.Close();
+                            dr.Close();
                             // Either the existing receivable row is updated or a new one is
                             // inserted, which keeps a single ARBILL row per invoice.
                             if (rows)
                             {
                                 string ARRECEIPTTHREEMDFY = "update PCSNP_TRIPHISTORY set TH_No=@TH_No,TH_Date=@TH_Date,TH_BillToId=@TH_BillToId,TH_BillToName=@TH_BillToName,TH_ROUNDOFF=@TH_ROUNDOFF,TH_TDSPER=@TH_TDSPER,TH_TDSAMT=@TH_TDSAMT,TH_GROSSAMOUNTDISC=@TH_GROSSAMOUNTDISC,TH_TDSROUNDOFF=@TH_TDSROUNDOFF,TH_AMOUNT=@TH_AMOUNT,TH_DR=@TH_DR,TH_CR=@TH_CR,TH_EntryType=@TH_EntryType,TH_TripType=@TH_TripType,TH_GenType=@TH_GenType,TH_BillType=@TH_BillType,TH_Type=@TH_Type,TH_THStatus=@TH_THStatus,TH_ModifyDate=@TH_ModifyDate,TH_MUid=@TH_MUid where TH_ARReceiptNo=@TH_ARReceiptNo and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm and TH_BillType=@TH_BillType";
-                                cmd = new SqlCommand(ARRECEIPTTHREEMDFY, con);
+                                cmd = new SqlCommand(ARRECEIPTTHREEMDFY, con, tran);
                                 cmd.Parameters.AddWithValue("@TH_No", txtTHREEINVOICENO.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_Date", Convert.ToDateTime(dateThreeBill.Text));
                                 cmd.Parameters.AddWithValue("@TH_BillToId", txtTHREEBILLTOID.Text.Trim());
@@ -1369,9 +1343,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 cmd.Parameters.AddWithValue("@SubFirm", cmbTHREEFIRM.Text.Trim());
                                 cmd.Parameters.AddWithValue("@Firm", organization);
-                                con.Open();
                                 cmd.ExecuteNonQuery();
-                                con.Close();
                             }
                             else
                             {
@@ -1379,7 +1351,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 "TH_AMOUNT,TH_DR,TH_CR,TH_EntryType,TH_TripType,TH_GenType,TH_BillType,TH_Type,TH_THStatus,TH_AddDate,TH_UId,Session,SubFirm,Firm)values" +
                                 "(@TH_Prefix,@TH_No,@TH_ARRECEIPTNO,@TH_Date,@TH_BillToId,@TH_BillToName,@TH_ROUNDOFF,@TH_TDSPER,@TH_TDSAMT,@TH_GROSSAMOUNTDISC,@TH_TDSROUNDOFF," +
                                 "@TH_AMOUNT,@TH_DR,@TH_CR,@TH_EntryType,@TH_TripType,@TH_GenType,@TH_BillType,@TH_Type,@TH_THStatus,@TH_AddDate,@TH_UId,@Session,@SubFirm,@Firm)";
-                                cmd = new SqlCommand(ARRECEIPTONESAVE, con);
+                                cmd = new SqlCommand(ARRECEIPTONESAVE, con, tran);
                                 cmd.Parameters.AddWithValue("@TH_Prefix", seriesprefixthree);
                                 cmd.Parameters.AddWithValue("@TH_No", txtTHREEINVOICENO.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_ARReceiptNo", txtTHREEINVOICENO.Text.Trim());
@@ -1405,10 +1377,10 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 cmd.Parameters.AddWithValue("@SubFirm", cmbTHREEFIRM.Text.Trim());
                                 cmd.Parameters.AddWithValue("@Firm", organization);
-                                con.Open();
                                 cmd.ExecuteNonQuery();
-                                con.Close();
                             }
+                            tran.Commit();
+                            con.Close();
                             MessageBox.Show("BILL UPDATED SUCCESSFULLY");
                             DialogResult breswspsone;
                             breswspsone = MessageBox.Show("DO YOU WANT TO PRINT ? PRESS YES", "PRINT INFO", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
@@ -1462,8 +1434,8 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             }
             finally
             {
-                // The connection is closed even if a command threw while it was open. Closing an
-                // already closed SqlConnection does nothing.
+                // The connection is closed even if a command threw while it was open, which rolls
+                // back an unfinished modify. Closing an already closed SqlConnection does nothing.
                 con.Close();
             }
         }

@@ -194,6 +194,14 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             Assert.Equal("Y", Ctb("SMA501"));
             Assert.Contains("SAMITI-RACK.rpt", printed);
             Assert.Contains("SMA501", printed);
+
+            // A modify that fails partway (a lone "." typed as the percent) leaves the saved bill as it was.
+            Get<RadioButton>(f, "rbtnTWOMODIFY").Checked = true;
+            f.PassTwoBillNo(line["TH_No"].ToString());
+            Set(f, "txtTWOEXTRALABEL1", ".");
+            Save(f, "TWO", DialogResult.No);
+            Assert.Single(Rows("SMA501", "BILL").Rows);
+            Assert.Equal("Y", Ctb("SMA501"));
         }
 
         [Fact]
