@@ -874,7 +874,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
 
                         // There are no challans to unflag on this tab, so modify starts directly
                         // with the delete. Its order is delete lines, insert current rows, then
-                        // update or create the ARBILL row.
+                        // update or create the ARBILL row, all in one transaction.
                         if (this.rbtnTWOMODIFY.Checked == true)//MODIFY
                         {
                             #region MODIFYDELETE
@@ -882,7 +882,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             // Only "BILL" rows with bill type "CASH-BILL" are removed. The ARBILL
                             // row is kept and updated in place below.
                             string modifydel = "delete from PCSNP_TRIPHISTORY where TH_No=@TH_No and TH_EntryType=@TH_EntryType and TH_TripType=@TH_TripType and TH_GenType=@TH_GenType and TH_BillType=@TH_BillType and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
-                            this.cmd = new SqlCommand(modifydel, this.con);
+                            this.con.Open();
+                            SqlTransaction trantwo = this.con.BeginTransaction();
+                            this.cmd = new SqlCommand(modifydel, this.con, trantwo);
                             this.cmd.Parameters.AddWithValue("@TH_No", this.txtTWOINVOICENO.Text.Trim());
                             this.cmd.Parameters.AddWithValue("@TH_EntryType", this.cmbTWOENTRYTYPE.Text.Trim());
                             this.cmd.Parameters.AddWithValue("@TH_TripType", this.cmbTWOTRIPTYPE.Text.Trim());
@@ -892,9 +894,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             this.cmd.Parameters.AddWithValue("@Session", session);
                             this.cmd.Parameters.AddWithValue("@SubFirm", this.cmbTWOFIRM.Text.Trim());
                             this.cmd.Parameters.AddWithValue("@Firm", organization);
-                            this.con.Open();
                             this.cmd.ExecuteNonQuery();
-                            this.con.Close();
 
                             #endregion MODIFYDELETE
 
@@ -911,7 +911,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                   "TH_THStatus,TH_AddDate,TH_Uid,Session,SubFirm,Firm)values(@TH_Prefix,@TH_No,@TH_Date,@TH_BillToId,@TH_BillToName," +
                                   "@TH_PType,@TH_Month,@TH_Year,@TH_FromWP,@TH_ToWP,@TH_BiltyDate,@TH_BiltyNo,@TH_VehicleNo,@TH_VehicleType,@TH_FPartyId,@TH_FPartyName,@TH_TPartyId,@TH_TPartyName,@TH_FLocation,@TH_TLocation,@TH_TMaterial,@TH_BAGKG,@TH_BAG,@TH_Weight,@TH_KMDIST,@TH_KattRate,@TH_KattAmt,@TH_LoadingRate,@TH_LoadingAmount,@TH_UnLoadingRate,@TH_UnLoadingAmount,@TH_GROSSAMOUNT,@TH_EXTRAAL,@TH_EXTRALABEL3,@TH_EXTRA,@TH_ROUNDOFF,@TH_GROSSAMOUNTDISC,@TH_TDSPER,@TH_TDSAMT,@TH_TDSROUNDOFF,@TH_AMOUNT," +
                                   "@TH_EntryType,@TH_TripType,@TH_GenType,@TH_BillType,@TH_Type,@TH_THStatus,@TH_AddDate,@TH_Uid,@Session,@SubFirm,@Firm)";
-                                this.cmd = new SqlCommand(insertpartial, this.con);
+                                this.cmd = new SqlCommand(insertpartial, this.con, trantwo);
                                 this.cmd.Parameters.AddWithValue("@TH_Prefix", this.seriesprefixtwo);
                                 this.cmd.Parameters.AddWithValue("@TH_No", this.txtTWOINVOICENO.Text.Trim());
                                 this.cmd.Parameters.AddWithValue("@TH_Date", System.Convert.ToDateTime(this.dateTwoBill.Text));
@@ -964,20 +964,16 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 this.cmd.Parameters.AddWithValue("@Session", session);
                                 this.cmd.Parameters.AddWithValue("@SubFirm", this.cmbTWOFIRM.Text.Trim());
                                 this.cmd.Parameters.AddWithValue("@Firm", organization);
-                                this.con.Open();
                                 this.cmd.ExecuteNonQuery();
-                                this.con.Close();
                             }
 
                             #endregion MODIFYPARTIALINSERT
 
                             #region MODIFYFULLINSERT
 
-                            // The connection is opened before the reader runs, and HasRows is
-                            // captured before the connection is closed.
-                            this.con.Open();
+                            // HasRows is captured before the reader is closed.
                             string modifyselect = "select TH_ARReceiptNo from PCSNP_TRIPHISTORY where TH_ARReceiptNo=@TH_ARReceiptNo and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm and TH_BillType=@TH_BillType";
-                            this.cmd = new SqlCommand(modifyselect, this.con);
+                            this.cmd = new SqlCommand(modifyselect, this.con, trantwo);
                             this.cmd.Parameters.AddWithValue("@TH_ARReceiptNo", this.txtTWOINVOICENO.Text.Trim());
                             this.cmd.Parameters.AddWithValue("@TH_Type", "ARBILL");
                             this.cmd.Parameters.AddWithValue("@TH_BillType", "CASH-BILL");
@@ -986,7 +982,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             this.cmd.Parameters.AddWithValue("@Firm", organization);
                             SqlDataReader dr2 = cmd.ExecuteReader();
                             bool verify2 = (dr2 == null) ? false : dr2.HasRows;
-                            this.con.Close();
+                            dr2.Close();
 
                             // Update or insert keeps a single ARBILL row for the invoice.
                             if (verify2 == true)
@@ -995,7 +991,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                  "TH_ROUNDOFF=@TH_ROUNDOFF,TH_TDSPER=@TH_TDSPER,TH_TDSAMT=@TH_TDSAMT,TH_GROSSAMOUNTDISC=@TH_GROSSAMOUNTDISC,TH_TDSROUNDOFF=@TH_TDSROUNDOFF,TH_AMOUNT=@TH_AMOUNT,TH_DR=@TH_DR,TH_CR=@TH_CR," +
                                 "TH_EntryType=@TH_EntryType,TH_TripType=@TH_TripType,TH_GenType=@TH_GenType,TH_BillType=@TH_BillType,TH_Type=@TH_Type,TH_THStatus=@TH_THStatus,TH_ModifyDate=@TH_ModifyDate,TH_MUid=@TH_MUid where TH_ARReceiptNo=@TH_ARReceiptNo" +
                                 " and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm and TH_BillType=@TH_BillType";
-                                this.cmd = new SqlCommand(modifyupdate, this.con);
+                                this.cmd = new SqlCommand(modifyupdate, this.con, trantwo);
                                 this.cmd.Parameters.AddWithValue("@TH_No", this.txtTWOINVOICENO.Text.Trim());
                                 this.cmd.Parameters.AddWithValue("@TH_Date", System.Convert.ToDateTime(this.dateTwoBill.Text));
                                 this.cmd.Parameters.AddWithValue("@TH_BillToId", this.txtTWOBILLTOID.Text.Trim());
@@ -1020,9 +1016,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 this.cmd.Parameters.AddWithValue("@Session", session);
                                 this.cmd.Parameters.AddWithValue("@SubFirm", this.cmbTWOFIRM.Text.Trim());
                                 this.cmd.Parameters.AddWithValue("@Firm", organization);
-                                this.con.Open();
                                 this.cmd.ExecuteNonQuery();
-                                this.con.Close();
                             }
                             else
                             {
@@ -1031,7 +1025,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 "TH_EntryType,TH_TripType,TH_GenType,TH_BillType,TH_Type,TH_THStatus,TH_AddDate,TH_UId,Session,SubFirm,Firm)values(@TH_Prefix,@TH_No,@TH_ARRECEIPTNO,@TH_Date,@TH_BillToId,@TH_BillToName," +
                                 "@TH_ROUNDOFF,@TH_TDSPER,@TH_TDSAMT,@TH_GROSSAMOUNTDISC,@TH_TDSROUNDOFF,@TH_AMOUNT,@TH_DR,@TH_CR," +
                                 "@TH_EntryType,@TH_TripType,@TH_GenType,@TH_BillType,@TH_Type,@TH_THStatus,@TH_AddDate,@TH_Uid,@Session,@SubFirm,@Firm)";
-                                this.cmd = new SqlCommand(modifyisnert, this.con);
+                                this.cmd = new SqlCommand(modifyisnert, this.con, trantwo);
                                 this.cmd.Parameters.AddWithValue("@TH_Prefix", this.seriesprefixtwo);
                                 this.cmd.Parameters.AddWithValue("@TH_No", this.txtTWOINVOICENO.Text.Trim());
                                 this.cmd.Parameters.AddWithValue("@TH_ARReceiptNo", this.txtTWOINVOICENO.Text.Trim());
@@ -1057,10 +1051,10 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 this.cmd.Parameters.AddWithValue("@Session", session);
                                 this.cmd.Parameters.AddWithValue("@SubFirm", this.cmbTWOFIRM.Text.Trim());
                                 this.cmd.Parameters.AddWithValue("@Firm", organization);
-                                this.con.Open();
                                 this.cmd.ExecuteNonQuery();
-                                this.con.Close();
                             }
+                            trantwo.Commit();
+                            this.con.Close();
 
                             #endregion MODIFYFULLINSERT
 
@@ -1124,9 +1118,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             catch (SqlException show)
             {
                 // A SqlException is caught first so that database errors are reported. Both
-                // handlers show the full exception text, including its stack trace. On the
-                // challan tab, closing the connection rolls back the uncommitted transaction; on
-                // the other tab anything already written stays in the database.
+                // handlers show the full exception text, including its stack trace. Closing the
+                // connection rolls back an uncommitted transaction; a new bill on the cash tab
+                // keeps what it already wrote.
                 System.Windows.Forms.MessageBox.Show(show.ToString());
             }
             catch (Exception show)

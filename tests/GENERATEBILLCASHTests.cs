@@ -134,6 +134,11 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             Assert.Equal(new[] { "12", "8.5", "2.5" }, lines.Rows.Cast<DataRow>().Select(r => Convert.ToDecimal(r["TH_BAG"]).ToString("0.##")));
             Assert.Single(ar.Rows);
             Assert.Equal(1568m, Convert.ToDecimal(ar.Rows[0]["TH_DR"]));
+            // A modify that fails partway (a lone "." typed as the percent) leaves the saved lines as they were.
+            Reload(f, no);
+            Fill(f, "txtTWOEXTRALABEL1", ".");
+            Press(f, "btnSAVE");
+            Assert.Equal(3, Rows("CASH BILL C", "CASH-BILL", "BILL").Rows.Count);
             f.Close();
         }
 
