@@ -19,7 +19,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
         /// Saves the bill on whichever tab is selected: the society form (tbpIFFCO) or the cash
         /// form (tbpIFFCOCASH). Each tab checks its fields in a fixed order and stops at the first
         /// failure, then writes in new or modify mode. Every statement opens and closes the shared
-        /// connection on its own, except in society modify mode, where the statements share one
+        /// connection on its own, except in modify mode, where the statements share one
         /// open connection and one transaction. The finally block closes it again when an
         /// exception leaves it open partway through.
         /// </summary>
@@ -771,10 +771,12 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                         {
 
                             // Cash lines never mark challans, so modify mode deletes and
-                            // re-inserts the lines with no unmark step. The ARBILL row is kept for
-                            // the update below.
+                            // re-inserts the lines with no unmark step, in one transaction as in
+                            // the society branch. The ARBILL row is kept for the update below.
                             string datadelete = "delete from TELRONO_TRIPHISTORY where TH_No=@TH_No and TH_EntryType=@TH_EntryType and TH_TripType=@TH_TripType and TH_GenType=@TH_GenType and TH_BillType=@TH_BillType and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
-                            cmd = new SqlCommand(datadelete, con);
+                            con.Open();
+                            SqlTransaction tran = con.BeginTransaction();
+                            cmd = new SqlCommand(datadelete, con, tran);
                             cmd.Parameters.AddWithValue("@TH_No", txtTWOINVOICENO.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_EntryType", cmbTWOENTRYTYPE.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_TripType", cmbTWOTRIPTYPE.Text.Trim());
@@ -784,9 +786,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             cmd.Parameters.AddWithValue("@Session", session);
                             cmd.Parameters.AddWithValue("@SubFirm", cmbTWOFIRM.Text.Trim());
                             cmd.Parameters.AddWithValue("@Firm", organization);
-                            con.Open();
                             cmd.ExecuteNonQuery();
-                            con.Close();
 
 
 
@@ -805,7 +805,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 "@TH_LoadingAmount,@TH_UnLoadingRate,@TH_UnLoadingAmount,@TH_GROSSAMOUNT,@TH_EXTRAAL,@TH_EXTRALABEL3,@TH_EXTRA,@TH_ROUNDOFF,@TH_GROSSAMOUNTDISC,@TH_TDSPER," +
                                 "@TH_TDSAMT,@TH_TDSROUNDOFF,@TH_AMOUNT,@TH_EntryType,@TH_TripType,@TH_GenType,@TH_BillType,@TH_Type,@TH_THStatus,@TH_AddDate,@TH_Uid," +
                                 "@Session,@SubFirm,@Firm)";
-                                cmd = new SqlCommand(datas, con);
+                                cmd = new SqlCommand(datas, con, tran);
                                 cmd.Parameters.AddWithValue("@TH_Prefix", seriesprefixtwo);
                                 cmd.Parameters.AddWithValue("@TH_No", txtTWOINVOICENO.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_Date", Convert.ToDateTime(dateTwoBill.Text));
@@ -858,19 +858,16 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 cmd.Parameters.AddWithValue("@SubFirm", cmbTWOFIRM.Text.Trim());
                                 cmd.Parameters.AddWithValue("@Firm", organization);
-                                con.Open();
                                 cmd.ExecuteNonQuery();
-                                con.Close();
 
                             }
 
 
-                            // HasRows is read while the connection is still open, as in the
-                            // society branch.
-                            con.Open();
+                            // HasRows is read before the reader is closed, as in the society
+                            // branch.
                             string datachallanarbill = "select TH_ARReceiptNo from TELRONO_TRIPHISTORY where TH_ARReceiptNo=@TH_ARReceiptNo and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm and TH_BillType=@TH_BillType";
 
-                            cmd = new SqlCommand(datachallanarbill, con);
+                            cmd = new SqlCommand(datachallanarbill, con, tran);
                             cmd.Parameters.AddWithValue("@TH_ARReceiptNo", txtTWOINVOICENO.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_Type", "ARBILL");
                             cmd.Parameters.AddWithValue("@TH_BillType", "IFFCO-CASH");
@@ -879,7 +876,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             cmd.Parameters.AddWithValue("@Firm", organization);
                             SqlDataReader dr = cmd.ExecuteReader();
                             bool arbillexist = dr != null && dr.HasRows == true;
-                            con.Close();
+                            dr.Close();
                             if (arbillexist)
                             {
                                 // @TH_Type fills both the SET and the WHERE clause, so the row
@@ -889,7 +886,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 "TH_DR=@TH_DR,TH_CR=@TH_CR,TH_EntryType=@TH_EntryType,TH_TripType=@TH_TripType,TH_GenType=@TH_GenType," +
                                 "TH_BillType=@TH_BillType,TH_Type=@TH_Type,TH_THStatus=@TH_THStatus,TH_ModifyDate=@TH_ModifyDate,TH_MUid=@TH_MUid where TH_ARReceiptNo=@TH_ARReceiptNo and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm and TH_BillType=@TH_BillType";
 
-                                cmd = new SqlCommand(dataupbillsarbill, con);
+                                cmd = new SqlCommand(dataupbillsarbill, con, tran);
                                 cmd.Parameters.AddWithValue("@TH_No", txtTWOINVOICENO.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_Date", Convert.ToDateTime(dateTwoBill.Text));
                                 cmd.Parameters.AddWithValue("@TH_BillToId", txtTWOBILLTOID.Text.Trim());
@@ -914,9 +911,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 cmd.Parameters.AddWithValue("@SubFirm", cmbTWOFIRM.Text.Trim());
                                 cmd.Parameters.AddWithValue("@Firm", organization);
-                                con.Open();
                                 cmd.ExecuteNonQuery();
-                                con.Close();
                             }
                             else
                             {
@@ -927,7 +922,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 "values(@TH_Prefix,@TH_No,@TH_ARRECEIPTNO,@TH_Date,@TH_BillToId,@TH_BillToName,@TH_ROUNDOFF,@TH_TDSPER," +
                                 "@TH_TDSAMT,@TH_GROSSAMOUNTDISC,@TH_TDSROUNDOFF,@TH_AMOUNT,@TH_DR,@TH_CR,@TH_EntryType,@TH_TripType,@TH_GenType,@TH_BillType,@TH_Type,@TH_THStatus,@TH_AddDate,@TH_UId," +
                                 "@Session,@SubFirm,@Firm)";
-                                cmd = new SqlCommand(datasarrb, con);
+                                cmd = new SqlCommand(datasarrb, con, tran);
                                 cmd.Parameters.AddWithValue("@TH_Prefix", seriesprefixtwo);
                                 cmd.Parameters.AddWithValue("@TH_No", txtTWOINVOICENO.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_ARReceiptNo", txtTWOINVOICENO.Text.Trim());
@@ -953,11 +948,11 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 cmd.Parameters.AddWithValue("@SubFirm", cmbTWOFIRM.Text.Trim());
                                 cmd.Parameters.AddWithValue("@Firm", organization);
-                                con.Open();
                                 cmd.ExecuteNonQuery();
-                                con.Close();
                             }
 
+                            tran.Commit();
+                            con.Close();
                             MessageBox.Show("BILL UPDATED SUCCESSFULLY");
                             if (MessageBox.Show("DO YOU WANT TO PRINT ? PRESS YES", "PRINT INFO", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                             {
@@ -1004,7 +999,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             catch (SqlException ex)
             {
                 // Shows the full exception text. Rows already written before the failure stay in
-                // the table, except in society modify mode, whose transaction is rolled back.
+                // the table, except in modify mode, whose transaction is rolled back.
                 MessageBox.Show(ex.ToString());
             }
 

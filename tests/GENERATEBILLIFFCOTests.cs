@@ -143,6 +143,11 @@ namespace TRANSPORTMANAGEMENTSOFTWARE.TESTS
             Assert.Contains("BILL UPDATED SUCCESSFULLY", Messages);
             Assert.Equal(2, Rows("IFFCO-CASH", "BILL", "TH_No", no).Rows.Count);
             Assert.Equal(1980m, Convert.ToDecimal(Rows("IFFCO-CASH", "ARBILL", "TH_No", no).Rows[0]["TH_AMOUNT"]));
+            // A modify that fails partway (a lone "." typed as the TDS percent) leaves the saved lines as they were.
+            f.PassTwoBillNo(no);
+            Text(f, "txtTWOTDSPER", ".");
+            Press(f, "btnSAVE");
+            Assert.Equal(2, Rows("IFFCO-CASH", "BILL", "TH_No", no).Rows.Count);
 
             f.PassTwoBillNo(no);
             Press(f, "btnDELETE");
