@@ -204,6 +204,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                         {
                             // Every bilty date cell is read before anything is released or
                             // deleted, so a bad cell stops the save while the claim is still whole.
+                            // The rest runs in one transaction, so a failing statement does too.
                             for (int i = 0; i < dgvFCIMDMCLAIM.Rows.Count; i++)
                             {
                                 Convert.ToDateTime(dgvFCIMDMCLAIM.Rows[i].Cells[2].FormattedValue.ToString());
@@ -214,7 +215,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             // Otherwise the subquery finds nothing and the old challans keep
                             // TH_CTB='Y' with this claim number.
                             string challanupdatebillno = "UPDATE PCSNP_TRIPHISTORY SET TH_CTB=@TH_CTB,TH_CTBNo=@TH_CTBNo,TH_CTBDate=@TH_CTBDate WHERE TH_ChallanNo IN (SELECT TH_BiltyNo FROM PCSNP_TRIPHISTORY where TH_No=@TH_No and TH_EntryType=@TH_EntryType and TH_TripType=@TH_TripType and TH_GenType=@TH_GenType and TH_BillType=@TH_BillType and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm) and TH_EntryType=@TH_EntryType and TH_TripType=@TH_TripType and TH_Type=@TH_ChallanType and Session=@Session and SubFirm=@ChallanSubFirm and Firm=@Firm";
-                            cmd = new SqlCommand(challanupdatebillno, con);
+                            con.Open();
+                            SqlTransaction tran = con.BeginTransaction();
+                            cmd = new SqlCommand(challanupdatebillno, con, tran);
                             cmd.Parameters.AddWithValue("@TH_CTB", "");
                             cmd.Parameters.AddWithValue("@TH_CTBNO", "");
                             cmd.Parameters.AddWithValue("@TH_CTBDate", DBNull.Value);
@@ -234,24 +237,24 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             // are matched with SubFirm equal to organization. This is the same
                             // rule the billing update in the insert loop uses.
                             cmd.Parameters.AddWithValue("@ChallanSubFirm", organization);
-                            cmd.Parameters.AddWithValue("@Firm", organization); con.Open(); cmd.ExecuteNonQuery(); con.Close();
+                            cmd.Parameters.AddWithValue("@Firm", organization); cmd.ExecuteNonQuery();
                             // Keeps the billed mark of a claim already raised on a claim form so
                             // it can be set again on the rewritten rows.
                             string billedcheck = "select TH_CTBDate from PCSNP_TRIPHISTORY where TH_No=@TH_No and TH_BillType=@TH_BillType and TH_Type=@TH_Type and TH_CTB=@TH_CTB and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
-                            cmd = new SqlCommand(billedcheck, con);
+                            cmd = new SqlCommand(billedcheck, con, tran);
                             cmd.Parameters.AddWithValue("@TH_No", txtONECLAIMNO.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_BillType", "FCI MDM-CLAIM");
                             cmd.Parameters.AddWithValue("@TH_Type", "CLAIM");
                             cmd.Parameters.AddWithValue("@TH_CTB", "Y");
                             cmd.Parameters.AddWithValue("@Session", session);
                             cmd.Parameters.AddWithValue("@SubFirm", cmbONEFIRM.Text.Trim());
-                            cmd.Parameters.AddWithValue("@Firm", organization); con.Open(); object billeddate = cmd.ExecuteScalar(); con.Close();
+                            cmd.Parameters.AddWithValue("@Firm", organization); object billeddate = cmd.ExecuteScalar();
                             // The claim is rewritten by deleting all its rows and inserting one
                             // per grid row. A challan dropped from the grid stays released,
                             // because the update above already cleared it and only the rows still
                             // in the grid are marked again below.
                             string delete = "delete from PCSNP_TRIPHISTORY where TH_No=@TH_No and TH_EntryType=@TH_EntryType and TH_TripType=@TH_TripType and TH_GenType=@TH_GenType and TH_BillType=@TH_BillType and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
-                            cmd = new SqlCommand(delete, con);
+                            cmd = new SqlCommand(delete, con, tran);
                             cmd.Parameters.AddWithValue("@TH_No", txtONECLAIMNO.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_EntryType", cmbONEENTRYTYPE.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_TripType", cmbONETRIPTYPE.Text.Trim());
@@ -260,11 +263,11 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             cmd.Parameters.AddWithValue("@TH_Type", "CLAIM");
                             cmd.Parameters.AddWithValue("@Session", session);
                             cmd.Parameters.AddWithValue("@SubFirm", cmbONEFIRM.Text.Trim());
-                            cmd.Parameters.AddWithValue("@Firm", organization); con.Open(); cmd.ExecuteNonQuery(); con.Close();
+                            cmd.Parameters.AddWithValue("@Firm", organization); cmd.ExecuteNonQuery();
                             for (int i = 0; i < dgvFCIMDMCLAIM.Rows.Count; i++)
                             {
                                 string insert = "insert into PCSNP_TRIPHISTORY(TH_Prefix,TH_No,TH_Date,TH_BillToId,TH_BillToName,TH_PType,TH_Month,TH_Year,TH_FromMonth,TH_FromYear,TH_ToMonth,TH_ToYear,TH_FromWP,TH_ToWP,TH_DropLocation,TH_BiltyDate,TH_BiltyNo,TH_VehicleNo,TH_VehicleType,TH_FPartyId,TH_FPartyName,TH_TPartyId,TH_TPartyName,TH_CLocation,TH_FLocation,TH_TLocation,TH_TMaterial,TH_BAGKG,TH_BAG,TH_Weight,TH_KMDIST,TH_KattRate,TH_KattAmt,TH_LoadingRate,TH_LoadingAmount,TH_UnLoadingRate,TH_UnLoadingAmount,TH_GROSSAMOUNT,TH_EXTRAAL,TH_EXTRALABEL3,TH_EXTRA,TH_ROUNDOFF,TH_GROSSAMOUNTDISC,TH_TDSPER,TH_TDSAMT,TH_TDSROUNDOFF,TH_AMOUNT,TH_EntryType,TH_TripType,TH_GenType,TH_BillType,TH_Type,TH_THStatus,TH_AddDate,TH_Uid,Session,SubFirm,Firm)values(@TH_Prefix,@TH_No,@TH_Date,@TH_BillToId,@TH_BillToName,@TH_PType,@TH_Month,@TH_Year,@TH_FromMonth,@TH_FromYear,@TH_ToMonth,@TH_ToYear,@TH_FromWP,@TH_ToWP,@TH_DropLocation,@TH_BiltyDate,@TH_BiltyNo,@TH_VehicleNo,@TH_VehicleType,@TH_FPartyId,@TH_FPartyName,@TH_TPartyId,@TH_TPartyName,@TH_CLocation,@TH_FLocation,@TH_TLocation,@TH_TMaterial,@TH_BAGKG,@TH_BAG,@TH_Weight,@TH_KMDIST,@TH_KattRate,@TH_KattAmt,@TH_LoadingRate,@TH_LoadingAmount,@TH_UnLoadingRate,@TH_UnLoadingAmount,@TH_GROSSAMOUNT,@TH_EXTRAAL,@TH_EXTRALABEL3,@TH_EXTRA,@TH_ROUNDOFF,@TH_GROSSAMOUNTDISC,@TH_TDSPER,@TH_TDSAMT,@TH_TDSROUNDOFF,@TH_AMOUNT,@TH_EntryType,@TH_TripType,@TH_GenType,@TH_BillType,@TH_Type,@TH_THStatus,@TH_AddDate,@TH_Uid,@Session,@SubFirm,@Firm)";
-                                cmd = new SqlCommand(insert, con);
+                                cmd = new SqlCommand(insert, con, tran);
                                 // Modify mode stores whatever seriesprefixone currently holds on
                                 // this form. This tab does not set it in modify mode.
                                 cmd.Parameters.AddWithValue("@TH_Prefix", seriesprefixone);
@@ -324,12 +327,12 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@TH_Uid", buid);
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 cmd.Parameters.AddWithValue("@SubFirm", cmbONEFIRM.Text.Trim());
-                                cmd.Parameters.AddWithValue("@Firm", organization); con.Open(); cmd.ExecuteNonQuery(); con.Close();
+                                cmd.Parameters.AddWithValue("@Firm", organization); cmd.ExecuteNonQuery();
                                 // Same billing mark as in new mode. It runs after the fresh
                                 // insert, so each challan still in the grid ends up with
                                 // TH_CTB='Y' and the current claim number and date.
                                 string update = "update PCSNP_TRIPHISTORY set TH_CTB=@TH_CTB,TH_CTBNO=@TH_CTBNO,TH_CTBDate=@TH_CTBDate where TH_ChallanNo=@TH_ChallanNo and TH_EntryType=@TH_EntryType and TH_TripType=@TH_TripType and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
-                                cmd = new SqlCommand(update, con);
+                                cmd = new SqlCommand(update, con, tran);
                                 cmd.Parameters.AddWithValue("@TH_CTB", "Y");
                                 cmd.Parameters.AddWithValue("@TH_CTBNO", txtONECLAIMNO.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_CTBDate", Convert.ToDateTime(dateOneBill.Text));
@@ -339,12 +342,12 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@TH_Type", cmbONETYPE.Text.Trim());
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 cmd.Parameters.AddWithValue("@SubFirm", organization);
-                                cmd.Parameters.AddWithValue("@Firm", organization); con.Open(); cmd.ExecuteNonQuery(); con.Close();
+                                cmd.Parameters.AddWithValue("@Firm", organization); cmd.ExecuteNonQuery();
                             }
                             if (billeddate != null)
                             {
                                 string rebill = "update PCSNP_TRIPHISTORY set TH_CTB=@TH_CTB,TH_CTBDate=@TH_CTBDate where TH_No=@TH_No and TH_BillType=@TH_BillType and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
-                                cmd = new SqlCommand(rebill, con);
+                                cmd = new SqlCommand(rebill, con, tran);
                                 cmd.Parameters.AddWithValue("@TH_CTB", "Y");
                                 cmd.Parameters.AddWithValue("@TH_CTBDate", billeddate);
                                 cmd.Parameters.AddWithValue("@TH_No", txtONECLAIMNO.Text.Trim());
@@ -352,8 +355,10 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@TH_Type", "CLAIM");
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 cmd.Parameters.AddWithValue("@SubFirm", cmbONEFIRM.Text.Trim());
-                                cmd.Parameters.AddWithValue("@Firm", organization); con.Open(); cmd.ExecuteNonQuery(); con.Close();
+                                cmd.Parameters.AddWithValue("@Firm", organization); cmd.ExecuteNonQuery();
                             }
+                            tran.Commit();
+                            con.Close();
                             MessageBox.Show("CLAIM MEMO UPDATED SUCCESSFULLY");
                             if (MessageBox.Show("DO YOU WANT TO PRINT ? PRESS YES", "PRINT INFO", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                             {
@@ -822,6 +827,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                         {
                             // The bill date and every amount box are read before the old rows are
                             // deleted, so bad text stops the save while the bill is still whole.
+                            // The rest runs in one transaction, so a failing statement does too.
                             Convert.ToDateTime(dateThreeBill.Text);
                             foreach (Control amountbox in new Control[] { txtTHREEEXTRALABEL1, txtTHREEOTHCHG, txtTHREEGROUNDOFF, txtTHREEGTOTAL, txtTHREETDSPER, txtTHREETDSAMT, txtTHREETROUNDOFF, txtTHREETAMOUNT })
                             {
@@ -830,7 +836,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             // Sale-entry rows are always written with TH_TripType "FCI BILL", so
                             // the delete matches that value.
                             string delete = "delete from PCSNP_TRIPHISTORY where TH_No=@TH_No and TH_EntryType=@TH_EntryType and TH_TripType=@TH_TripType and TH_GenType=@TH_GenType and TH_BillType=@TH_BillType and TH_Type=@TH_Type and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
-                            cmd = new SqlCommand(delete, con);
+                            con.Open();
+                            SqlTransaction tran = con.BeginTransaction();
+                            cmd = new SqlCommand(delete, con, tran);
                             cmd.Parameters.AddWithValue("@TH_No", txtTHREEBILLNO.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_EntryType", cmbTHREEENTRYTYPE.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_TripType", "FCI BILL");
@@ -839,14 +847,14 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             cmd.Parameters.AddWithValue("@TH_Type", "BILL");
                             cmd.Parameters.AddWithValue("@Session", session);
                             cmd.Parameters.AddWithValue("@SubFirm", cmbTHREEFIRM.Text.Trim());
-                            cmd.Parameters.AddWithValue("@Firm", organization); con.Open(); cmd.ExecuteNonQuery(); con.Close();
+                            cmd.Parameters.AddWithValue("@Firm", organization); cmd.ExecuteNonQuery();
                             // Reinserts every grid row after the delete. The bill total, round-off
                             // and TDS fields are copied onto each row, so per-bill figures repeat
                             // across all rows of the bill.
                             for (int i = 0; i < dgvFCISALE.Rows.Count; i++)
                             {
                                 string insert = "insert into PCSNP_TRIPHISTORY(TH_Prefix,TH_No,TH_Date,TH_BillToId,TH_BillToName,TH_PType,TH_Month,TH_Year,TH_FromWP,TH_ToWP,TH_CLocation,TH_TMaterial,TH_BiltyDate,TH_BiltyNo,TH_VehicleNo,TH_VehicleType,TH_FPartyId,TH_FPartyName,TH_TPartyId,TH_TPartyName,TH_FLocation,TH_TLocation,TH_DropLocation,TH_CFT,TH_QUANTITY,TH_BAGKG,TH_BAG,TH_Weight,TH_KMDIST,TH_KattRate,TH_KattAmt,TH_LoadingRate,TH_LoadingAmount,TH_UnLoadingRate,TH_UnLoadingAmount,TH_GROSSAMOUNT,TH_EXTRAAL,TH_EXTRALABEL3,TH_EXTRA,TH_ROUNDOFF,TH_GROSSAMOUNTDISC,TH_TDSPER,TH_TDSAMT,TH_TDSROUNDOFF,TH_AMOUNT,TH_EntryType,TH_TripType,TH_GenType,TH_BillType,TH_Type,TH_THStatus,TH_AddDate,TH_Uid,Session,SubFirm,Firm)values(@TH_Prefix,@TH_No,@TH_Date,@TH_BillToId,@TH_BillToName,@TH_PType,@TH_Month,@TH_Year,@TH_FromWP,@TH_ToWP,@TH_CLocation,@TH_TMaterial,@TH_BiltyDate,@TH_BiltyNo,@TH_VehicleNo,@TH_VehicleType,@TH_FPartyId,@TH_FPartyName,@TH_TPartyId,@TH_TPartyName,@TH_FLocation,@TH_TLocation,@TH_DropLocation,@TH_CFT,@TH_QUANTITY,@TH_BAGKG,@TH_BAG,@TH_Weight,@TH_KMDIST,@TH_KattRate,@TH_KattAmt,@TH_LoadingRate,@TH_LoadingAmount,@TH_UnLoadingRate,@TH_UnLoadingAmount,@TH_GROSSAMOUNT,@TH_EXTRAAL,@TH_EXTRALABEL3,@TH_EXTRA,@TH_ROUNDOFF,@TH_GROSSAMOUNTDISC,@TH_TDSPER,@TH_TDSAMT,@TH_TDSROUNDOFF,@TH_AMOUNT,@TH_EntryType,@TH_TripType,@TH_GenType,@TH_BillType,@TH_Type,@TH_THStatus,@TH_AddDate,@TH_Uid,@Session,@SubFirm,@Firm)";
-                                cmd = new SqlCommand(insert, con);
+                                cmd = new SqlCommand(insert, con, tran);
                                 cmd.Parameters.AddWithValue("@TH_Prefix", "");
                                 cmd.Parameters.AddWithValue("@TH_No", txtTHREEBILLNO.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_Date", Convert.ToDateTime(dateThreeBill.Text));
@@ -902,13 +910,12 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@TH_Uid", buid);
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 cmd.Parameters.AddWithValue("@SubFirm", cmbTHREEFIRM.Text.Trim());
-                                cmd.Parameters.AddWithValue("@Firm", organization); con.Open(); cmd.ExecuteNonQuery(); con.Close();
+                                cmd.Parameters.AddWithValue("@Firm", organization); cmd.ExecuteNonQuery();
                             }
-                            con.Open();
                             // Same existence check as on the claim-form tab. A sale bill has one
                             // ARBILL row regardless of how many grid rows it has.
                             string arentry = "select TH_ARReceiptNo from PCSNP_TRIPHISTORY where TH_ARReceiptNo=@TH_ARReceiptNo and TH_Type=@TH_Type and TH_BillType=@TH_BillType and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
-                            cmd = new SqlCommand(arentry, con);
+                            cmd = new SqlCommand(arentry, con, tran);
                             cmd.Parameters.AddWithValue("@TH_ARReceiptNo", txtTHREEBILLNO.Text.Trim());
                             cmd.Parameters.AddWithValue("@TH_BillType", "FCI SALE-ENTRY");
                             cmd.Parameters.AddWithValue("@TH_Type", "ARBILL");
@@ -917,11 +924,11 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                             cmd.Parameters.AddWithValue("@Firm", organization);
                             SqlDataReader dr1 = cmd.ExecuteReader();
                             bool arexists = dr1 != null && dr1.HasRows;
-                            con.Close();
+                            dr1.Close();
                             if (arexists)
                             {
                                 string updatear = "update PCSNP_TRIPHISTORY set TH_No=@TH_No,TH_Date=@TH_Date,TH_BillToId=@TH_BillToId,TH_BillToName=@TH_BillToName,TH_ROUNDOFF=@TH_ROUNDOFF,TH_TDSPER=@TH_TDSPER,TH_TDSAMT=@TH_TDSAMT,TH_GROSSAMOUNTDISC=@TH_GROSSAMOUNTDISC,TH_TDSROUNDOFF=@TH_TDSROUNDOFF,TH_AMOUNT=@TH_AMOUNT,TH_DR=@TH_DR,TH_CR=@TH_CR,TH_EntryType=@TH_EntryType,TH_TripType=@TH_TripType,TH_GenType=@TH_GenType,TH_BillType=@TH_BillType,TH_Type=@TH_Type,TH_THStatus=@TH_THStatus,TH_ModifyDate=@TH_ModifyDate,TH_MUid=@TH_MUid where TH_ARReceiptNo=@TH_ARReceiptNo and TH_Type=@TH_Type and TH_BillType=@TH_BillType and Session=@Session and SubFirm=@SubFirm and Firm=@Firm";
-                                cmd = new SqlCommand(updatear, con);
+                                cmd = new SqlCommand(updatear, con, tran);
                                 cmd.Parameters.AddWithValue("@TH_No", txtTHREEBILLNO.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_Date", Convert.ToDateTime(dateThreeBill.Text));
                                 cmd.Parameters.AddWithValue("@TH_BillToId", txtTHREEBILLTOID.Text.Trim());
@@ -945,12 +952,12 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@TH_Type", "ARBILL");
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 cmd.Parameters.AddWithValue("@SubFirm", cmbTHREEFIRM.Text.Trim());
-                                cmd.Parameters.AddWithValue("@Firm", organization); con.Open(); cmd.ExecuteNonQuery(); con.Close();
+                                cmd.Parameters.AddWithValue("@Firm", organization); cmd.ExecuteNonQuery();
                             }
                             else
                             {
                                 string arentryinsert = "insert into PCSNP_TRIPHISTORY(TH_Prefix,TH_No,TH_ARRECEIPTNO,TH_Date,TH_BillToId,TH_BillToName,TH_ROUNDOFF,TH_TDSPER,TH_TDSAMT,TH_GROSSAMOUNTDISC,TH_TDSROUNDOFF,TH_AMOUNT,TH_DR,TH_CR,TH_EntryType,TH_TripType,TH_GenType,TH_BillType,TH_Type,TH_THStatus,TH_AddDate,TH_UId,Session,SubFirm,Firm)values(@TH_Prefix,@TH_No,@TH_ARRECEIPTNO,@TH_Date,@TH_BillToId,@TH_BillToName,@TH_ROUNDOFF,@TH_TDSPER,@TH_TDSAMT,@TH_GROSSAMOUNTDISC,@TH_TDSROUNDOFF,@TH_AMOUNT,@TH_DR,@TH_CR,@TH_EntryType,@TH_TripType,@TH_GenType,@TH_BillType,@TH_Type,@TH_THStatus,@TH_AddDate,@TH_UId,@Session,@SubFirm,@Firm)";
-                                cmd = new SqlCommand(arentryinsert, con);
+                                cmd = new SqlCommand(arentryinsert, con, tran);
                                 cmd.Parameters.AddWithValue("@TH_Prefix", "");
                                 cmd.Parameters.AddWithValue("@TH_No", txtTHREEBILLNO.Text.Trim());
                                 cmd.Parameters.AddWithValue("@TH_ARReceiptNo", txtTHREEBILLNO.Text.Trim());
@@ -975,8 +982,10 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                                 cmd.Parameters.AddWithValue("@TH_Uid", buid);
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 cmd.Parameters.AddWithValue("@SubFirm", cmbTHREEFIRM.Text.Trim());
-                                cmd.Parameters.AddWithValue("@Firm", organization); con.Open(); cmd.ExecuteNonQuery(); con.Close();
+                                cmd.Parameters.AddWithValue("@Firm", organization); cmd.ExecuteNonQuery();
                             }
+                            tran.Commit();
+                            con.Close();
                             MessageBox.Show("BILL UPDATED SUCCESSFULLY");
                             if (MessageBox.Show("DO YOU WANT TO PRINT ? PRESS YES", "PRINT INFO", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                             {
@@ -993,8 +1002,9 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
             }
             catch (SqlException sqlex)
             {
-                // The full exception text is shown, including the SQL error. Rows written before
-                // the failing statement remain saved.
+                // The full exception text is shown, including the SQL error. A modify of a claim
+                // memo or sale bill is rolled back when the connection closes; otherwise rows
+                // written before the failing statement remain saved.
                 MessageBox.Show(sqlex.ToString());
             }
             catch (Exception ex)
