@@ -204,7 +204,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                         {
                             // Every bilty date cell is read before anything is released or
                             // deleted, so a bad cell stops the save while the claim is still whole.
-                            // The rest runs in one transaction, so a failing statement does too.
+                            // The rest runs in one transaction, so a failing statement leaves it whole too.
                             for (int i = 0; i < dgvFCIMDMCLAIM.Rows.Count; i++)
                             {
                                 Convert.ToDateTime(dgvFCIMDMCLAIM.Rows[i].Cells[2].FormattedValue.ToString());
@@ -827,7 +827,7 @@ namespace TRANSPORTMANAGEMENTSOFTWARE
                         {
                             // The bill date and every amount box are read before the old rows are
                             // deleted, so bad text stops the save while the bill is still whole.
-                            // The rest runs in one transaction, so a failing statement does too.
+                            // The rest runs in one transaction, so a failing statement leaves it whole too.
                             Convert.ToDateTime(dateThreeBill.Text);
                             foreach (Control amountbox in new Control[] { txtTHREEEXTRALABEL1, txtTHREEOTHCHG, txtTHREEGROUNDOFF, txtTHREEGTOTAL, txtTHREETDSPER, txtTHREETDSAMT, txtTHREETROUNDOFF, txtTHREETAMOUNT })
                             {
